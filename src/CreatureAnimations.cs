@@ -14,4 +14,5 @@ internal enum CreatureAnimations
     Hit,
     HitShort,
     Death,
+    Destroy,
 }

@@ -165,7 +165,7 @@ public partial class Global
 	{
 		// The config line is fullscreen|music|sound|cursor|showlife|high, with flags as "1" or
 		// "0"; any reader must expect this field order.
-		Persist.writeStringToFilePersistJust(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(_options_is_fullscreen ? "1" : "0", (object)"|"), (object)musicvolume.ToString()), (object)"|"), (object)soundvolume.ToString()), (object)"|"), _options_is_gamecursor ? "1" : "0"), (object)"|"), _options_is_showlife ? "1" : "0"), (object)"|"), _options_is_high ? "1" : "0"), (object)"config.ut");
+		Persist.writeStringToFilePersistJust(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(_options_is_fullscreen ? "1" : "0", (object)"|"), (object)musicvolume.ToString()), (object)"|"), (object)soundvolume.ToString()), (object)"|"), _options_is_gamecursor ? "1" : "0"), (object)"|"), _options_is_showlife ? "1" : "0"), (object)"|"), _options_is_high ? "1" : "0"), "config.ut");
 	}
 
 	public static void _game_OffSound()

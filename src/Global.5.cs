@@ -308,4 +308,22 @@ public partial class Global {
 }
 	public virtual void Main () {
 }
+	public static System.Collections.Hashtable _icetower_names_AND_times = new System.Collections.Hashtable();
+	public static System.Collections.Hashtable _hardData = new System.Collections.Hashtable();
+	/// <summary>
+	/// Keys of _hardData are "group:name", as in the config tables.
+	/// </summary>
+	public static string getfromGROUPBYname (string group, string name)
+	{
+		return ((group + ":") + name);
+}
+	/// <summary>
+	/// Counterpart of TurnOffEmittersHierarchy: every emitter under someobj emits again.
+	/// </summary>
+	public static void _p_StartPsEmitting (UnityEngine.GameObject someobj)
+	{
+		foreach (UnityEngine.ParticleEmitter emitter in someobj.GetComponentsInChildren(typeof(UnityEngine.ParticleEmitter))) {
+			emitter.emit = true;
+		}
+}
 }

@@ -489,7 +489,7 @@ public partial class c_GameController_Battle : MonoBehaviour
 			// two bosses "jackpumpkinhead" and "kinggnome", which survive the blast.
 			if (!isNpcDead && !isJackBoss && !isGnomeBoss)
 			{
-				((s_NpcParams)((oneNpc.Value as Hashtable)["go"] as GameObject).GetComponent(typeof(s_NpcParams))).life_CUR = -10f;
+				((s_NpcParams)((oneNpc.Value as Hashtable)["go"] as GameObject).GetComponent(typeof(s_NpcParams))).life_CUR = -10;
 				UnityRuntimeServices.Update(enumerator2, oneNpc);
 			}
 		}

@@ -153,41 +153,6 @@ public partial class c_GameController_Battle : MonoBehaviour
 		}
 	}
 	
-	public virtual IEnumerator c_GameController_Battle_command_LetStartNewBattle(){
-		Global._allWavesHasGone = false;
-		Global._canWeCameraControll = false;
-		Global._fadeDownCounterForLooseBattleGame = 0;
-		Global._battleresult_gettingcredits = 0;
-		Global._battleresult_towerlost = 0;
-		Global._battleresult_unitlost = 0;
-		Global._isFadeDownCounterForLooseBattleGame = false;
-		Global._isGameWasJustLoose = false;
-		Global._walkerCamera.transform.position = new Vector3(Global._minor_X_camPosition(), 40, -12);
-		Global._system_manacount = Global._system_manacount_from_config;
-		// The mana value is signed as a string each time it is reset, so the signature matches the
-		// starting mana.
-		Global._generateSecuritySignings("bmana", string.Empty + Global._system_manacount);
-		// -1 means no row has been picked yet in this battle.
-		Global.battleLastRandomRow = -1;
-		generateBattleWaves();
-		generateAllCardsBattleDeck();
-		createRandomFalseCrowd();
-		setEmeraldsOnTheBattleField();
-		setEmptyEnemiesInTheEndOfRows();
-		// Registering the field under "newbattle" lets the close command destroy it with that
-		// group.
-		Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new UnityScript.Lang.Array("newbattle", GameObject.Find("common_battlefield")));
-		yield return new WaitForSeconds(1);
-		Global.globalBus.SendMessage("c_GuiMessageController_command_SetInterface", "None");
-		yield return new WaitForSeconds(1);
-		StartCoroutine(showBattleMessageForUser("readystart"));
-		yield return new WaitForSeconds(1);
-		StartCoroutine(showUserBattleFieldBeforRealBattle());
-		yield return new WaitForSeconds(5);
-		Global.globalBus.SendMessage("c_GuiCommonController_command_SetInterface", "GenerateDeckBattle");
-		_showAllNewCardsAndMobsInNewLevel();
-	}
-
 	public virtual IEnumerator c_GameController_Battle_command_LetCloseNewBattle(){
 		Global._isBattleGoingRightNow = false;
 		// Stops every coroutine on this component, including a start sequence still waiting.
@@ -347,31 +312,6 @@ public partial class c_GameController_Battle : MonoBehaviour
 		}
 	}
 	
-	public virtual IEnumerator c_GameController_Battle_command_LetStartRealBattleWithDeck(){
-		Global.globalBus.SendMessage("c_GuiCommonController_command_SetInterface", "RealBattle");
-		// At player level 0 the battle start waits for the tutorial callback, which continues the
-		// start through the bus. Other levels continue at once.
-		if(Global._userLevel == 0){
-			returnCameraForTutorialBegin();
-			yield return new WaitForSeconds(2);
-			Global.globalBus.SendMessage("c_GuiMessageController_command_ShowTutorial", new Hashtable(new Hash{
-				{"text", "This is your base. Protect the flags and don't let the enemy to occupy them.\nIf you lose all you flags, you will lose."},
-				{"vposition", Screen.height / 4 - 84},
-				{"dark", false},
-				{"autoNextByTimer", true},
-				{"autoNextByTimerCount", 4.0F},
-				{"callbackfunc", (CompilerGenerated.aft)delegate (){
-					Global.globalBus.SendMessage("returnCameraForRealBattleBegin");
-					Global.globalBus.SendMessage("c_GameController_Battle_command_LetStartRealBattleWithDeck_continue");
-					Global.globalBus.SendMessage("gui_command_HideTutorial");
-				}}
-			}));
-		}
-		else{
-			StartCoroutine(c_GameController_Battle_command_LetStartRealBattleWithDeck_continue());
-		}
-	}
-
 	public virtual void c_GameController_Battle_command_LetStartNewBattle_tutorial_1_0(){
 		if(Global._userLevel == 0){
 			Global.globalBus.SendMessage("c_GuiMessageController_command_ShowTutorial", new Hashtable(new Hash{

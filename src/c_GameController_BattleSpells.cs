@@ -590,7 +590,7 @@ public class c_GameController_BattleSpells : MonoBehaviour
     // Picks one eligible mob at random. Random.Range with ints excludes the upper bound, so the
     // draw is 0..n*100-1, and integer division by 101 keeps the index below n. For example, with n
     // = 3 the largest draw is 299, and 299/101 = 2, the last valid index.
-    Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_SPELL_spellmadness", (object) new Array(new object[2]){(object) spellhash, array[Mathf.FloorToInt((float) (UnityEngine.Random.Range(0, array.length * 100) / 101))]});
+    Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_SPELL_spellmadness", array[Mathf.FloorToInt((float) (UnityEngine.Random.Range(0, array.length * 100) / 101))]);
   }
 
   private void takeDamageForOneMob(Hashtable spellhash, int posr, int posc, bool canDamageOzMonkey, bool canDamageDwarfBottom, bool isPoison)

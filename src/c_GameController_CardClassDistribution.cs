@@ -127,8 +127,8 @@ public class c_GameController_CardClassDistribution : MonoBehaviour{
   // The label is read once and reused by every comparison below.
   var cardName = ((s_CardParams)someCardGO.GetComponent(typeof(s_CardParams))).label;
  // This chain covers both the "tower_"/"trap_" labels and the unprefixed labels such as "balista"
- // or "catapult". Note that "mine" and "trap_mine" are different labels that resolve to different
- // component types, s_AI_tower_Mine and s_AI_tower_rw_Mine.
+ // or "catapult". "mine" and "trap_mine" are different labels that resolve to the same component
+ // type, s_AI_tower_rw_Mine.
  if(cardName == "managenerator"){((s_AI_tower_ManaGenerator)(someCardGO.GetComponent(typeof(s_AI_tower_ManaGenerator)))).s_AI_tower_ManaGenerator_command_BrakeBuilding();}
  else if(cardName == "lodgemunchkins"){((s_AI_tower_LodgeMunchkins)(someCardGO.GetComponent(typeof(s_AI_tower_LodgeMunchkins)))).s_AI_tower_LodgeMunchkins_command_BrakeBuilding();}
  else if(cardName == "tower_lasergun"){((s_AI_tower_rw_LaserGun)(someCardGO.GetComponent(typeof(s_AI_tower_rw_LaserGun)))).s_AI_tower_LaserGun_command_BrakeBuilding();}
@@ -151,9 +151,9 @@ public class c_GameController_CardClassDistribution : MonoBehaviour{
  else if(cardName == "towermunchkins"){((s_AI_tower_TowerMunchkins)(someCardGO.GetComponent(typeof(s_AI_tower_TowerMunchkins)))).s_AI_tower_TowerMunchkins_command_BrakeBuilding();}
  else if(cardName == "icetowermunchkins"){((s_AI_tower_IcetowerMunchkins)(someCardGO.GetComponent(typeof(s_AI_tower_IcetowerMunchkins)))).s_AI_tower_IcetowerMunchkins_command_BrakeBuilding();}
  else if(cardName == "balista"){((s_AI_tower_Balista)(someCardGO.GetComponent(typeof(s_AI_tower_Balista)))).s_AI_tower_Balista_command_BrakeBuilding();}
- else if(cardName == "mine"){((s_AI_tower_Mine)(someCardGO.GetComponent(typeof(s_AI_tower_Mine)))).s_AI_tower_Mine_command_BrakeBuilding();}
+ else if(cardName == "mine"){((s_AI_tower_rw_Mine)(someCardGO.GetComponent(typeof(s_AI_tower_rw_Mine)))).s_AI_tower_Mine_command_BrakeBuilding();}
  else if(cardName == "scaredowl"){((s_AI_tower_ScaredOwl)(someCardGO.GetComponent(typeof(s_AI_tower_ScaredOwl)))).s_AI_tower_ScaredOwl_command_BrakeBuilding();}
- else if(cardName == "flamethrower"){((s_AI_tower_FlameThrower)(someCardGO.GetComponent(typeof(s_AI_tower_FlameThrower)))).s_AI_tower_FlameThrower_command_BrakeBuilding();}
+ else if(cardName == "flamethrower"){((s_AI_tower_rw_FlameThrower)(someCardGO.GetComponent(typeof(s_AI_tower_rw_FlameThrower)))).s_AI_tower_FlameThrower_command_BrakeBuilding();}
  else if(cardName == "poppylawn"){((s_AI_tower_PoppyLawn)(someCardGO.GetComponent(typeof(s_AI_tower_PoppyLawn)))).s_AI_tower_PoppyLawn_command_BrakeBuilding();}
  else if(cardName == "spike"){((s_AI_tower_Spike)(someCardGO.GetComponent(typeof(s_AI_tower_Spike)))).s_AI_tower_Spike_command_BrakeBuilding();}
  else if(cardName == "simplewall"){((s_AI_tower_SimpleWall)(someCardGO.GetComponent(typeof(s_AI_tower_SimpleWall)))).s_AI_tower_SimpleWall_command_BrakeBuilding();}
@@ -205,7 +205,7 @@ else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "man
 else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "icetowermunchkins"){((s_AI_tower_IcetowerMunchkins)(towergo.GetComponent(typeof(s_AI_tower_IcetowerMunchkins)))).s_AI_tower_IcetowerMunchkins_SPELL_spellmagicalbarrier();}
 else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "balista"){((s_AI_tower_Balista)(towergo.GetComponent(typeof(s_AI_tower_Balista)))).s_AI_tower_Balista_SPELL_spellmagicalbarrier();}
 else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "scaredowl"){((s_AI_tower_ScaredOwl)(towergo.GetComponent(typeof(s_AI_tower_ScaredOwl)))).s_AI_tower_ScaredOwl_SPELL_spellmagicalbarrier();}
-else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "flamethrower"){((s_AI_tower_FlameThrower)(towergo.GetComponent(typeof(s_AI_tower_FlameThrower)))).s_AI_tower_FlameThrower_SPELL_spellmagicalbarrier();}
+else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "flamethrower"){((s_AI_tower_rw_FlameThrower)(towergo.GetComponent(typeof(s_AI_tower_rw_FlameThrower)))).s_AI_tower_FlameThrower_SPELL_spellmagicalbarrier();}
 else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "simplewall"){((s_AI_tower_SimpleWall)(towergo.GetComponent(typeof(s_AI_tower_SimpleWall)))).s_AI_tower_SimpleWall_SPELL_spellmagicalbarrier();}
 else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "superwall"){((s_AI_tower_SuperWall)(towergo.GetComponent(typeof(s_AI_tower_SuperWall)))).s_AI_tower_SuperWall_SPELL_spellmagicalbarrier();}
 else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "forpost"){((s_AI_tower_Forpost)(towergo.GetComponent(typeof(s_AI_tower_Forpost)))).s_AI_tower_Forpost_SPELL_spellmagicalbarrier();}
@@ -230,7 +230,7 @@ else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "cat
  else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "managenerator"){((s_AI_tower_ManaGenerator)(towergo.GetComponent(typeof(s_AI_tower_ManaGenerator)))).s_AI_tower_ManaGenerator_SPELL_spellcalltoarms();}
  else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "icetowermunchkins"){((s_AI_tower_IcetowerMunchkins)(towergo.GetComponent(typeof(s_AI_tower_IcetowerMunchkins)))).s_AI_tower_IcetowerMunchkins_SPELL_spellcalltoarms();}
  else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "balista"){((s_AI_tower_Balista)(towergo.GetComponent(typeof(s_AI_tower_Balista)))).s_AI_tower_Balista_SPELL_spellcalltoarms();}
- else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "flamethrower"){((s_AI_tower_FlameThrower)(towergo.GetComponent(typeof(s_AI_tower_FlameThrower)))).s_AI_tower_FlameThrower_SPELL_spellcalltoarms();}
+ else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "flamethrower"){((s_AI_tower_rw_FlameThrower)(towergo.GetComponent(typeof(s_AI_tower_rw_FlameThrower)))).s_AI_tower_FlameThrower_SPELL_spellcalltoarms();}
  else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "spike"){((s_AI_tower_Spike)(towergo.GetComponent(typeof(s_AI_tower_Spike)))).s_AI_tower_Spike_SPELL_spellcalltoarms();}
  else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "forpost"){((s_AI_tower_Forpost)(towergo.GetComponent(typeof(s_AI_tower_Forpost)))).s_AI_tower_Forpost_SPELL_spellcalltoarms();}
  else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "startower"){((s_AI_tower_StarTower)(towergo.GetComponent(typeof(s_AI_tower_StarTower)))).s_AI_tower_StarTower_SPELL_spellcalltoarms();}
@@ -256,10 +256,10 @@ else if(((s_CardParams)towergo.GetComponent(typeof(s_CardParams))).label == "cat
  else if(cardName == "icetowermunchkins"){((s_AI_tower_IcetowerMunchkins)(someCardGO.GetComponent(typeof(s_AI_tower_IcetowerMunchkins)))).s_AI_tower_IcetowerMunchkins_command_GotMonkey();}
  else if(cardName == "balista"){((s_AI_tower_Balista)(someCardGO.GetComponent(typeof(s_AI_tower_Balista)))).s_AI_tower_Balista_command_GotMonkey();}
  else if(cardName == "scaredowl"){((s_AI_tower_ScaredOwl)(someCardGO.GetComponent(typeof(s_AI_tower_ScaredOwl)))).s_AI_tower_ScaredOwl_command_GotMonkey();}
- else if(cardName == "flamethrower"){((s_AI_tower_FlameThrower)(someCardGO.GetComponent(typeof(s_AI_tower_FlameThrower)))).s_AI_tower_FlameThrower_command_GotMonkey();}
+ else if(cardName == "flamethrower"){((s_AI_tower_rw_FlameThrower)(someCardGO.GetComponent(typeof(s_AI_tower_rw_FlameThrower)))).s_AI_tower_FlameThrower_command_GotMonkey();}
  else if(cardName == "simplewall"){((s_AI_tower_SimpleWall)(someCardGO.GetComponent(typeof(s_AI_tower_SimpleWall)))).s_AI_tower_SimpleWall_command_GotMonkey();}
  else if(cardName == "superwall"){((s_AI_tower_SuperWall)(someCardGO.GetComponent(typeof(s_AI_tower_SuperWall)))).s_AI_tower_SuperWall_command_GotMonkey();}
- else if(cardName == "mine"){((s_AI_tower_Mine)(someCardGO.GetComponent(typeof(s_AI_tower_Mine)))).s_AI_tower_Mine_command_GotMonkey();}
+ else if(cardName == "mine"){((s_AI_tower_rw_Mine)(someCardGO.GetComponent(typeof(s_AI_tower_rw_Mine)))).s_AI_tower_Mine_command_GotMonkey();}
  else if(cardName == "forpost"){((s_AI_tower_Forpost)(someCardGO.GetComponent(typeof(s_AI_tower_Forpost)))).s_AI_tower_Forpost_command_GotMonkey();}
  else if(cardName == "startower"){((s_AI_tower_StarTower)(someCardGO.GetComponent(typeof(s_AI_tower_StarTower)))).s_AI_tower_StarTower_command_GotMonkey();}
  else if(cardName == "multiarrow"){((s_AI_tower_MultiArrow)(someCardGO.GetComponent(typeof(s_AI_tower_MultiArrow)))).s_AI_tower_MultiArrow_command_GotMonkey();}

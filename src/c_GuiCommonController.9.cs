@@ -194,7 +194,7 @@ public partial class c_GuiCommonController : MonoBehaviour
 		}
 	}
 
-	public override void Main()
+	public virtual void Main()
 	{
 	}
 

@@ -8,7 +8,7 @@ using Boo.Lang.Runtime;
 using Array = UnityScript.Lang.Array;
 
 [Serializable]
-public partial class s_AI_npc_rw_BattleTank : MonoBehaviour
+public partial class s_AI_npc_rw_BattleTank : s_AI_npc_rw_EmeraldCarrier
 {
 	public bool creatureCanAttack;
 
@@ -39,8 +39,6 @@ public partial class s_AI_npc_rw_BattleTank : MonoBehaviour
 	public bool isUnderStrike;
 
 	public Array someFreezeStack;
-
-	public GameObject _someEmerald;
 
 	private Shader someShader;
 
@@ -869,7 +867,7 @@ public partial class s_AI_npc_rw_BattleTank : MonoBehaviour
 				spFREEZE.transform.localScale = new Vector3(1, 1, 1);
 			}
 			float _animspeed = ((s_NpcParams)GetComponent(typeof(s_NpcParams))).walkAnimationSpeed;
-			((s_CreatureAnimationController)GetComponent(typeof(s_CreatureAnimationController))).setSpeedForAnimations(_animspeed * (Global._icetower_slowage / 100f));
+			((s_CreatureAnimationController)GetComponent(typeof(s_CreatureAnimationController))).setSpeedForAnimations(_animspeed * (Global._icetower_percentslowage / 100f));
 			((s_NpcParams)GetComponent(typeof(s_NpcParams))).isMoving = false;
 			s_AI_npc_BattleTank_command_StopBeAutomaticBoy();
 			iTween.Stop(gameObject);

@@ -7,7 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Array = UnityScript.Lang.Array;
 [Serializable]
-public partial class s_AI_npc_rw_BigDestroyer : MonoBehaviour {
+public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_EmeraldCarrier {
 	public bool creatureCanAttack;
 
 	private float creatureCanAttackTime;
@@ -40,13 +40,13 @@ public partial class s_AI_npc_rw_BigDestroyer : MonoBehaviour {
 
 	public Array someFreezeStack;
 
-	public GameObject _someEmerald;
-
 	private Shader someShader;
 
 	public float healthpercentcrazy;
 
 	public bool _is_mobs_casted;
+
+	public bool _is_shield_enabled;
 
 	private bool _isMushroomCastingRightNow;
 
@@ -1098,8 +1098,7 @@ public partial class s_AI_npc_rw_BigDestroyer : MonoBehaviour {
 	/// </summary>
 	public virtual IEnumerator s_AI_npc_BigDestroyer_command_gethitstrike(bool isCrit)
 	{
-		// _is_shield_enabled is read dynamically by name, since this class declares no such field.
-		if (!isFreezed && !isParalized && !RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(this, "_is_shield_enabled")) && !_is_fired_the_way_right_now && !isUnderStrike && !isDroppingHand)
+		if (!isFreezed && !isParalized && !_is_shield_enabled && !_is_fired_the_way_right_now && !isUnderStrike && !isDroppingHand)
 		{
 			isUnderStrike = true;
 			GetComponent<s_NpcParams>().isMoving = false;
@@ -1154,8 +1153,8 @@ public partial class s_AI_npc_rw_BigDestroyer : MonoBehaviour {
 			s_AI_npc_BigDestroyer_command_StopBeAutomaticBoy();
 			hasHand = false;
 			iTween.Stop(base.gameObject);
-			// setDestroyAnimation is invoked dynamically with the freeze stack count, presumably
-			// so it can slow the clip.
+			// setDestroyAnimation is invoked dynamically with the freeze stack count, so it can
+			// slow the clip.
 			UnityRuntimeServices.Invoke(GetComponent<s_CreatureAnimationController>(), "setDestroyAnimation", new object[] { someFreezeStack.length }, typeof(MonoBehaviour));
 			float realanimlength = GetComponent<s_CreatureAnimationController>().animationt["destroy"].length;
 			if (someFreezeStack.length > 0)
@@ -1393,6 +1392,117 @@ public partial class s_AI_npc_rw_BigDestroyer : MonoBehaviour {
 		if (freezeFX != null)
 		{
 			Global.WaiterDestroyer(freezeFX, 10);
+		}
+	}
+
+	public virtual IEnumerator s_AI_npc_BigDestroyer_SPELL_spellparalizing(Hashtable spellhash)
+	{
+		float duration = 0f;
+		while (paralizePull.length > 0)
+		{
+			if ((float)paralizePull[0] <= float.Parse(spellhash["duration"].ToString(), System.Globalization.CultureInfo.InvariantCulture))
+			{
+				duration = float.Parse(spellhash["duration"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
+			}
+			else
+			{
+				duration = (float)paralizePull[0];
+			}
+			break;
+		}
+		paralizePull.Clear();
+		if (gameObject != null && !GetComponent<s_NpcParams>().isDead)
+		{
+			GetComponent<s_NpcParams>().isParalized = true;
+			isParalized = true;
+			float _animspeed = GetComponent<s_NpcParams>().walkAnimationSpeed;
+			GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(0f);
+			paralizeEndTime = Time.time;
+			paralizePull.Add(duration - (Time.time - paralizeEndTime));
+			GetComponent<s_NpcParams>().isMoving = false;
+			s_AI_npc_BigDestroyer_command_StopBeAutomaticBoy();
+			iTween.Stop(gameObject);
+			yield return new WaitForSeconds((float)paralizePull[paralizePull.length - 1]);
+			if (!GetComponent<s_NpcParams>().isSlept)
+			{
+				GetComponent<s_NpcParams>().isMoving = true;
+			}
+			if (gameObject != null)
+			{
+				if (!GetComponent<s_NpcParams>().isSlept)
+				{
+					isParalized = false;
+				}
+				GetComponent<s_NpcParams>().isParalized = false;
+				if (!isFreezed)
+				{
+					GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(_animspeed);
+					if (!GetComponent<s_NpcParams>().isSlept)
+					{
+						s_AI_npc_BigDestroyer_command_BeginBeAutomaticBoy_right();
+					}
+				}
+			}
+		}
+	}
+
+	public virtual IEnumerator s_AI_npc_BigDestroyer_TOWER_somefreeze_from_laser(float duration)
+	{
+		if (gameObject != null && !GetComponent<s_NpcParams>().isDead && !GetComponent<s_NpcParams>().isFrozen && !GetComponent<s_NpcParams>().isSlept && !isDroppingHand)
+		{
+			GetComponent<s_NpcParams>().isFrozen = true;
+			someFreezeStack.Add("YESBOY");
+			isFreezed = true;
+			GameObject spFREEZE = null;
+			if (GetComponent<s_NpcParams>().isCreature)
+			{
+				spFREEZE = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_spellfreezing"), transform.position, Quaternion.identity);
+				spFREEZE.transform.parent = Global.TraverseHierarchy(transform, "HITPOINT").transform;
+				spFREEZE.transform.localPosition = Vector3.zero;
+				spFREEZE.transform.localEulerAngles = Vector3.zero;
+				spFREEZE.transform.localScale = new Vector3(1, 1, 1);
+			}
+			float _animspeed = GetComponent<s_NpcParams>().walkAnimationSpeed;
+			GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(_animspeed * (Global._icetower_percentslowage / 100f));
+			GetComponent<s_NpcParams>().isMoving = false;
+			s_AI_npc_BigDestroyer_command_StopBeAutomaticBoy();
+			iTween.Stop(gameObject);
+			yield return new WaitForSeconds(duration);
+			if (!GetComponent<s_NpcParams>().isSlept)
+			{
+				GetComponent<s_NpcParams>().isMoving = true;
+			}
+			if (gameObject != null)
+			{
+				GetComponent<s_NpcParams>().isFrozen = false;
+				if (!Global._icetower_names_AND_times.ContainsKey(GetComponent<s_NpcParams>().label))
+				{
+					if (GetComponent<s_NpcParams>().isCreature)
+					{
+						spFREEZE.GetComponent<ParticleAutoDestructor>()._timeOutA = 0;
+						spFREEZE.GetComponent<ParticleAutoDestructor>().originalAlpha = 0;
+					}
+				}
+				else
+				{
+					((Hashtable)Global._icetower_names_AND_times[GetComponent<s_NpcParams>().label])["processed"] = false;
+					if (someFreezeStack.length <= 1)
+					{
+						if (GetComponent<s_NpcParams>().isCreature)
+						{
+							spFREEZE.GetComponent<ParticleAutoDestructor>()._timeOutA = 0;
+							spFREEZE.GetComponent<ParticleAutoDestructor>().originalAlpha = 0;
+						}
+						isFreezed = false;
+						if (!GetComponent<s_NpcParams>().isSlept)
+						{
+							GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(_animspeed);
+							s_AI_npc_BigDestroyer_command_BeginBeAutomaticBoy_right();
+						}
+					}
+				}
+				someFreezeStack.Pop();
+			}
 		}
 	}
 

@@ -5,7 +5,7 @@ using Boo.Lang;
 using UnityEngine;
 using UnityScript.Lang;
 [System.Serializable]
-public partial class s_AI_npc_rw_DroidHunter : MonoBehaviour
+public partial class s_AI_npc_rw_DroidHunter : s_AI_npc_rw_EmeraldCarrier
 {
     public bool creatureCanAttack;
     private float creatureCanAttackTime;
@@ -22,7 +22,6 @@ public partial class s_AI_npc_rw_DroidHunter : MonoBehaviour
     public bool isParalized;
     public bool isUnderStrike;
     public UnityScript.Lang.Array someFreezeStack;
-    public UnityEngine.GameObject _someEmerald;
     private UnityEngine.Shader someShader;
     private UnityEngine.GameObject _spellFlyGO1;
     private UnityEngine.GameObject _spellFlyGO2;
@@ -825,6 +824,66 @@ public partial class s_AI_npc_rw_DroidHunter : MonoBehaviour
             if (freezeEffect != null)
             {
                 Global.WaiterDestroyer(freezeEffect, 10);
+            }
+        }
+    }
+
+    public virtual IEnumerator s_AI_npc_DroidHunter_TOWER_somefreeze_from_laser(float duration)
+    {
+        if (gameObject != null && !GetComponent<s_NpcParams>().isDead && !GetComponent<s_NpcParams>().isFrozen && !GetComponent<s_NpcParams>().isSlept && !isDroppingHand)
+        {
+            GetComponent<s_NpcParams>().isFrozen = true;
+            someFreezeStack.Add("YESBOY");
+            isFreezed = true;
+            GameObject spFREEZE = null;
+            if (GetComponent<s_NpcParams>().isCreature)
+            {
+                spFREEZE = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_spellfreezing"), transform.position, Quaternion.identity);
+                spFREEZE.transform.parent = Global.TraverseHierarchy(transform, "HITPOINT").transform;
+                spFREEZE.transform.localPosition = Vector3.zero;
+                spFREEZE.transform.localEulerAngles = Vector3.zero;
+                spFREEZE.transform.localScale = new Vector3(1, 1, 1);
+            }
+            float _animspeed = GetComponent<s_NpcParams>().walkAnimationSpeed;
+            GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(_animspeed * (Global._icetower_percentslowage / 100f));
+            GetComponent<s_NpcParams>().isMoving = false;
+            s_AI_npc_DroidHunter_command_StopBeAutomaticBoy();
+            iTween.Stop(gameObject);
+            yield return new WaitForSeconds(duration);
+            if (!GetComponent<s_NpcParams>().isSlept)
+            {
+                GetComponent<s_NpcParams>().isMoving = true;
+            }
+            if (gameObject != null)
+            {
+                GetComponent<s_NpcParams>().isFrozen = false;
+                if (!Global._icetower_names_AND_times.ContainsKey(GetComponent<s_NpcParams>().label))
+                {
+                    if (GetComponent<s_NpcParams>().isCreature)
+                    {
+                        spFREEZE.GetComponent<ParticleAutoDestructor>()._timeOutA = 0;
+                        spFREEZE.GetComponent<ParticleAutoDestructor>().originalAlpha = 0;
+                    }
+                }
+                else
+                {
+                    ((Hashtable)Global._icetower_names_AND_times[GetComponent<s_NpcParams>().label])["processed"] = false;
+                    if (someFreezeStack.length <= 1)
+                    {
+                        if (GetComponent<s_NpcParams>().isCreature)
+                        {
+                            spFREEZE.GetComponent<ParticleAutoDestructor>()._timeOutA = 0;
+                            spFREEZE.GetComponent<ParticleAutoDestructor>().originalAlpha = 0;
+                        }
+                        isFreezed = false;
+                        if (!GetComponent<s_NpcParams>().isSlept)
+                        {
+                            GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(_animspeed);
+                            s_AI_npc_DroidHunter_command_BeginBeAutomaticBoy();
+                        }
+                    }
+                }
+                someFreezeStack.Pop();
             }
         }
     }

@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 using Array = UnityScript.Lang.Array;
 
 [Serializable]
-public partial class s_AI_npc_rw_FlameThrowerMan : MonoBehaviour
+public partial class s_AI_npc_rw_FlameThrowerMan : s_AI_npc_rw_EmeraldCarrier
 {
 	public bool creatureCanAttack = true;
 	private float creatureCanAttackTime;
@@ -26,7 +26,6 @@ public partial class s_AI_npc_rw_FlameThrowerMan : MonoBehaviour
 	public bool isParalized;
 	public bool isUnderStrike;
 	public Array someFreezeStack = new Array();
-	public GameObject _someEmerald;
 	private Shader someShader;
 	public float explodedamagemin = 30f;
 	public float explodedamagemax = 50f;
@@ -1269,7 +1268,7 @@ public partial class s_AI_npc_rw_FlameThrowerMan : MonoBehaviour
 		if (!(gameObject == null) && !GetComponent<s_NpcParams>().isDead)
 		{
 			isParalized = true;
-			GetComponent<s_NpcParams>().isParalyzed = true;
+			GetComponent<s_NpcParams>().isParalized = true;
 			float _dura = float.Parse((string)spellhash["duration"], CultureInfo.InvariantCulture);
 			// The pull list comes from the spell hash rather than from this unit, so several
 			// paralysis casts extend one shared deadline list.
@@ -1334,7 +1333,7 @@ public partial class s_AI_npc_rw_FlameThrowerMan : MonoBehaviour
 			if (!GetComponent<s_NpcParams>().isDead)
 			{
 				isParalized = false;
-				GetComponent<s_NpcParams>().isParalyzed = false;
+				GetComponent<s_NpcParams>().isParalized = false;
 				// Animation runs at 0.8 speed for 2 s after paralysis ends and then returns to
 				// full speed.
 				GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(0.8f);

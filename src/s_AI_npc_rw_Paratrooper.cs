@@ -6,7 +6,7 @@ using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
-public partial class s_AI_npc_rw_Paratrooper : UnityEngine.MonoBehaviour
+public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 {
 	/// <summary>
 	/// Cleared when an attack starts and set again by Update once the cooldown (speedAttack plus
@@ -45,8 +45,6 @@ public partial class s_AI_npc_rw_Paratrooper : UnityEngine.MonoBehaviour
 	public bool isUnderStrike;
 
 	public UnityScript.Lang.Array someFreezeStack = new UnityScript.Lang.Array();
-
-	public UnityEngine.GameObject _someEmerald;
 
 	/// <summary>
 	/// Becomes true only after the jump animation has finished. Before that, the first target is
@@ -964,7 +962,7 @@ public partial class s_AI_npc_rw_Paratrooper : UnityEngine.MonoBehaviour
 			}
 			if (((System.Collections.Hashtable)Global._hardData[Global.getfromGROUPBYname("combat", _EquipmentSK._magike_UNDERWATER_FORSMALLSPELLS)])["chsprs"] != null)
 			{
-				if (!paralizePull.Contains("s_AI_npc_rw_Spider"))
+				if (!((IList)paralizePull).Contains("s_AI_npc_rw_Spider"))
 				{
 					StartCoroutine_Auto(someShaded(true));
 					paralizePull.Push("s_AI_npc_rw_Spider");
@@ -980,7 +978,7 @@ public partial class s_AI_npc_rw_Paratrooper : UnityEngine.MonoBehaviour
 		{
 			if (gameObject != null)
 			{
-				((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name] = global::_EquipmentSK.duplicateHashTable((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name]);
+				((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name] = Global.cloneHashtable((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name]);
 				((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name])["par"] = false;
 				((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name])["lotpar"] = false;
 			}
@@ -1001,7 +999,7 @@ public partial class s_AI_npc_rw_Paratrooper : UnityEngine.MonoBehaviour
 				spellEff2.transform.localPosition = UnityEngine.Vector3.zero;
 				spellEff2.transform.localEulerAngles = UnityEngine.Vector3.zero;
 				spellEff2.transform.localScale = new UnityEngine.Vector3((float)1, (float)1, (float)1);
-				Global._p_StopPsEmitting(spellEff2);
+				Global.TurnOffEmittersHierarchy(spellEff2.transform);
 				// Rises toward the target height, halving the remaining gap each frame: from 0 to
 				// 1 the values are 0, 0.5, 0.75, 0.875 and so on.
 				for (float i = ((s_NpcParams)GetComponent(typeof(s_NpcParams))).hover_Y; i < paralizeEndTime; i = UnityEngine.Mathf.Lerp(i, paralizeEndTime, 0.5f))
@@ -1015,7 +1013,7 @@ public partial class s_AI_npc_rw_Paratrooper : UnityEngine.MonoBehaviour
 				Global._p_StartPsEmitting(spellEff2);
 				if (gameObject != null)
 				{
-					((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name] = global::_EquipmentSK.duplicateHashTable((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name]);
+					((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name] = Global.cloneHashtable((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name]);
 					((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name])["par"] = true;
 				}
 				// After this wait, a second countdown of the same length runs frame by frame
@@ -1023,7 +1021,7 @@ public partial class s_AI_npc_rw_Paratrooper : UnityEngine.MonoBehaviour
 				yield return new UnityEngine.WaitForSeconds(paralizeEndTime);
 				if (gameObject != null)
 				{
-					((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name] = global::_EquipmentSK.duplicateHashTable((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name]);
+					((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name] = Global.cloneHashtable((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name]);
 					((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name])["lotpar"] = true;
 				}
 				while (paralizeEndTime > 0f)
@@ -1033,7 +1031,7 @@ public partial class s_AI_npc_rw_Paratrooper : UnityEngine.MonoBehaviour
 				}
 				if (gameObject != null)
 				{
-					((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name] = global::_EquipmentSK.duplicateHashTable((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name]);
+					((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name] = Global.cloneHashtable((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name]);
 					((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name])["par"] = false;
 					((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name])["lotpar"] = false;
 					((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name])["st"] = ((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name])["st_const"];
@@ -1064,6 +1062,11 @@ public partial class s_AI_npc_rw_Paratrooper : UnityEngine.MonoBehaviour
 		}
 	}
 
+	private IEnumerator someShaded(bool isShaded)
+	{
+		yield break;
+	}
+
 	/// <summary>
 	/// Laser freeze. The tower's "lslrstk" list holds this class's name while its freeze is active,
 	/// so one tower entry freezes it only once. Durations under 0.2 s are ignored.
@@ -1072,8 +1075,8 @@ public partial class s_AI_npc_rw_Paratrooper : UnityEngine.MonoBehaviour
 	{
 		// The tower table is keyed by this object's hash code as a string. The list is copied
 		// before pushing, and the copy is stored back.
-		UnityScript.Lang.Array someUniqStackOfFreezing = global::_EquipmentSK.duplicateUnityScriptArray((UnityScript.Lang.Array)((System.Collections.Hashtable)Global._towers[gameObject.GetHashCode().ToString()])["lslrstk"]);
-		if (!someUniqStackOfFreezing.Contains("s_AI_npc_rw_Paratrooper") && duration >= 0.2f)
+		UnityScript.Lang.Array someUniqStackOfFreezing = new UnityScript.Lang.Array((System.Collections.IEnumerable)((System.Collections.Hashtable)Global._towers[gameObject.GetHashCode().ToString()])["lslrstk"]);
+		if (!((IList)someUniqStackOfFreezing).Contains("s_AI_npc_rw_Paratrooper") && duration >= 0.2f)
 		{
 			someUniqStackOfFreezing.Push("s_AI_npc_rw_Paratrooper");
 			((System.Collections.Hashtable)Global._towers[gameObject.GetHashCode().ToString()])["lslrstk"] = someUniqStackOfFreezing;

@@ -5,7 +5,7 @@ using Boo.Lang;
 using UnityEngine;
 
 [System.Serializable]
-public partial class s_AI_npc_rw_WalkingTank : MonoBehaviour
+public partial class s_AI_npc_rw_WalkingTank : s_AI_npc_rw_EmeraldCarrier
 {
 	public bool creatureCanAttack = true;
 	
@@ -39,8 +39,6 @@ public partial class s_AI_npc_rw_WalkingTank : MonoBehaviour
 	
 	public Array someFreezeStack = new Array();
 	
-	public GameObject _someEmerald;
-
 	//mushroom abilities
 	
 	private Shader someShader;
@@ -48,6 +46,7 @@ public partial class s_AI_npc_rw_WalkingTank : MonoBehaviour
 	public float healthpercentcrazy = 50;
 
 	public bool _is_mobs_casted = false;
+	public bool _is_shield_enabled = false;
 	private bool _isMushroomCastingRightNow = false;
 
 	private Array _mushrooms = new Array();
@@ -791,7 +790,7 @@ public partial class s_AI_npc_rw_WalkingTank : MonoBehaviour
 	{
 		// Hits are ignored while frozen, paralysed, shielded, already reacting or dropping a hand,
 		// so reactions never stack.
-		if (!isFreezed && !isParalized && !RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(this, "_is_shield_enabled")) && !isUnderStrike && !isDroppingHand)
+		if (!isFreezed && !isParalized && !_is_shield_enabled && !isUnderStrike && !isDroppingHand)
 		{
 
 			isUnderStrike = true;

@@ -412,4 +412,10 @@ public class s_AI_tower_rw_FlameThrower : MonoBehaviour
 			((s_CardParams)GetComponent(typeof(s_CardParams))).life_CUR = -10;
 		}
 	}
+
+	public virtual void s_AI_tower_FlameThrower_command_GotMonkey()
+	{
+		((s_CardParams)GetComponent(typeof(s_CardParams))).isDead = true;
+		Global._towers.Remove(((s_CardParams)GetComponent(typeof(s_CardParams))).row + "_" + ((s_CardParams)GetComponent(typeof(s_CardParams))).cell);
+	}
 }

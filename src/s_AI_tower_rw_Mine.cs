@@ -140,11 +140,11 @@ public class s_AI_tower_rw_Mine : UnityEngine.MonoBehaviour
                   npcGO = ((UnityEngine.GameObject)(goValue));
                 }
                 UnityScript.Lang.UnityRuntimeServices.Update(mobsEnumerator, mobsV);
-                int cell1 = ((s_NpcParams)(((s_NpcParams)(((UnityEngine.Component)(npcGO)).GetComponent(typeof(s_NpcParams)))))).cellForward;
-                int cell2 = ((s_NpcParams)(((s_NpcParams)(((UnityEngine.Component)(npcGO)).GetComponent(typeof(s_NpcParams)))))).cellBackward;
+                int cell1 = ((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).cellForward;
+                int cell2 = ((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).cellBackward;
                 // Dead enemies still in the table are skipped so they get no damage and no hit
                 // effect.
-                if (((s_NpcParams)(((s_NpcParams)(((UnityEngine.Component)(npcGO)).GetComponent(typeof(s_NpcParams)))))).isDead)
+                if (((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).isDead)
                 {
                   continue;
                 }
@@ -157,16 +157,16 @@ public class s_AI_tower_rw_Mine : UnityEngine.MonoBehaviour
                 // This reassigns the shared damage, so a paralysis bonus from one enemy carries
                 // into the hits on every enemy matched after it.
                 damage = Global.increaseDamageFromParalizing(npcGO, damage);
-                bool isCrit = Global._calculateCritHit(((s_CardParams)(((s_CardParams)(((UnityEngine.Component)(this)).GetComponent(typeof(s_CardParams)))))).__chanceForCritToHealthNpc_placeholder(), ((s_CardParams)(((s_CardParams)(((UnityEngine.Component)(this)).GetComponent(typeof(s_CardParams)))))).__chanceForCritToIllNpc_placeholder(), ((s_NpcParams)(((s_NpcParams)(((UnityEngine.Component)(npcGO)).GetComponent(typeof(s_NpcParams)))))).life_CUR, ((s_NpcParams)(((s_NpcParams)(((UnityEngine.Component)(npcGO)).GetComponent(typeof(s_NpcParams)))))).life_MAX);
+                bool isCrit = Global._calculateCritHit(((s_CardParams)(((s_CardParams)(((UnityEngine.Component)(this)).GetComponent(typeof(s_CardParams))))))._chanceForCritToHealthNpc, ((s_CardParams)(((s_CardParams)(((UnityEngine.Component)(this)).GetComponent(typeof(s_CardParams))))))._chanceForCritToIllNpc, ((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR, ((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_MAX);
                 // Only the mine's own cell takes the full amount; the other eight cells take half,
                 // rounded down, e.g. 25 becomes 12, and 1 becomes 0.
                 if ((i == 0) && (j == 0))
                 {
-                  ((s_NpcParams)(((s_NpcParams)(((UnityEngine.Component)(npcGO)).GetComponent(typeof(s_NpcParams)))))).life_CUR = ((((s_NpcParams)(((s_NpcParams)(((UnityEngine.Component)(npcGO)).GetComponent(typeof(s_NpcParams)))))).life_CUR) - damage);
+                  ((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR = ((((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR) - damage);
                 }
                 else
                 {
-                  ((s_NpcParams)(((s_NpcParams)(((UnityEngine.Component)(npcGO)).GetComponent(typeof(s_NpcParams)))))).life_CUR = ((((s_NpcParams)(((s_NpcParams)(((UnityEngine.Component)(npcGO)).GetComponent(typeof(s_NpcParams)))))).life_CUR) - ((UnityEngine.Mathf.FloorToInt(((float)(damage / 2f))))));
+                  ((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR = ((((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR) - ((UnityEngine.Mathf.FloorToInt(((float)(damage / 2f))))));
                 }
                 Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", new UnityScript.Lang.Array(new System.Object[]{isCrit, npcGO}));
               }
@@ -195,6 +195,12 @@ public class s_AI_tower_rw_Mine : UnityEngine.MonoBehaviour
         ((s_CardParams)(((s_CardParams)(((UnityEngine.Component)(this)).GetComponent(typeof(s_CardParams)))))).life_CUR = -10;
       }
     }
+  }
+
+  public virtual void s_AI_tower_Mine_command_GotMonkey()
+  {
+    ((s_CardParams)GetComponent(typeof(s_CardParams))).isDead = true;
+    Global._towers.Remove(((s_CardParams)GetComponent(typeof(s_CardParams))).row + "_" + ((s_CardParams)GetComponent(typeof(s_CardParams))).cell);
   }
 
   public virtual void Main()

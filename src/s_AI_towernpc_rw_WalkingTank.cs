@@ -18,6 +18,7 @@ public partial class s_AI_towernpc_rw_WalkingTank : MonoBehaviour{
 	private float deathCheckTime = 0.0f;
 	public bool isUnderStrike = false;
 	private bool isAnimationStarted = false;
+	public bool _is_mobs_casted = false;
 
 	public virtual void Start(){
 		creatureCanAttackTime = Time.time;

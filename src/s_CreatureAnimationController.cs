@@ -361,6 +361,34 @@ public class s_CreatureAnimationController : MonoBehaviour
 	}
 	
 	/// <summary>
+	/// When isSomeFrezzy &gt; 0, each wait is passed through Global.addPercentOfNumber with the
+	/// ice-tower slow percent.
+	/// </summary>
+	public  virtual IEnumerator setDestroyAnimation(int isSomeFrezzy)
+	{
+		if (!RuntimeServices.EqualityOperator(animationt["destroy"], null))
+		{
+			animationt.Rewind("destroy");
+			_currentAnimation = CreatureAnimations.Destroy;
+			var realanimlength = animationt["destroy"].length - 0.1f;
+			if (isSomeFrezzy > 0)
+			{
+				realanimlength = Global.addPercentOfNumber(realanimlength, Global._icetower_percentslowage);
+			}
+			yield return new WaitForSeconds(realanimlength - (isSomeFrezzy <= 0 ? 0.3f : Global.addPercentOfNumber(0.3f, Global._icetower_percentslowage)));
+			if (gameObject.transform.Find("mesh/lefthand") != null)
+			{
+				UnityEngine.Object.Destroy(gameObject.transform.Find("mesh/lefthand").gameObject);
+			}
+			yield return new WaitForSeconds(isSomeFrezzy <= 0 ? 0.3f : Global.addPercentOfNumber(0.3f, Global._icetower_percentslowage));
+			if (_currentAnimation != CreatureAnimations.Death)
+			{
+				_currentAnimation = CreatureAnimations.None;
+			}
+		}
+	}
+	
+	/// <summary>
 	/// Death has no finish timer; ClampForever holds the last frame and other setters refuse to
 	/// leave Death. setNoneAnimation is the only way out.
 	/// </summary>
@@ -418,6 +446,10 @@ public class s_CreatureAnimationController : MonoBehaviour
 		if (!RuntimeServices.EqualityOperator(animationt["hitshort"], null))
 		{
 			animationt["hitshort"].wrapMode = WrapMode.Once;
+		}
+		if (!RuntimeServices.EqualityOperator(animationt["destroy"], null))
+		{
+			animationt["destroy"].wrapMode = WrapMode.Once;
 		}
 		if (!RuntimeServices.EqualityOperator(animationt["death"], null))
 		{
@@ -478,6 +510,10 @@ public class s_CreatureAnimationController : MonoBehaviour
 		if (!RuntimeServices.EqualityOperator(animationt["attackup"], null))
 		{
 			animationt["attackup"].layer = 1;
+		}
+		if (!RuntimeServices.EqualityOperator(animationt["destroy"], null))
+		{
+			animationt["destroy"].layer = 1;
 		}
 		if (!RuntimeServices.EqualityOperator(animationt["death"], null))
 		{
@@ -604,6 +640,11 @@ public class s_CreatureAnimationController : MonoBehaviour
 		case CreatureAnimations.HitShort :
 		{
 			animationt.CrossFade("hitshort",0.09f);
+			break;
+		}
+		case CreatureAnimations.Destroy :
+		{
+			animationt.CrossFade("destroy");
 			break;
 		}
 		case CreatureAnimations.Death :

@@ -53,6 +53,10 @@ public class s_NpcParams : MonoBehaviour
 	
 	public bool isCastedBySomeOne; //is casted by some hero
 	
+	public bool isCreature;
+	public float y_eye_Offset;
+	public float hover_Y;
+	
 	public bool _is_attack_animation_DOWN;//!особый флаг на случай когда аттака с дистанции внезапно изменилась...
 	
 	

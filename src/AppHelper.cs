@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+
+public class AppHelper
+{
+	private static FileStream instanceLock;
+
+	// true only while another copy of the program holds the lock file
+	public static bool isAlreadyRunning()
+	{
+		if (instanceLock != null)
+		{
+			return false;
+		}
+		try
+		{
+			instanceLock = new FileStream(Path.Combine(Path.GetTempPath(), "towerdefence.instance.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+			return false;
+		}
+		catch (IOException)
+		{
+			return true;
+		}
+	}
+}

@@ -1,0 +1,4 @@
+namespace CompilerGenerated
+{
+	public delegate void aft();
+}

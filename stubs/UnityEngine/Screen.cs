@@ -1,0 +1,54 @@
+// Stand-in for the Unity engine (UnityEngine): a plain working replacement so the game's scripts run.
+namespace UnityEngine
+{
+	public struct Resolution
+	{
+		public int width { get; set; }
+		public int height { get; set; }
+		public int refreshRate { get; set; }
+
+		public override string ToString() { return width + " x " + height; }
+	}
+
+	// The window the game draws into. The host sets the desktop (and the starting window) size with
+	// SetHostResolution; the game changes the window with SetResolution, as in Unity.
+	public static class Screen
+	{
+		static int _width = 1280, _height = 800;
+		static int _desktopWidth = 1280, _desktopHeight = 800;
+
+		public static int width { get { return _width; } }
+		public static int height { get { return _height; } }
+		public static bool fullScreen { get; set; }
+		public static bool showCursor { get; set; } = true;
+
+		// In fullscreen it is the screen mode in use; in a window it is the desktop's.
+		public static Resolution currentResolution
+		{
+			get
+			{
+				Resolution r = new Resolution();
+				r.width = fullScreen ? _width : _desktopWidth;
+				r.height = fullScreen ? _height : _desktopHeight;
+				r.refreshRate = 60;
+				return r;
+			}
+		}
+
+		public static void SetResolution(int width, int height, bool fullscreen)
+		{
+			_width = width;
+			_height = height;
+			fullScreen = fullscreen;
+		}
+
+		// Host: the desktop size, also used as the window size until the game changes it.
+		public static void SetHostResolution(int width, int height)
+		{
+			_desktopWidth = width;
+			_desktopHeight = height;
+			_width = width;
+			_height = height;
+		}
+	}
+}
