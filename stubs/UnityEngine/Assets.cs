@@ -127,7 +127,7 @@ namespace UnityEngine
 			AssetBundle b = new AssetBundle(file);
 			var deferred = new List<Action>();
 			GameObject current = null;
-			string[] lines = text.Replace("\r", "").Split('\n');
+			string[] lines = text.TrimStart('\uFEFF').Replace("\r", "").Split('\n');
 			for (int n = 0; n < lines.Length; n++)
 			{
 				string line = lines[n].Trim();
