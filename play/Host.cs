@@ -16,8 +16,21 @@ public static class Host
 		Application.dataPath = Path.GetFullPath(dataDir);
 		Application.persistentDataPath = Path.GetFullPath(saveDir);
 		Directory.CreateDirectory(Application.persistentDataPath);
-		// A new process starts with Global's statics as its static constructor sets them.
-		typeof(Global).TypeInitializer.Invoke(null, null);
+		// A new process starts with Global's statics at their defaults, then as its static
+		// constructor sets them. TypeInitializer.Invoke does not run a static constructor a second
+		// time, so it is called from a dynamic method.
+		foreach (System.Reflection.FieldInfo field in typeof(Global).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+		{
+			if (!field.IsLiteral && !field.IsInitOnly)
+			{
+				field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+			}
+		}
+		System.Reflection.Emit.DynamicMethod staticConstructor = new System.Reflection.Emit.DynamicMethod("Global_cctor", null, null, typeof(Global).Module, true);
+		System.Reflection.Emit.ILGenerator il = staticConstructor.GetILGenerator();
+		il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(Global).TypeInitializer);
+		il.Emit(System.Reflection.Emit.OpCodes.Ret);
+		staticConstructor.Invoke(null, null);
 		Quit = false;
 		Scenes.Register();
 		Application.LoadLevel(Scenes.First);

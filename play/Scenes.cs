@@ -12,6 +12,10 @@ public static class Scenes
 	{
 		Engine.SceneBuilders[First] = BuildFirst;
 		Engine.SceneBuilders["game"] = BuildGame;
+		foreach (string field in new[] { "field00_1", "field00_3", "field00_5", "field01_5", "field02_5", "field03_5", "field04_5", "field05_5" })
+		{
+			Engine.SceneBuilders[field] = BuildField;
+		}
 	}
 
 	// _bubus runs the boot chain; _splash shows the splash images and video.
@@ -35,6 +39,10 @@ public static class Scenes
 		Set(camera, "s_HorizontalCamera", "minH", (float)Global._minor_X_camPosition());
 		Set(camera, "s_HorizontalCamera", "maxH", (float)Global._major_X_camPosition());
 		GameObject ambient = Make("_globalmapambient", "AudioSource");
+		AudioSource ambientSource = (AudioSource)ambient.GetComponent(typeof(AudioSource));
+		ambientSource.clip = (AudioClip)Global.gass.Load("sound_ambient_globalmap");
+		ambientSource.loop = true;
+		ambientSource.Play();
 		GameObject bus = new GameObject("_bus");
 		bus.SetActive(false);
 		foreach (Type type in typeof(Global).Assembly.GetTypes())
@@ -49,7 +57,26 @@ public static class Scenes
 		}
 		Set(bus, "c_StartController", "walkerCamera", camera);
 		Set(bus, "c_StartController", "globalmapambient", ambient.GetComponent(typeof(AudioSource)));
+		Set(bus, "c_UpdateController", "layerMaskSquare", (LayerMask)(1 << Ground));
+		Set(bus, "c_UpdateController", "layerMaskSquareCatapult", (LayerMask)(1 << Catapult));
 		bus.SetActive(true);
+	}
+
+	// The layers of the field's ground (and the flags on it) and of the clickable parts of the missile
+	// tower and the radar, as c_UpdateController's two masks name them.
+	public const int Ground = 8, Catapult = 9;
+
+	// A battlefield (field<rows>_<part>): its root, which the battle puts in its "newbattle" group, and
+	// the ground under the tiles (x 4..58, z -1..29, top at y 0) that the mouse ray hits.
+	static void BuildField()
+	{
+		GameObject field = new GameObject("common_battlefield");
+		GameObject ground = Make("ground", "BoxCollider");
+		ground.layer = Ground;
+		ground.transform.parent = field.transform;
+		BoxCollider box = (BoxCollider)ground.GetComponent(typeof(BoxCollider));
+		box.center = new Vector3(31, -0.5f, 14);
+		box.size = new Vector3(120, 1, 80);
 	}
 
 	// A scene object with the named components (those in the build); Unity gives every GUIStyle field
@@ -73,6 +100,11 @@ public static class Scenes
 				if (field.FieldType == typeof(GUIStyle) && field.GetValue(component) == null)
 				{
 					field.SetValue(component, new GUIStyle());
+				}
+				// a style's background art is the bundle's texture of the style's name, if it has one
+				if (field.FieldType == typeof(GUIStyle) && Global.gass != null && Global.gass.Load(field.Name) is Texture2D)
+				{
+					((GUIStyle)field.GetValue(component)).normal.background = (Texture2D)Global.gass.Load(field.Name);
 				}
 			}
 		}

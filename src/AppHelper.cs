@@ -5,7 +5,7 @@ public class AppHelper
 {
 	private static FileStream instanceLock;
 
-	// true only while another copy of the program holds the lock file
+	// true only while another copy of the program, on the same save folder, holds the lock file
 	public static bool isAlreadyRunning()
 	{
 		if (instanceLock != null)
@@ -14,7 +14,7 @@ public class AppHelper
 		}
 		try
 		{
-			instanceLock = new FileStream(Path.Combine(Path.GetTempPath(), "towerdefence.instance.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+			instanceLock = new FileStream(Path.Combine(UnityEngine.Application.persistentDataPath, "instance.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
 			return false;
 		}
 		catch (IOException)

@@ -442,20 +442,20 @@ public partial class Global
 			_game_OnMusic();
 			// When music is turned back on, the track matching the open screen is restarted, since
 			// muted music may have been replaced or stopped.
-			if (RuntimeServices.ToBool(RuntimeServices.Invoke(typeof(Global), "_gui_isInterfaceOpened", new object[] { "Credits" })))
+			if (_guiLayers[0] == "Credits")
 			{
-				globalBus.SendMessage("gui_GlobalMap_playCreditsMusic", false);
+				globalBus.SendMessage("_playCreditsMusic", false);
 			}
-			else if (RuntimeServices.ToBool(RuntimeServices.Invoke(typeof(Global), "_gui_isInterfaceOpened", new object[] { "DeckFormation_army" })) || RuntimeServices.ToBool(RuntimeServices.Invoke(typeof(Global), "_gui_isInterfaceOpened", new object[] { "DeckFormation_repair" })))
+			else if (_guiLayers[0] == "DeckFormation_army" || _guiLayers[0] == "DeckFormation_repair")
 			{
-				globalBus.SendMessage("gui_GlobalMap_DeckFormation", false);
+				globalBus.SendMessage("_playDeckMusic", false);
 			}
 			if (_guiLayers[0] == "GlobalMap")
 			{
 				// Resetting the counter here changes the keys later planes are stored under; a new
 				// plane may reuse the key of one still in _airplanes.
 				_airplanes_plus = 10;
-				globalBus.SendMessage("gui_GlobalMap_playGlobalMapMusic", false);
+				globalBus.SendMessage("_playGlobalMapMusic", false);
 			}
 		}
 		else if (kk == "musicmute" && vv == "true")

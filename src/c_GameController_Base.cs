@@ -30,6 +30,14 @@ public c_GameController_Base () {
 	{
 		return new c_GameController_Base.o().GetEnumerator();
 	}
+	/// <summary>
+	/// Stops the loop and leaves the camera where it is.
+	/// </summary>
+	public virtual void c_GameController_Base_command_UnSetLoopCycleGrayCamera ()
+	{
+		StopAllCoroutines();
+		iTween.Stop(Global._walkerCamera);
+	}
 	public virtual void Main () {
 }
 	[System.Serializable]
@@ -54,6 +62,31 @@ public c_GameController_Base () {
 			internal UnityEngine.Vector3 oneScreen_temp2;
 			internal UnityEngine.Vector3[] sp_temp3;
 			public p () {
+			}
+			
+			/// <summary>
+			/// Behind the end of a battle the camera sweeps from one end of the field to the other
+			/// and back, one sweep every delay seconds, until the Unset command stops it.
+			/// </summary>
+			public override bool MoveNext ()
+			{
+				switch (_state)
+				{
+				case 1:
+					return false;
+				case 2:
+					break;
+				default:
+					oneScreen_temp2 = Global._walkerCamera.transform.position;
+					arr__temp1 = new UnityScript.Lang.Array();
+					arr__temp1.Push(new UnityEngine.Vector3(Global._major_X_camPosition(), oneScreen_temp2.y, oneScreen_temp2.z));
+					arr__temp1.Push(new UnityEngine.Vector3(Global._minor_X_camPosition(), oneScreen_temp2.y, oneScreen_temp2.z));
+					sp_temp3 = (UnityEngine.Vector3[])arr__temp1.ToBuiltin(typeof(UnityEngine.Vector3));
+					delay_temp2 = 20f;
+					break;
+				}
+				iTween.MoveTo(Global._walkerCamera, new Boo.Lang.Hash { { "path", sp_temp3 }, { "time", delay_temp2 }, { "delay", 0 }, { "easetype", "linear" } });
+				return Yield(2, new UnityEngine.WaitForSeconds(delay_temp2));
 			}
 		}
 	}

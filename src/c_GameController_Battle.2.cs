@@ -77,8 +77,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 				if ((Global._userLevel == 2))
 				{
 					// Level 2 only shows the plasma beam prompt when the player owns at least one
-					// of that unit. Otherwise it hands off to the miss2 branch, and step 1_1 is
-					// not sent from here.
+					// of that unit. Otherwise it goes on to step 1_1 with no card added.
 					if ((Global._get_count_of_money_by_type("unit:spell_plasmabeam") > 0))
 					{
 						UnityEngine.GameObject bus = Global.globalBus;
@@ -126,15 +125,14 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 					}
 					else
 					{
-						Global.globalBus.SendMessage("c_GameController_Battle_command_TUTORIAL_next_10_miss2");
+						Global.globalBus.SendMessage("c_GameController_Battle_command_LetStartNewBattle_tutorial_1_1");
 					}
 				}
 				else
 				{
 					if ((Global._userLevel == 3))
 					{
-						// Level 3 follows the same rule for the stretching mine. Without it, the
-						// flow goes to the miss3 branch.
+						// Level 3 follows the same rule for the stretching mine.
 						if ((Global._get_count_of_money_by_type("unit:trap_minestretching") > 0))
 						{
 							UnityEngine.GameObject bus = Global.globalBus;
@@ -182,7 +180,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 						}
 						else
 						{
-							Global.globalBus.SendMessage("c_GameController_Battle_command_TUTORIAL_next_10_miss3");
+							Global.globalBus.SendMessage("c_GameController_Battle_command_LetStartNewBattle_tutorial_1_1");
 						}
 					}
 				}
@@ -240,6 +238,15 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 			tutorial.Add("click", new UnityScript.Lang.Array((IEnumerable)clickAreas));
 			bus.SendMessage(command, new Hashtable(tutorial));
 		}
+	}
+
+	/// <summary>
+	/// Above level 0 the deck step ends here: the card prompt is taken off, and the deck screen is
+	/// the player's again for the "Battle!" button.
+	/// </summary>
+	public virtual void c_GameController_Battle_TUTORIAL_fullscreen()
+	{
+		Global.globalBus.SendMessage("gui_command_HideTutorial");
 	}
 
 	/// <summary>
@@ -411,6 +418,15 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 			tutorial.Add("tileclick", new Hashtable(tileClick));
 			bus.SendMessage(command, new Hashtable(tutorial));
 		}
+	}
+
+	/// <summary>
+	/// Above level 1 the reactor needs no build prompt: the card prompt is taken off and the player
+	/// builds freely.
+	/// </summary>
+	public virtual void c_GameController_Battle_command_LetStartRealBattleWithDeck_real_next_3()
+	{
+		Global.globalBus.SendMessage("gui_command_HideTutorial");
 	}
 
 	/// <summary>

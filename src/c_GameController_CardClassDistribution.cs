@@ -42,8 +42,8 @@ public class c_GameController_CardClassDistribution : MonoBehaviour{
  else if(cardName == "tower_fortifiedbunker"){((s_AI_tower_rw_FortifiedBunker)(someCardGO.GetComponent(typeof(s_AI_tower_rw_FortifiedBunker)))).s_AI_tower_FortifiedBunker_command_StopBeAutomaticBoy();}
  else if(cardName == "tower_plasmagun"){((s_AI_tower_rw_PlasmaGun)(someCardGO.GetComponent(typeof(s_AI_tower_rw_PlasmaGun)))).s_AI_tower_PlasmaGun_command_StopBeAutomaticBoy();}
  else if(cardName == "tower_demotivator"){((s_AI_tower_rw_Demotivator)(someCardGO.GetComponent(typeof(s_AI_tower_rw_Demotivator)))).s_AI_tower_Demotivator_command_StopBeAutomaticBoy();}
- else if(cardName == "tower_missiletower"){typeof(s_AI_tower_rw_MissileTower).GetMethod("s_AI_tower_rw_MissileTower_command_StopBeAutomaticBoy").Invoke(someCardGO.GetComponent(typeof(s_AI_tower_rw_MissileTower)), null);}
- else if(cardName == "tower_radar"){typeof(s_AI_tower_rw_Radar).GetMethod("s_AI_tower_rw_Radar_command_StopBeAutomaticBoy").Invoke(someCardGO.GetComponent(typeof(s_AI_tower_rw_Radar)), null);}
+ else if(cardName == "tower_missiletower"){typeof(s_AI_tower_rw_MissileTower).GetMethod("s_AI_tower_MissileTower_command_StopBeAutomaticBoy").Invoke(someCardGO.GetComponent(typeof(s_AI_tower_rw_MissileTower)), null);}
+ else if(cardName == "tower_radar"){typeof(s_AI_tower_rw_Radar).GetMethod("s_AI_tower_Radar_command_StopBeAutomaticBoy").Invoke(someCardGO.GetComponent(typeof(s_AI_tower_rw_Radar)), null);}
   else if(cardName == "trap_emittingdot"){((s_AI_tower_rw_EmittingDot)(someCardGO.GetComponent(typeof(s_AI_tower_rw_EmittingDot)))).s_AI_tower_EmittingDot_command_StopBeAutomaticBoy();}
  else if(cardName == "trap_hedgehog"){((s_AI_tower_rw_HedgeHog)(someCardGO.GetComponent(typeof(s_AI_tower_rw_HedgeHog)))).s_AI_tower_HedgeHog_command_StopBeAutomaticBoy();}
  else if(cardName == "trap_mine"){((s_AI_tower_rw_Mine)(someCardGO.GetComponent(typeof(s_AI_tower_rw_Mine)))).s_AI_tower_Mine_command_StopBeAutomaticBoy();}

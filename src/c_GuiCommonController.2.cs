@@ -69,7 +69,7 @@ public partial class c_GuiCommonController : UnityEngine.MonoBehaviour {
 						// The tooltip rect is in screen space, so the map offset is added back to
 						// the group-local marker position.
 						if(gui_GlobalMap_canWeShowHintMission(k) && Global.notInterfaceOnGlobalMap(Global.gmPos))
-							setTooltipGlobalMap(new UnityEngine.Rect(Global._global_map_offset_x+pointPos.x-24,Global._global_map_offset_y+pointPos.y-24,44,44),"Mission "+k+". \""+((Global._system_MissionsTexts[k.ToString()] as System.Collections.Hashtable)["title"])+"\"",string.Empty);
+							setTooltipGlobalMap(new UnityEngine.Rect(Global._global_map_offset_x+pointPos.x-24,Global._global_map_offset_y+pointPos.y-24,44,44),"Mission "+k+". \""+((Global._system_MissionsTexts[(k-1).ToString()] as System.Collections.Hashtable)["title"])+"\"",string.Empty);
 						k = k + 1;
 					}
 					else if(Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Global._missionProgress[k-1], "1") && isMission == 9){//BRONZE MISSION
@@ -77,7 +77,7 @@ public partial class c_GuiCommonController : UnityEngine.MonoBehaviour {
 						UnityEngine.GUI.Label(new UnityEngine.Rect(pointPos.x-24+(k<9 == true ? 0 : 1),pointPos.y+9,44,44),k.ToString(),gstyle_common.f_ar_9_c_brown);
 						if(UnityEngine.GUI.Button(new UnityEngine.Rect(pointPos.x-24,pointPos.y-24,44,44),string.Empty,UnityEngine.GUIStyle.none)) _clickOnMapMission(k-1);
 						if(gui_GlobalMap_canWeShowHintMission(k) && Global.notInterfaceOnGlobalMap(Global.gmPos))
-							setTooltipGlobalMap(new UnityEngine.Rect(Global._global_map_offset_x+pointPos.x-24,Global._global_map_offset_y+pointPos.y-24,44,44),"Mission "+k+". \""+((Global._system_MissionsTexts[k.ToString()] as System.Collections.Hashtable)["title"])+"\"",string.Empty);
+							setTooltipGlobalMap(new UnityEngine.Rect(Global._global_map_offset_x+pointPos.x-24,Global._global_map_offset_y+pointPos.y-24,44,44),"Mission "+k+". \""+((Global._system_MissionsTexts[(k-1).ToString()] as System.Collections.Hashtable)["title"])+"\"",string.Empty);
 						k = k + 1;
 					}
 					else if(Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Global._missionProgress[k-1], "2") && isMission == 9){//SILVER MISSION
@@ -85,7 +85,7 @@ public partial class c_GuiCommonController : UnityEngine.MonoBehaviour {
 						UnityEngine.GUI.Label(new UnityEngine.Rect(pointPos.x-24+(k<9 == true ? 0 : 1),pointPos.y+9,44,44),k.ToString(),gstyle_common.f_ar_9_c_brown);
 						if(UnityEngine.GUI.Button(new UnityEngine.Rect(pointPos.x-24,pointPos.y-24,44,44),string.Empty,UnityEngine.GUIStyle.none)) _clickOnMapMission(k-1);
 						if(gui_GlobalMap_canWeShowHintMission(k) && Global.notInterfaceOnGlobalMap(Global.gmPos))
-							setTooltipGlobalMap(new UnityEngine.Rect(Global._global_map_offset_x+pointPos.x-24,Global._global_map_offset_y+pointPos.y-24,44,44),"Mission "+k+". \""+((Global._system_MissionsTexts[k.ToString()] as System.Collections.Hashtable)["title"])+"\"",string.Empty);
+							setTooltipGlobalMap(new UnityEngine.Rect(Global._global_map_offset_x+pointPos.x-24,Global._global_map_offset_y+pointPos.y-24,44,44),"Mission "+k+". \""+((Global._system_MissionsTexts[(k-1).ToString()] as System.Collections.Hashtable)["title"])+"\"",string.Empty);
 						k = k + 1;
 					}
 					else if(Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Global._missionProgress[k-1], "3") && isMission == 9){//GOLD MISSION
@@ -93,7 +93,7 @@ public partial class c_GuiCommonController : UnityEngine.MonoBehaviour {
 						UnityEngine.GUI.Label(new UnityEngine.Rect(pointPos.x-24+(k<9 == true ? 0 : 1),pointPos.y+9,44,44),k.ToString(),gstyle_common.f_ar_9_c_brown);
 						if(UnityEngine.GUI.Button(new UnityEngine.Rect(pointPos.x-24,pointPos.y-24,44,44),string.Empty,UnityEngine.GUIStyle.none)) _clickOnMapMission(k-1);
 						if(gui_GlobalMap_canWeShowHintMission(k) && Global.notInterfaceOnGlobalMap(Global.gmPos))
-							setTooltipGlobalMap(new UnityEngine.Rect(Global._global_map_offset_x+pointPos.x-24,Global._global_map_offset_y+pointPos.y-24,44,44),"Mission "+k+". \""+((Global._system_MissionsTexts[k.ToString()] as System.Collections.Hashtable)["title"])+"\"",string.Empty);
+							setTooltipGlobalMap(new UnityEngine.Rect(Global._global_map_offset_x+pointPos.x-24,Global._global_map_offset_y+pointPos.y-24,44,44),"Mission "+k+". \""+((Global._system_MissionsTexts[(k-1).ToString()] as System.Collections.Hashtable)["title"])+"\"",string.Empty);
 						k = k + 1;
 					}
 					else{

@@ -16,16 +16,16 @@ using System.Collections;
 						// camera is re-aimed at the current level. The same two messages follow
 						// both branches, so the map fits the new size either way.
 						Screen.SetResolution(Screen.currentResolution.width, Screen.currentResolution.height, true);
-						Global.globalBus.SendMessage("gui_GlobalMap_normalize");
-						Global.globalBus.SendMessage("gui_GlobalMap_setCameraToCurrentLevel");
+						Global.globalBus.SendMessage("_normalize_global_map");
+						Global.globalBus.SendMessage("_setCameraToCurrentLevel");
 					}
 					else
 					{
 						// Leaving full screen always drops to a fixed 800x600 window, not the
 						// previous size.
 						Screen.SetResolution(800, 600, false);
-						Global.globalBus.SendMessage("gui_GlobalMap_normalize");
-						Global.globalBus.SendMessage("gui_GlobalMap_setCameraToCurrentLevel");
+						Global.globalBus.SendMessage("_normalize_global_map");
+						Global.globalBus.SendMessage("_setCameraToCurrentLevel");
 					}
 				}
 			}

@@ -824,7 +824,7 @@ public class c_GuiMessageController : MonoBehaviour
             // The text rect starts 28 px above the banner top and extends 178 px, 50 px taller
             // than the 128 px banner.
             GUI.Label(new Rect(0, vpos - 3 - 25, Screen.width, 178), (string)text, gstyle_common.f_ar_16_c_yellowsimple_ww_mc);
-            Boo.Lang.ICallable _mb = Global._tutorial_hs["callbackfunc"] as Boo.Lang.ICallable;
+            Boo.Lang.ICallable _mb = TutorialCallback.From(Global._tutorial_hs["callbackfunc"]);
             UnityScript.Lang.Array _h = Global._tutorial_hs["click"] as UnityScript.Lang.Array;
             int idx = 0;
             System.Collections.IEnumerator _nf = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(_h);
@@ -860,7 +860,7 @@ public class c_GuiMessageController : MonoBehaviour
                 UnityScript.Lang.UnityRuntimeServices.Update(_nf, c);
                 float ratio = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Global._tutorial_clickshaperate[c["shape"]]);
                 UnityScript.Lang.UnityRuntimeServices.Update(_nf, c);
-                Boo.Lang.ICallable _m = c["guiunderfunc"] as Boo.Lang.ICallable;
+                Boo.Lang.ICallable _m = TutorialCallback.From(c["guiunderfunc"]);
                 UnityScript.Lang.UnityRuntimeServices.Update(_nf, c);
                 // The step's "guiunderfunc" runs before the marker is drawn, so whatever it draws
                 // sits beneath the marker. Every click entry must supply one.
@@ -1128,21 +1128,34 @@ public class c_GuiMessageController : MonoBehaviour
     }
 
     /// <summary>
-    /// Adapts a C# delegate to Boo's callable interface so code-built tutorial hashes can supply
-    /// "callbackfunc". Call ignores its arguments and returns null.
+    /// Adapts a C# delegate to Boo's callable interface: the tutorial hashes' "callbackfunc" and
+    /// "guiunderfunc" hold a CompilerGenerated.aft, an Action or an Action&lt;Array&gt;. Only the
+    /// last takes an argument (the "callbackfuncarr" array); Call returns null.
     /// </summary>
     class TutorialCallback : Boo.Lang.ICallable
     {
-        readonly System.Action action;
+        readonly System.Delegate action;
 
         public TutorialCallback(System.Action action)
         {
             this.action = action;
         }
 
+        TutorialCallback(System.Delegate action)
+        {
+            this.action = action;
+        }
+
+        public static Boo.Lang.ICallable From(object callback)
+        {
+            return callback is System.Delegate ? new TutorialCallback((System.Delegate)callback) : callback as Boo.Lang.ICallable;
+        }
+
         public object Call(object[] args)
         {
-            action();
+            if (action is CompilerGenerated.aft) ((CompilerGenerated.aft)action)();
+            else if (action is System.Action<UnityScript.Lang.Array>) ((System.Action<UnityScript.Lang.Array>)action)(args.Length > 0 ? args[0] as UnityScript.Lang.Array : null);
+            else ((System.Action)action)();
             return null;
         }
     }
@@ -2075,9 +2088,9 @@ public class c_GuiMessageController : MonoBehaviour
                     Global._selectedProfileNumLoaded = "0";
                 }
                 Global._selectedProfileNumLoaded = Global._selectedProfileNum;
-                Global.globalBus.SendMessage("c_StartController_command_SaveProfiles");
             }
             else Global._selectedProfileNum = Global._selectedProfileNumLoaded;
+            Global.globalBus.SendMessage("c_StartController_command_SaveProfiles");
         }
         GUI.Label(new Rect(53, 167, 115, 43), "Yes", gstyle_common.f_ar_21_c_brownbutton);
         if (GUI.Button(new Rect(173, 159, 115, 43), string.Empty, gstyle_common.rw_button_normal))

@@ -7,7 +7,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Array = UnityScript.Lang.Array;
 [Serializable]
-public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_EmeraldCarrier {
+public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_Freezable {
 	public bool creatureCanAttack;
 
 	private float creatureCanAttackTime;
@@ -30,15 +30,7 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_EmeraldCarrier {
 
 	public bool hasHand;
 
-	public bool isDroppingHand;
-
-	public bool isFreezed;
-
-	public bool isParalized;
-
 	public bool isUnderStrike;
-
-	public Array someFreezeStack;
 
 	private Shader someShader;
 
@@ -58,10 +50,6 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_EmeraldCarrier {
 
 	public bool _is_fired_the_way_right_now;
 
-	private float paralizeEndTime;
-
-	private Array paralizePull;
-
 	private GameObject test_tile1;
 
 	private GameObject test_tile2;
@@ -76,11 +64,9 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_EmeraldCarrier {
 		automaticMashineIntervalMin = 0.2f;
 		automaticMashineIntervalMax = 0.2f;
 		hasHand = true;
-		someFreezeStack = new Array();
 		healthpercentcrazy = 50f;
 		_mushrooms = new Array();
 		_mobs_random = string.Empty;
-		paralizePull = new Array();
 		_offset_mushroom = new Hashtable { 
 		{
 			"0",
@@ -1395,116 +1381,13 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_EmeraldCarrier {
 		}
 	}
 
-	public virtual IEnumerator s_AI_npc_BigDestroyer_SPELL_spellparalizing(Hashtable spellhash)
-	{
-		float duration = 0f;
-		while (paralizePull.length > 0)
-		{
-			if ((float)paralizePull[0] <= float.Parse(spellhash["duration"].ToString(), System.Globalization.CultureInfo.InvariantCulture))
-			{
-				duration = float.Parse(spellhash["duration"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
-			}
-			else
-			{
-				duration = (float)paralizePull[0];
-			}
-			break;
-		}
-		paralizePull.Clear();
-		if (gameObject != null && !GetComponent<s_NpcParams>().isDead)
-		{
-			GetComponent<s_NpcParams>().isParalized = true;
-			isParalized = true;
-			float _animspeed = GetComponent<s_NpcParams>().walkAnimationSpeed;
-			GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(0f);
-			paralizeEndTime = Time.time;
-			paralizePull.Add(duration - (Time.time - paralizeEndTime));
-			GetComponent<s_NpcParams>().isMoving = false;
-			s_AI_npc_BigDestroyer_command_StopBeAutomaticBoy();
-			iTween.Stop(gameObject);
-			yield return new WaitForSeconds((float)paralizePull[paralizePull.length - 1]);
-			if (!GetComponent<s_NpcParams>().isSlept)
-			{
-				GetComponent<s_NpcParams>().isMoving = true;
-			}
-			if (gameObject != null)
-			{
-				if (!GetComponent<s_NpcParams>().isSlept)
-				{
-					isParalized = false;
-				}
-				GetComponent<s_NpcParams>().isParalized = false;
-				if (!isFreezed)
-				{
-					GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(_animspeed);
-					if (!GetComponent<s_NpcParams>().isSlept)
-					{
-						s_AI_npc_BigDestroyer_command_BeginBeAutomaticBoy_right();
-					}
-				}
-			}
-		}
-	}
+	public virtual IEnumerator s_AI_npc_BigDestroyer_SPELL_spellparalizing(Hashtable spellhash) { return SPELL_spellparalizing(spellhash); }
 
-	public virtual IEnumerator s_AI_npc_BigDestroyer_TOWER_somefreeze_from_laser(float duration)
-	{
-		if (gameObject != null && !GetComponent<s_NpcParams>().isDead && !GetComponent<s_NpcParams>().isFrozen && !GetComponent<s_NpcParams>().isSlept && !isDroppingHand)
-		{
-			GetComponent<s_NpcParams>().isFrozen = true;
-			someFreezeStack.Add("YESBOY");
-			isFreezed = true;
-			GameObject spFREEZE = null;
-			if (GetComponent<s_NpcParams>().isCreature)
-			{
-				spFREEZE = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_spellfreezing"), transform.position, Quaternion.identity);
-				spFREEZE.transform.parent = Global.TraverseHierarchy(transform, "HITPOINT").transform;
-				spFREEZE.transform.localPosition = Vector3.zero;
-				spFREEZE.transform.localEulerAngles = Vector3.zero;
-				spFREEZE.transform.localScale = new Vector3(1, 1, 1);
-			}
-			float _animspeed = GetComponent<s_NpcParams>().walkAnimationSpeed;
-			GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(_animspeed * (Global._icetower_percentslowage / 100f));
-			GetComponent<s_NpcParams>().isMoving = false;
-			s_AI_npc_BigDestroyer_command_StopBeAutomaticBoy();
-			iTween.Stop(gameObject);
-			yield return new WaitForSeconds(duration);
-			if (!GetComponent<s_NpcParams>().isSlept)
-			{
-				GetComponent<s_NpcParams>().isMoving = true;
-			}
-			if (gameObject != null)
-			{
-				GetComponent<s_NpcParams>().isFrozen = false;
-				if (!Global._icetower_names_AND_times.ContainsKey(GetComponent<s_NpcParams>().label))
-				{
-					if (GetComponent<s_NpcParams>().isCreature)
-					{
-						spFREEZE.GetComponent<ParticleAutoDestructor>()._timeOutA = 0;
-						spFREEZE.GetComponent<ParticleAutoDestructor>().originalAlpha = 0;
-					}
-				}
-				else
-				{
-					((Hashtable)Global._icetower_names_AND_times[GetComponent<s_NpcParams>().label])["processed"] = false;
-					if (someFreezeStack.length <= 1)
-					{
-						if (GetComponent<s_NpcParams>().isCreature)
-						{
-							spFREEZE.GetComponent<ParticleAutoDestructor>()._timeOutA = 0;
-							spFREEZE.GetComponent<ParticleAutoDestructor>().originalAlpha = 0;
-						}
-						isFreezed = false;
-						if (!GetComponent<s_NpcParams>().isSlept)
-						{
-							GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(_animspeed);
-							s_AI_npc_BigDestroyer_command_BeginBeAutomaticBoy_right();
-						}
-					}
-				}
-				someFreezeStack.Pop();
-			}
-		}
-	}
+	public virtual IEnumerator s_AI_npc_BigDestroyer_TOWER_somefreeze_from_laser(float duration) { return TOWER_somefreeze_from_laser(duration); }
+
+	public override void stopBeAutomaticBoy() { s_AI_npc_BigDestroyer_command_StopBeAutomaticBoy(); }
+
+	public override void beginBeAutomaticBoy() { s_AI_npc_BigDestroyer_command_BeginBeAutomaticBoy_right(); }
 
 	public virtual void Main()
 	{

@@ -5,7 +5,7 @@ using Boo.Lang;
 using UnityEngine;
 using UnityScript.Lang;
 [System.Serializable]
-public partial class s_AI_npc_rw_DroidHunter : s_AI_npc_rw_EmeraldCarrier
+public partial class s_AI_npc_rw_DroidHunter : s_AI_npc_rw_Freezable
 {
     public bool creatureCanAttack;
     private float creatureCanAttackTime;
@@ -17,18 +17,12 @@ public partial class s_AI_npc_rw_DroidHunter : s_AI_npc_rw_EmeraldCarrier
     private UnityEngine.GameObject _aiCurrentTarget;
     private float deathCheckTime;
     public bool hasHand;
-    public bool isDroppingHand;
-    public bool isFreezed;
-    public bool isParalized;
     public bool isUnderStrike;
-    public UnityScript.Lang.Array someFreezeStack;
     private UnityEngine.Shader someShader;
     private UnityEngine.GameObject _spellFlyGO1;
     private UnityEngine.GameObject _spellFlyGO2;
     private UnityEngine.GameObject _spellFlyGO3;
     private bool _is_current_attacking_now;
-    private float paralizeEndTime;
-    private UnityScript.Lang.Array paralizePull;
     private UnityEngine.GameObject test_tile1;
     private UnityEngine.GameObject test_tile2;
     private bool isAnimationStarted;
@@ -38,8 +32,6 @@ public partial class s_AI_npc_rw_DroidHunter : s_AI_npc_rw_EmeraldCarrier
         this.automaticMashineIntervalMin = 0.2f;
         this.automaticMashineIntervalMax = 0.2f;
         this.hasHand = true;
-        this.someFreezeStack = new UnityScript.Lang.Array();
-        this.paralizePull = new UnityScript.Lang.Array();
     }
 
     public virtual void s_AI_npc_command_runAutomaticForce()
@@ -828,65 +820,11 @@ public partial class s_AI_npc_rw_DroidHunter : s_AI_npc_rw_EmeraldCarrier
         }
     }
 
-    public virtual IEnumerator s_AI_npc_DroidHunter_TOWER_somefreeze_from_laser(float duration)
-    {
-        if (gameObject != null && !GetComponent<s_NpcParams>().isDead && !GetComponent<s_NpcParams>().isFrozen && !GetComponent<s_NpcParams>().isSlept && !isDroppingHand)
-        {
-            GetComponent<s_NpcParams>().isFrozen = true;
-            someFreezeStack.Add("YESBOY");
-            isFreezed = true;
-            GameObject spFREEZE = null;
-            if (GetComponent<s_NpcParams>().isCreature)
-            {
-                spFREEZE = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_spellfreezing"), transform.position, Quaternion.identity);
-                spFREEZE.transform.parent = Global.TraverseHierarchy(transform, "HITPOINT").transform;
-                spFREEZE.transform.localPosition = Vector3.zero;
-                spFREEZE.transform.localEulerAngles = Vector3.zero;
-                spFREEZE.transform.localScale = new Vector3(1, 1, 1);
-            }
-            float _animspeed = GetComponent<s_NpcParams>().walkAnimationSpeed;
-            GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(_animspeed * (Global._icetower_percentslowage / 100f));
-            GetComponent<s_NpcParams>().isMoving = false;
-            s_AI_npc_DroidHunter_command_StopBeAutomaticBoy();
-            iTween.Stop(gameObject);
-            yield return new WaitForSeconds(duration);
-            if (!GetComponent<s_NpcParams>().isSlept)
-            {
-                GetComponent<s_NpcParams>().isMoving = true;
-            }
-            if (gameObject != null)
-            {
-                GetComponent<s_NpcParams>().isFrozen = false;
-                if (!Global._icetower_names_AND_times.ContainsKey(GetComponent<s_NpcParams>().label))
-                {
-                    if (GetComponent<s_NpcParams>().isCreature)
-                    {
-                        spFREEZE.GetComponent<ParticleAutoDestructor>()._timeOutA = 0;
-                        spFREEZE.GetComponent<ParticleAutoDestructor>().originalAlpha = 0;
-                    }
-                }
-                else
-                {
-                    ((Hashtable)Global._icetower_names_AND_times[GetComponent<s_NpcParams>().label])["processed"] = false;
-                    if (someFreezeStack.length <= 1)
-                    {
-                        if (GetComponent<s_NpcParams>().isCreature)
-                        {
-                            spFREEZE.GetComponent<ParticleAutoDestructor>()._timeOutA = 0;
-                            spFREEZE.GetComponent<ParticleAutoDestructor>().originalAlpha = 0;
-                        }
-                        isFreezed = false;
-                        if (!GetComponent<s_NpcParams>().isSlept)
-                        {
-                            GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(_animspeed);
-                            s_AI_npc_DroidHunter_command_BeginBeAutomaticBoy();
-                        }
-                    }
-                }
-                someFreezeStack.Pop();
-            }
-        }
-    }
+    public virtual IEnumerator s_AI_npc_DroidHunter_TOWER_somefreeze_from_laser(float duration) { return TOWER_somefreeze_from_laser(duration); }
+
+    public override void stopBeAutomaticBoy() { s_AI_npc_DroidHunter_command_StopBeAutomaticBoy(); }
+
+    public override void beginBeAutomaticBoy() { s_AI_npc_DroidHunter_command_BeginBeAutomaticBoy(); }
 
     /// <summary>
     /// Paralyses the droid unless it is already paralysed or frozen. It only records

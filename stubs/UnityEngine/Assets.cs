@@ -135,7 +135,7 @@ namespace UnityEngine
 				string where = Path.GetFileName(file) + ":" + (n + 1) + ": ";
 				try
 				{
-					string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+					string[] words = Words(line);
 					switch (words[0])
 					{
 						case "asset":
@@ -174,6 +174,15 @@ namespace UnityEngine
 			}
 			foreach (Action a in deferred) a();
 			return b;
+		}
+
+		// Words split at blanks; a name with blanks is quoted: child "a/b c" or at="a/b c".
+		static string[] Words(string line)
+		{
+			var words = new List<string>();
+			foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(line, "(?:[^\\s\"]+|\"[^\"]*\")+"))
+				words.Add(m.Value.Replace("\"", ""));
+			return words.ToArray();
 		}
 
 		static Dictionary<string, string> Options(string[] words, int from)
@@ -256,7 +265,7 @@ namespace UnityEngine
 			int atPos = rest.LastIndexOf(" at=", StringComparison.Ordinal);
 			if (atPos > 0 && rest.IndexOf('=') < atPos)
 			{
-				opts["at"] = rest.Substring(atPos + 4).Trim();
+				opts["at"] = rest.Substring(atPos + 4).Trim().Trim('"');
 				rest = rest.Substring(0, atPos).Trim();
 			}
 			int eq = rest.IndexOf('=');

@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using Xunit;
+
+public class ProfileTests
+{
+	static string NewSave()
+	{
+		string save = Path.Combine(Path.GetTempPath(), "td-tests", Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(save);
+		return save;
+	}
+
+	// Play with no profile opens Create; Next, a portrait and Finish make profile 0. Returns its
+	// folder.
+	static string CreateAnn(string save)
+	{
+		GameStart.Start(save);
+		Assert.Contains("\"Create Profile\"", GameStart.Run("wait 20", "press Play", "screen"));
+		GameStart.Run("type Ann Lee!xxxxxxxxx", "click 677 402", "press Next", "click 560 368", "press Finish");
+		return Directory.CreateDirectory(Path.Combine(save, "0")).FullName;
+	}
+
+	[Fact]
+	public void ACreatedProfileIsInTheListAndStaysSelectedAfterARestart()
+	{
+		string save = NewSave();
+		CreateAnn(save);
+		GameStart.Start(save);
+		string list = GameStart.Run("wait 20", "press Profiles", "screen");
+		Assert.Contains("Label \"AnnLeexxxx\" (459,238,", list);
+		Assert.Contains("Box \"\" (459,231,362,35)", list);
+		Assert.Equal("AnnLeexxxx|fhero_02", ((System.Collections.Hashtable)Global._profiles[0])["name"]);
+		Assert.Equal("0", Global._selectedProfileNumLoaded);
+	}
+
+	[Fact]
+	public void RenameThenDeleteChangeTheListAndTheFiles()
+	{
+		string save = NewSave();
+		string profile = CreateAnn(save);
+		GameStart.Start(save);
+		GameStart.Run("wait 20", "press Profiles", "press Edit", "type Bob", "press OK");
+		Assert.Contains("\"Bob|fhero_02\"", File.ReadAllText(Path.Combine(save, "profiles.dat")));
+		File.WriteAllText(Path.Combine(profile, "hlp.dat"), "{}");
+		string list = GameStart.Run("click 640 248", "press Delete", "press Yes", "screen");
+		Assert.DoesNotContain("\"Bob\"", list);
+		Assert.DoesNotContain("Bob", File.ReadAllText(Path.Combine(save, "profiles.dat")));
+		Assert.False(File.Exists(Path.Combine(profile, "hlp.dat")));
+	}
+
+	[Fact]
+	public void ASecondProfileWithAnExistingNameShowsTheExistsMessage()
+	{
+		string save = NewSave();
+		CreateAnn(save);
+		GameStart.Start(save);
+		string screen = GameStart.Run("wait 20", "press Profiles", "click 640 296", "press Create", "type AnnLeexxxx", "press Next", "screen");
+		Assert.Contains("already exists", screen);
+	}
+
+	[Fact]
+	public void ProgressSavedInTheShopAndTheLevelAreReadAtTheNextStart()
+	{
+		string save = NewSave();
+		string profile = CreateAnn(save);
+		// Level 3 reached: sl.ini holds base64 of _cryptLevel(3 + 1).
+		File.WriteAllText(Path.Combine(profile, "sl.ini"), "NDY=");
+		GameStart.Start(save);
+		GameStart.Run("wait 20", "press Play", "wait 2", "click 1235 744", "press Buy", "press Buy");
+		GameStart.Start(save);
+		GameStart.Run("wait 20");
+		Assert.Equal(3, Global._userLevel);
+		Assert.Equal(700, Global._systemCredits);
+		Assert.Equal(6, Global._system_RESOURCES_UNITS["towernpc_infantryman"]);
+	}
+
+	[Fact]
+	public void AnUnreadableProgressFileShowsTheMessageAndOkWritesTheStartingValues()
+	{
+		string save = NewSave();
+		string profile = CreateAnn(save);
+		File.WriteAllText(Path.Combine(profile, "player.dat"), "garbage{");
+		GameStart.Start(save);
+		Assert.Contains("Your profile is corrupted", GameStart.Run("wait 20", "screen"));
+		GameStart.Run("press OK");
+		Assert.StartsWith("[{\"credits\":\"1500\"}]", File.ReadAllText(Path.Combine(profile, "player.dat")));
+	}
+
+	[Fact]
+	public void SavedOptionsAreInForceAfterARestart()
+	{
+		string save = NewSave();
+		GameStart.Start(save);
+		GameStart.Run("wait 20", "press Settings", "click 765 282", "click 792 412", "press OK");
+		GameStart.Start(save);
+		Assert.Contains("Slider \"0\" (518,305,", GameStart.Run("wait 20", "press Settings", "screen"));
+		Assert.Equal(100, Global._options_music_volume);
+	}
+}
