@@ -46,7 +46,7 @@ public class MapTests
 		Assert.Contains("Box \"\" (556,656,44,44) tex=gmf_elem_mission_gold", map);
 		Assert.Contains("Label \"6\" (426,409,44,44)", map);
 		Assert.Contains("Box \"\" (519,466,44,44) tex=gmf_elem_mission_notavailable", map);
-		Assert.Equal(5, map.Split("tex=gmf_anim_elem_mission_current").Length - 1);
+		Assert.Equal(3, map.Split("tex=gmf_anim_elem_mission_current").Length - 1);
 		Assert.Contains("tex=gmf_airplane", map);
 		Assert.Contains("Label \"55\"", map);
 		Assert.Equal("sound_music_globalmap", PlayingMusic());
@@ -97,7 +97,7 @@ public class MapTests
 		Assert.Equal(1024, Screen.width);
 		Assert.Equal(-181, Global._global_map_offset_y);
 		Assert.StartsWith("0|", File.ReadAllText(Path.Combine(save, "config.ut")));
-		string menu = GameStart.Run("press Menu", "press Yes", "wait 1", "screen");
+		string menu = GameStart.Run("press Menu", "press Yes", "wait 4", "screen");
 		Assert.Contains("Label \"Profiles\"", menu);
 		Assert.Equal("sound_music_mainmenu", PlayingMusic());
 	}

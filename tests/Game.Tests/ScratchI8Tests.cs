@@ -29,6 +29,27 @@ public class ScratchI8Tests
 				}
 				continue;
 			}
+			if (c.StartsWith("!tile") || c.StartsWith("!cast"))
+			{
+				string[] w = c.Split(' ');
+				UnityEngine.Vector3 p = UnityEngine.Camera.main.WorldToScreenPoint(Global.getVector3OfTileByRowCol(int.Parse(w[1]), int.Parse(w[2]), false, false));
+				string cmd = (c.StartsWith("!tile") ? "click " : "move ") + (int)p.x + " " + (int)(UnityEngine.Screen.height - p.y);
+				o += "> " + c + " -> " + cmd + "\n" + GameStart.Run(cmd);
+				continue;
+			}
+			if (c == "!bubble")
+			{
+				var m = System.Text.RegularExpressions.Regex.Match(GameStart.Run("screen"), @"Button """" \(([-\d.]+),([-\d.]+),100,100\)");
+				string cmd = m.Success ? "click " + (int)(float.Parse(m.Groups[1].Value) + 50) + " " + (int)(float.Parse(m.Groups[2].Value) + 50) : "screen";
+				o += "> !bubble -> " + (m.Success ? cmd : "none") + "\n"; if (m.Success) GameStart.Run(cmd);
+				continue;
+			}
+			if (c == "!next")
+			{
+				for (int k = 0; k < 12 && !GameStart.Run("press Next").Contains("no widget"); k++) { o += "(next)"; GameStart.Run("wait 1"); }
+				o += "\n";
+				continue;
+			}
 			if (c.StartsWith("!objects"))
 			{
 				string filter = c.Substring(8).Trim();
