@@ -50,6 +50,18 @@ public class ProfileTests
 	}
 
 	[Fact]
+	public void DeletingAProfileThatIsNotLoadedSavesTheList()
+	{
+		string save = NewSave();
+		File.WriteAllText(Path.Combine(save, "profiles.dat"), "[{\"selected\":\"0\"}][{\"num\":\"0\",\"name\":\"Ann|fhero_02\",\"image\":\"fhero_02\"}][{\"num\":\"1\",\"name\":\"Bob|fhero_02\",\"image\":\"fhero_02\"}]");
+		GameStart.Start(save);
+		GameStart.Run("wait 20", "press Profiles", "click 640 296", "press Delete", "press Yes");
+		Assert.DoesNotContain("Bob", File.ReadAllText(Path.Combine(save, "profiles.dat")));
+		Assert.Contains("Ann", File.ReadAllText(Path.Combine(save, "profiles.dat")));
+		Assert.Equal("0", Global._selectedProfileNumLoaded);
+	}
+
+	[Fact]
 	public void ASecondProfileWithAnExistingNameShowsTheExistsMessage()
 	{
 		string save = NewSave();
