@@ -453,7 +453,7 @@ public partial class c_GameController_Battle : MonoBehaviour
 			UnityRuntimeServices.Update(enumerator, oneEmerald);
 			if (emGO != null)
 			{
-				if (((s_EmeraldParams)GameObject.Find("mesh").gameObject.GetComponent(typeof(s_EmeraldParams))).row == row)
+				if (((s_EmeraldParams)emGO.transform.Find("mesh").gameObject.GetComponent(typeof(s_EmeraldParams))).row == row)
 				{
 					UnityEngine.Object.Destroy(emGO);
 				}

@@ -34,6 +34,17 @@ public partial class s_AI_npc_rw_DroidHunter : s_AI_npc_rw_Freezable
         this.hasHand = true;
     }
 
+    // The three beams start collapsed at their muzzles EFF1-EFF3, as the player's droid hunter's do.
+    public virtual void Start()
+    {
+        this._spellFlyGO1 = (GameObject)Instantiate(Global.gass.Load("spells_fx_laser"), Global.TraverseHierarchy(this.gameObject.transform, "EFF1").transform.position, Quaternion.identity);
+        this._spellFlyGO2 = (GameObject)Instantiate(Global.gass.Load("spells_fx_laser"), Global.TraverseHierarchy(this.gameObject.transform, "EFF2").transform.position, Quaternion.identity);
+        this._spellFlyGO3 = (GameObject)Instantiate(Global.gass.Load("spells_fx_laser"), Global.TraverseHierarchy(this.gameObject.transform, "EFF3").transform.position, Quaternion.identity);
+        Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new UnityScript.Lang.Array(new object[] { "newbattleeffects", this._spellFlyGO1 }));
+        Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new UnityScript.Lang.Array(new object[] { "newbattleeffects", this._spellFlyGO2 }));
+        Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new UnityScript.Lang.Array(new object[] { "newbattleeffects", this._spellFlyGO3 }));
+    }
+
     public virtual void s_AI_npc_command_runAutomaticForce()
     {
         s_AI_npc_rw_DroidHunter self_ = this;
@@ -837,7 +848,7 @@ public partial class s_AI_npc_rw_DroidHunter : s_AI_npc_rw_Freezable
             this.isParalized = true;
             this.GetComponent<s_NpcParams>().isParalized = true;
             this.paralizeEndTime = float.Parse(spellhash["duration"].ToString(), System.Globalization.CultureInfo.InvariantCulture) + Time.time;
-            UnityEngine.GameObject paralizeEffect = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Global.gass.Load("spells_spellparalizing"), this.gameObject.transform.position, Quaternion.identity);
+            UnityEngine.GameObject paralizeEffect = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(Global.gass.Load("spells_spellparalizing", typeof(UnityEngine.GameObject)), this.gameObject.transform.position, Quaternion.identity);
             paralizeEffect.transform.parent = Global.TraverseHierarchy(this.gameObject.transform, "HITPOINT").transform;
             paralizeEffect.transform.localPosition = Vector3.zero;
             paralizeEffect.transform.localEulerAngles = Vector3.zero;

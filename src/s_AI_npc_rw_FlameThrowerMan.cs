@@ -1270,9 +1270,6 @@ public partial class s_AI_npc_rw_FlameThrowerMan : s_AI_npc_rw_EmeraldCarrier
 			isParalized = true;
 			GetComponent<s_NpcParams>().isParalized = true;
 			float _dura = float.Parse((string)spellhash["duration"], CultureInfo.InvariantCulture);
-			// The pull list comes from the spell hash rather than from this unit, so several
-			// paralysis casts extend one shared deadline list.
-			paralizePull = (Array)spellhash["paralizepull"];
 			paralizePull.Push(_dura + Time.time);
 			// Example: with duration 3 cast at time 10, the pushed entry is 13 and the loop below
 			// holds the unit until time 13.

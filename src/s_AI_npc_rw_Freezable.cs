@@ -33,14 +33,10 @@ public class s_AI_npc_rw_Freezable : s_AI_npc_rw_EmeraldCarrier
 	/// </summary>
 	public virtual IEnumerator SPELL_spellparalizing(Hashtable spellhash)
 	{
-		float duration = 0f;
+		float duration = float.Parse(spellhash["duration"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
 		while (paralizePull.length > 0)
 		{
-			if ((float)paralizePull[0] <= float.Parse(spellhash["duration"].ToString(), System.Globalization.CultureInfo.InvariantCulture))
-			{
-				duration = float.Parse(spellhash["duration"].ToString(), System.Globalization.CultureInfo.InvariantCulture);
-			}
-			else
+			if ((float)paralizePull[0] > duration)
 			{
 				duration = (float)paralizePull[0];
 			}
@@ -84,7 +80,8 @@ public class s_AI_npc_rw_Freezable : s_AI_npc_rw_EmeraldCarrier
 
 	/// <summary>
 	/// Laser freeze, skipped while already frozen, asleep or dropping a hand. someFreezeStack counts
-	/// the active freezes; only the last one to end releases the unit.
+	/// the active freezes; only the last one to end releases the unit, whether or not an ice tower
+	/// has an entry for its label.
 	/// </summary>
 	public virtual IEnumerator TOWER_somefreeze_from_laser(float duration)
 	{
@@ -115,30 +112,22 @@ public class s_AI_npc_rw_Freezable : s_AI_npc_rw_EmeraldCarrier
 			if (gameObject != null)
 			{
 				GetComponent<s_NpcParams>().isFrozen = false;
-				if (!Global._icetower_names_AND_times.ContainsKey(GetComponent<s_NpcParams>().label))
+				if (Global._icetower_names_AND_times.ContainsKey(GetComponent<s_NpcParams>().label))
+				{
+					((Hashtable)Global._icetower_names_AND_times[GetComponent<s_NpcParams>().label])["processed"] = false;
+				}
+				if (someFreezeStack.length <= 1)
 				{
 					if (GetComponent<s_NpcParams>().isCreature)
 					{
 						spFREEZE.GetComponent<ParticleAutoDestructor>()._timeOutA = 0;
 						spFREEZE.GetComponent<ParticleAutoDestructor>().originalAlpha = 0;
 					}
-				}
-				else
-				{
-					((Hashtable)Global._icetower_names_AND_times[GetComponent<s_NpcParams>().label])["processed"] = false;
-					if (someFreezeStack.length <= 1)
+					isFreezed = false;
+					if (!GetComponent<s_NpcParams>().isSlept)
 					{
-						if (GetComponent<s_NpcParams>().isCreature)
-						{
-							spFREEZE.GetComponent<ParticleAutoDestructor>()._timeOutA = 0;
-							spFREEZE.GetComponent<ParticleAutoDestructor>().originalAlpha = 0;
-						}
-						isFreezed = false;
-						if (!GetComponent<s_NpcParams>().isSlept)
-						{
-							GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(_animspeed);
-							beginBeAutomaticBoy();
-						}
+						GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(_animspeed);
+						beginBeAutomaticBoy();
 					}
 				}
 				someFreezeStack.Pop();

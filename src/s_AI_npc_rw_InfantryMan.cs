@@ -271,7 +271,7 @@ public partial class s_AI_npc_rw_InfantryMan : s_AI_npc_rw_Freezable{
             ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).cellBackward = ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).cellForward;
 
             foreach (DictionaryEntry d in Global._battleEmeraldBotles){
-                if (d.Value!=null && ((s_EmeraldParams)   ((GameObject) d.Value).transform.Find("mesh").GetComponent(typeof(s_EmeraldParams))   ).cell == cfrw && ((s_EmeraldParams)   ((GameObject) d.Value).transform.Find("mesh").GetComponent(typeof(s_EmeraldParams))   ).row == ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).row){
+                if ((GameObject)d.Value!=null && ((s_EmeraldParams)   ((GameObject) d.Value).transform.Find("mesh").GetComponent(typeof(s_EmeraldParams))   ).cell == cfrw && ((s_EmeraldParams)   ((GameObject) d.Value).transform.Find("mesh").GetComponent(typeof(s_EmeraldParams))   ).row == ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).row){
                     ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).cellForward = cfrw;
                     ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).isForwardGoing = false;
                     ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).isEmerald = true;

@@ -994,7 +994,7 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 			{
 				// The effect is spawned at the unit's x/z, but the local position set just after
 				// puts it on the hitpoint.
-				spellEff2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_spellparalizing"), new UnityEngine.Vector3(transform.position.x, paralizeEndTime, transform.position.z), UnityEngine.Quaternion.identity);
+				spellEff2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_spellparalizing", typeof(UnityEngine.GameObject)), new UnityEngine.Vector3(transform.position.x, paralizeEndTime, transform.position.z), UnityEngine.Quaternion.identity);
 				spellEff2.transform.parent = Global.TraverseHierarchy(transform, "HITPOINT").transform;
 				spellEff2.transform.localPosition = UnityEngine.Vector3.zero;
 				spellEff2.transform.localEulerAngles = UnityEngine.Vector3.zero;

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace UnityEngine
@@ -85,6 +86,9 @@ namespace UnityEngine
 		internal static readonly HashSet<string> loadedFiles = new HashSet<string>();
 
 		readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+		// A name the bundle gives to assets of several kinds (a sound and an effect): Load(name)
+		// finds the first, Load(name, type) the first of that type.
+		readonly List<Object> sameNamed = new List<Object>();
 		readonly string file;
 		bool unloaded;
 
@@ -108,6 +112,7 @@ namespace UnityEngine
 		public Object Load(string name, Type type)
 		{
 			Object o = Load(name);
+			if (o != null && !type.IsInstanceOfType(o)) o = sameNamed.Find(x => x && x.name == name && type.IsInstanceOfType(x));
 			return o != null && type.IsInstanceOfType(o) ? o : null;
 		}
 
@@ -117,7 +122,7 @@ namespace UnityEngine
 			unloaded = true;
 			loadedFiles.Remove(file);
 			if (unloadAllLoadedObjects)
-				foreach (Object o in assets.Values) Engine.DestroyNow(o);
+				foreach (Object o in assets.Values.Concat(sameNamed)) Engine.DestroyNow(o);
 		}
 
 		// ---- reading the bundle file ----
@@ -142,7 +147,8 @@ namespace UnityEngine
 							current = null;
 							if (words.Length < 3) throw new FormatException("asset NAME KIND expected");
 							var opts = Options(words, 3);
-							b.assets[words[1]] = b.MakeAsset(words[1], words[2], opts, out current);
+							if (b.assets.ContainsKey(words[1])) b.sameNamed.Add(b.MakeAsset(words[1], words[2], opts, out current));
+							else b.assets[words[1]] = b.MakeAsset(words[1], words[2], opts, out current);
 							break;
 						case "child":
 							if (current == null) throw new FormatException("child outside an object asset");

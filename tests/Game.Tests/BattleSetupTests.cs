@@ -27,7 +27,7 @@ public class BattleSetupTests
 	}
 
 	// A click on a field tile, through the camera as it stands.
-	static string Tile(int row, int cell)
+	public static string Tile(int row, int cell)
 	{
 		Vector3 p = Camera.main.WorldToScreenPoint(Global.getVector3OfTileByRowCol(row, cell, false, false));
 		return string.Format(CultureInfo.InvariantCulture, "click {0} {1}", p.x, Screen.height - p.y);

@@ -1,0 +1,314 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+	// A player at level 4 starts the next mission with the deck's first five cards (reactor, laser
+	// gun, infantry, plasma beam, mine) and the battle runs.
+	static string StartBattle()
+	{
+		string save = MapTests.StartWithProfile(4);
+		GameStart.Run("press Play", "wait 5", "press Start mission", "wait 3", "press Next", "wait 1", "press Next", "wait 2", "press Battle!", "wait 15");
+		while (!GameStart.Run("press Next").Contains("no widget"))
+		{
+			GameStart.Run("wait 1");
+		}
+		GameStart.Run("click 77 84", "wait 0.5", "click 143 84", "wait 0.5", "click 209 84", "wait 0.5", "click 275 84", "wait 0.5", "click 341 84", "wait 0.5", "press Battle!", "wait 10");
+		return save;
+	}
+
+	// Picks a deck card (0 to 4) and puts it on a tile; the mouse then leaves the field.
+	static void Place(int card, int row, int cell)
+	{
+		GameStart.Run("click " + (38 + 57 * card) + " 746", "wait 0.3", BattleSetupTests.Tile(row, cell), "move 640 600");
+	}
+
+	// The mana bubbles (100 px) and drops (105 px) on the screen.
+	static MatchCollection Bubbles(string screen)
+	{
+		return Regex.Matches(screen, @"Button """" \(([-\d.]+),([-\d.]+),(100|105),\3\)");
+	}
+
+	static void Click(Match bubble)
+	{
+		GameStart.Run("click " + (int)(float.Parse(bubble.Groups[1].Value) + 50) + " " + (int)(float.Parse(bubble.Groups[2].Value) + 50), "move 640 600");
+	}
+
+	// Waits up to 6 s for a bubble and clicks it.
+	static void ClickBubble()
+	{
+		MatchCollection bubbles = Bubbles(GameStart.Run("screen"));
+		for (int i = 0; i < 12 && bubbles.Count == 0; i++)
+		{
+			bubbles = Bubbles(GameStart.Run("wait 0.5", "screen"));
+		}
+		Assert.NotEmpty(bubbles);
+		Click(bubbles[0]);
+	}
+
+	// Plays the battle out: every half second the bubbles and drops on the screen are clicked, and
+	// whenever the card is ready and paid for a reactor goes up in cell 8 (five at most, never more
+	// than the laser guns) or a laser gun in cell 7, then 6, of the next row.
+	static void Defend()
+	{
+		int reactors = 0, lasers = 0;
+		for (int t = 0; t < 600 && Global._isBattleGoingRightNow; t++)
+		{
+			foreach (Match bubble in Bubbles(GameStart.Run("screen")))
+			{
+				Click(bubble);
+			}
+			if (reactors < 5 && (reactors <= lasers || reactors < 2) && Global._system_manacount >= 25 && Equals(((Hashtable)Global._battleDeck[0])["currentcooldown"], "0"))
+			{
+				Place(0, reactors++, 8);
+			}
+			else if (lasers < 8 && Global._system_manacount >= 50 && Equals(((Hashtable)Global._battleDeck[1])["currentcooldown"], "0"))
+			{
+				Place(1, lasers % 5, lasers < 5 ? 7 : 6);
+				lasers++;
+			}
+			GameStart.Run("wait 0.5");
+		}
+	}
+
+	// The first enemy of that type on the field.
+	static GameObject Mob(string type)
+	{
+		foreach (DictionaryEntry row in Global._mobs)
+		{
+			foreach (DictionaryEntry mob in (Hashtable)row.Value)
+			{
+				if (Equals(((Hashtable)((Hashtable)mob.Value)["hash"])["type"], type))
+				{
+					return (GameObject)((Hashtable)mob.Value)["go"];
+				}
+			}
+		}
+		return null;
+	}
+
+	[Fact]
+	public void AReactorsBubbleClickedGivesNeonium()
+	{
+		StartBattle();
+		Assert.Equal(25, Global._system_manacount);
+		Place(0, 4, 8);
+		Assert.True(Global._towers.ContainsKey("4_8"));
+		Assert.Equal(0, Global._system_manacount);
+		GameStart.Run("wait 1");
+		ClickBubble();
+		Assert.Equal(25, Global._system_manacount);
+		Assert.Contains("Label \"25\" (132,43,100,20)", GameStart.Run("screen"));
+	}
+
+	[Fact]
+	public void ATowerGoesUpOnlyWithItsNeoniumAndOnAFreeTile()
+	{
+		StartBattle();
+		Place(1, 2, 6);
+		Assert.False(Global._towers.ContainsKey("2_6"));
+		Assert.Equal(25, Global._system_manacount);
+		Place(0, 2, 6);
+		GameStart.Run("wait 1");
+		ClickBubble();
+		GameStart.Run("wait 8");
+		ClickBubble();
+		Assert.Equal(50, Global._system_manacount);
+		Place(1, 2, 6);
+		Assert.Equal("managenerator", ((Hashtable)((Hashtable)Global._towers["2_6"])["hash"])["type"]);
+		Assert.Equal(50, Global._system_manacount);
+		GameStart.Run("wait 0.3", BattleSetupTests.Tile(2, 5));
+		Assert.Equal("tower_lasergun", ((Hashtable)((Hashtable)Global._towers["2_5"])["hash"])["type"]);
+		Assert.Equal(0, Global._system_manacount);
+	}
+
+	[Fact]
+	public void TheWavesComeAndWalkDownTheirRows()
+	{
+		StartBattle();
+		Assert.Contains("Attack in 00:2", GameStart.Run("screen"));
+		GameStart.Run("wait 28");
+		GameObject tank = Mob("lighttank");
+		float x = tank.transform.position.x;
+		GameStart.Run("wait 5");
+		Assert.True(tank.transform.position.x < x - 3, "the tank did not walk");
+		Assert.Equal(27 - 6 * tank.GetComponent<s_NpcParams>().row, tank.transform.position.z);
+	}
+
+	[Fact]
+	public void ALaserGunHitsFreezesAndKillsTheTankInItsRowAndAClickTakesItsDrop()
+	{
+		StartBattle();
+		// the drop roll is made certain here; the chance itself has a test of its own
+		((Hashtable)((Hashtable)Global._system_DROP_CONTROL_TABLE["lighttank"])["credits"])["percent"] = 10000;
+		Place(0, 4, 8);
+		ClickBubble();
+		GameStart.Run("wait 9");
+		ClickBubble();
+		GameStart.Run("wait 10");
+		GameObject tank = Mob("lighttank");
+		s_NpcParams life = tank.GetComponent<s_NpcParams>();
+		Place(1, life.row, 7);
+		GameStart.Run("wait 1.5");
+		Assert.True(life.life_CUR < life.life_MAX);
+		Assert.True(life.isFrozen);
+		for (int i = 0; i < 60 && Global._drop_product.Count == 0; i++)
+		{
+			GameStart.Run("wait 0.5");
+		}
+		Assert.True(life.isDead);
+		int credits = (int)Global._system_RESOURCES["credits"];
+		Match drop = Regex.Match(GameStart.Run("wait 0.5", "screen"), @"Button """" \(([-\d.]+),([-\d.]+),105,105\)");
+		Click(drop);
+		Assert.Equal(credits + 12, (int)Global._system_RESOURCES["credits"]);
+		GameStart.Run("wait 20");
+		Assert.True(tank == null, "the dead tank is still on the field");
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void EnemiesTakingTheFlagsLoseTheBattleAndTheMapComesBackClean()
+	{
+		StartBattle();
+		for (int i = 0; i < 60 && Global._fadeDownCounterForLooseBattleGame < 10; i++)
+		{
+			GameStart.Run("wait 5");
+		}
+		Assert.False(Global._isBattleGoingRightNow);
+		string screen = GameStart.Run("wait 1", "screen");
+		Assert.Contains("Defeat", screen);
+		// the gray camera sweeps the field behind the message until the player leaves
+		float x = Global._walkerCamera.transform.position.x;
+		GameStart.Run("wait 2");
+		Assert.NotEqual(x, Global._walkerCamera.transform.position.x);
+		GameStart.Run("press World map", "wait 1");
+		x = Global._walkerCamera.transform.position.x;
+		Assert.Contains("Start mission", GameStart.Run("wait 2", "screen"));
+		Assert.Equal(x, Global._walkerCamera.transform.position.x);
+		Assert.DoesNotContain(Engine.SceneObjects(), go => go.name.StartsWith("npc_") || go.name.StartsWith("tower_") || go.name.StartsWith("common_"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ACritUsesTheHealthyChanceAboveHalfLifeAndTheIllChanceAtOrBelow()
+	{
+		GameStart.Start();
+		Assert.True(Global._calculateCritHit(0, 100, 51, 100));
+		Assert.False(Global._calculateCritHit(100, 0, 51, 100));
+		Assert.True(Global._calculateCritHit(100, 0, 50, 100));
+		Assert.False(Global._calculateCritHit(0, 100, 50, 100));
+	}
+
+	[Fact]
+	public void AHedgehoppersShieldHalvesTheDamageBeforeParalysisAddsHalf()
+	{
+		GameStart.Start();
+		GameObject mob = new GameObject("npc_test");
+		s_NpcParams life = (s_NpcParams)mob.AddComponent(typeof(s_NpcParams));
+		s_AI_npc_rw_HedgeHopper hopper = (s_AI_npc_rw_HedgeHopper)mob.AddComponent(typeof(s_AI_npc_rw_HedgeHopper));
+		life.label = "hedgehopper";
+		Assert.Equal(100, Global.increaseDamageFromParalizing(mob, 100));
+		hopper._is_shield_enabled = true;
+		Assert.Equal(50, Global.increaseDamageFromParalizing(mob, 100));
+		life.isParalized = true;
+		Assert.Equal(75, Global.increaseDamageFromParalizing(mob, 100));
+		life.label = "lighttank";
+		Assert.Equal(150, Global.increaseDamageFromParalizing(mob, 100));
+	}
+
+	[Fact]
+	public void ALaserFreezeAndAParalysisHoldTheTankForTheirTimeThenLetItGo()
+	{
+		StartBattle();
+		GameStart.Run("wait 28");
+		GameObject tank = Mob("lighttank");
+		s_AI_npc_rw_LightTank ai = tank.GetComponent<s_AI_npc_rw_LightTank>();
+		Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_somefreezing_from_laser", new UnityScript.Lang.Array(2f, tank));
+		GameStart.Run("wait 1.5");
+		Assert.True(ai.isFreezed && tank.GetComponent<s_NpcParams>().isFrozen);
+		GameStart.Run("wait 1");
+		Assert.False(ai.isFreezed || tank.GetComponent<s_NpcParams>().isFrozen);
+		Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_SPELL_spellparalizing", new UnityScript.Lang.Array(new Hashtable { { "duration", "3" } }, tank));
+		float x = tank.transform.position.x;
+		GameStart.Run("wait 2.5");
+		Assert.True(ai.isParalized && tank.GetComponent<s_NpcParams>().isParalized);
+		Assert.Equal(x, tank.transform.position.x);
+		GameStart.Run("wait 2");
+		Assert.False(ai.isParalized || tank.GetComponent<s_NpcParams>().isParalized);
+		Assert.True(tank.transform.position.x < x, "the tank did not walk on");
+	}
+
+	// What a light tank's death drops, for a drop control state (percent, skip) before it.
+	static int Drops(int percent, int skip)
+	{
+		Hashtable control = (Hashtable)((Hashtable)Global._system_DROP_CONTROL_TABLE["lighttank"])["credits"];
+		control["percent"] = percent;
+		control["skip"] = skip;
+		int before = Global._drop_product.Count;
+		Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_dropSomething", new UnityScript.Lang.Array("lighttank", new Vector3(30, 0, 15), 2));
+		return Global._drop_product.Count - before;
+	}
+
+	[Fact]
+	public void TheDropChanceGrowsByItsBaseOnEachMissAndASkipFollowsAHit()
+	{
+		GameStart.Start();
+		GameStart.Run("wait 20");
+		Hashtable control = (Hashtable)((Hashtable)Global._system_DROP_CONTROL_TABLE["lighttank"])["credits"];
+		// the light tank's chance is 10 %, 1000 in ten-thousandths
+		Assert.Equal(0, Drops(1, 0));
+		Assert.Equal(1001, control["percent"]);
+		Assert.Equal(0, Drops(2500, 3));
+		Assert.Equal(2, control["skip"]);
+		Assert.Equal(2500, control["percent"]);
+		Assert.Equal(1, Drops(10000, 0));
+		Assert.Equal(0, control["skip"]);
+	}
+
+	[Fact]
+	public void PauseStopsTheFightUntilOk()
+	{
+		StartBattle();
+		GameStart.Run("wait 28");
+		GameObject tank = Mob("lighttank");
+		Assert.Contains("\"Pause\"", GameStart.Run("click 1263 662", "wait 1", "screen"));
+		float x = tank.transform.position.x;
+		GameStart.Run("wait 5");
+		Assert.Equal(x, tank.transform.position.x, 2);
+		GameStart.Run("press Ok", "wait 3");
+		Assert.True(tank.transform.position.x < x - 1, "the tank did not walk on");
+	}
+
+	[Fact]
+	public void RetreatAskedAndConfirmedEndsTheBattleAsALoss()
+	{
+		StartBattle();
+		Assert.Contains("Retreat?", GameStart.Run("click 1255 776", "wait 1", "screen"));
+		Assert.Contains("Defeat", GameStart.Run("press Yes", "wait 1", "screen"));
+		Assert.False(Global._isBattleGoingRightNow);
+	}
+
+	[Fact]
+	public void AllWavesBeatenWinTheMissionWithItsStarsCreditsAndTheNextMission()
+	{
+		string save = StartBattle();
+		int credits = Global._systemCredits;
+		Defend();
+		string win = GameStart.Run("wait 2", "screen");
+		Assert.Contains("Victory!", win);
+		Assert.Contains("Label \"3/3\"", win);
+		Assert.Equal(3, Global._levelRatingStars_num);
+		Assert.True(Global._systemCredits >= credits + 122);
+		Assert.Equal(5, Global._userLevel);
+		Assert.Contains("Gold star!", GameStart.Run("press Next", "wait 3", "screen"));
+		string map = GameStart.Run("press Next", "wait 3", "screen");
+		Assert.Contains("Box \"\" (976,656,44,44) tex=gmf_elem_mission_gold", map);
+		Assert.Contains("tex=gmf_anim_elem_mission_current\nLabel \"6\" (426,409,44,44)\nButton \"\" (426,376,44,44)", map);
+		Assert.Contains("\"4\":\"3\"", File.ReadAllText(Path.Combine(save, "0", "astra.dat")));
+		Assert.Equal("3", Global._missionProgress[4].ToString());
+	}
+}
