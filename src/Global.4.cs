@@ -725,7 +725,9 @@ public partial class Global
 
 	public static GameObject testDrawTileUnderNpc(int rr, int cc)
 	{
-		return new GameObject();
+		GameObject tile = new GameObject();
+		globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new Array("newbattleeffects", tile));
+		return tile;
 	}
 
 	public static int getCellByVector3(Vector3 pos, bool isOffset)

@@ -1068,18 +1068,17 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 	}
 
 	/// <summary>
-	/// Laser freeze. The tower's "lslrstk" list holds this class's name while its freeze is active,
-	/// so one tower entry freezes it only once. Durations under 0.2 s are ignored.
+	/// Laser freeze. The "lslrstk" list of the unit's entry in Global._mobs keeps this class's name
+	/// once a laser has frozen it, so it is frozen only once. Durations under 0.2 s are ignored.
 	/// </summary>
 	public virtual IEnumerator s_AI_npc_Paratrooper_TOWER_somefreeze_from_laser(float duration)
 	{
-		// The tower table is keyed by this object's hash code as a string. The list is copied
-		// before pushing, and the copy is stored back.
-		UnityScript.Lang.Array someUniqStackOfFreezing = new UnityScript.Lang.Array((System.Collections.IEnumerable)((System.Collections.Hashtable)Global._towers[gameObject.GetHashCode().ToString()])["lslrstk"]);
+		// The list is copied before pushing, and the copy is stored back.
+		UnityScript.Lang.Array someUniqStackOfFreezing = new UnityScript.Lang.Array((System.Collections.IEnumerable)((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name])["lslrstk"]);
 		if (!((IList)someUniqStackOfFreezing).Contains("s_AI_npc_rw_Paratrooper") && duration >= 0.2f)
 		{
 			someUniqStackOfFreezing.Push("s_AI_npc_rw_Paratrooper");
-			((System.Collections.Hashtable)Global._towers[gameObject.GetHashCode().ToString()])["lslrstk"] = someUniqStackOfFreezing;
+			((System.Collections.Hashtable)((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()])[gameObject.name])["lslrstk"] = someUniqStackOfFreezing;
 			if ((bool)gameObject && !((s_NpcParams)GetComponent(typeof(s_NpcParams))).isDead)
 			{
 				isFreezed = true;

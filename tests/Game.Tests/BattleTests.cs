@@ -189,7 +189,8 @@ public class BattleTests
 		x = Global._walkerCamera.transform.position.x;
 		Assert.Contains("Start mission", GameStart.Run("wait 2", "screen"));
 		Assert.Equal(x, Global._walkerCamera.transform.position.x);
-		Assert.DoesNotContain(Engine.SceneObjects(), go => go.name.StartsWith("npc_") || go.name.StartsWith("tower_") || go.name.StartsWith("common_"));
+		// only the game scene's own objects (_bus, _walkerCamera ...) remain
+		Assert.DoesNotContain(Engine.SceneObjects(), go => !go.transform.root.name.StartsWith("_"));
 		Assert.Empty(Engine.Errors);
 	}
 
