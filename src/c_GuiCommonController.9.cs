@@ -140,9 +140,9 @@ public partial class c_GuiCommonController : MonoBehaviour
 				moneyType = RuntimeServices.Coerce(moneyType, typeof(string));
 			string text = (string)moneyType;
 			int num = Global._get_count_of_money_by_type(text);
-			// A unit card with stock above zero skips the mana check. Otherwise a unit-priced card
+			// A unit-priced card (a unit or a trap) with stock above zero skips the mana check; one
 			// with no stock is rejected, and any other card needs mana of at least its manacost.
-			if (!RuntimeServices.EqualityOperator(hashtable["cardtype"], "unit") || num <= 0)
+			if (!RuntimeServices.EqualityOperator(hashtable["pricetype"], "unit") || num <= 0)
 			{
 				if (RuntimeServices.EqualityOperator(hashtable["pricetype"], "unit"))
 					return;

@@ -832,6 +832,7 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 				attackRealTarget(damage);
 				UnityEngine.GameObject hitpoint = Global.TraverseHierarchy(_aiCurrentTarget.transform, "HITPOINT");
 				spellEff2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("effs_TrooperHit"), (!(hitpoint != null)) ? new UnityEngine.Vector3(_aiCurrentTarget.transform.position.x, 2.5f, _aiCurrentTarget.transform.position.z) : hitpoint.transform.position, UnityEngine.Quaternion.identity);
+				Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new UnityScript.Lang.Array(new object[] { "newbattleeffects", spellEff2 }));
 			}
 			yield return new UnityEngine.WaitForSeconds((float)1);
 			if (spellEff1 != null)

@@ -236,6 +236,7 @@ public class s_AI_towernpc_rw_Paratrooper : MonoBehaviour {
 				
 				GameObject hitpoint = Global.TraverseHierarchy (_aiCurrentTarget.transform, "HITPOINT");
 				spellEff2 = Instantiate (Global.gass.Load("effs_TrooperHit"), ((hitpoint != null) ? hitpoint.transform.position : new Vector3(_aiCurrentTarget.transform.position.x, 2.5f, _aiCurrentTarget.transform.position.z)), Quaternion.identity) as GameObject;
+				Global.globalBus.SendMessage ("c_DestroyController_command_ADD_to_GROUP", new UnityScript.Lang.Array(new object[] { "newbattleeffects", spellEff2 }));
 			}
 			yield return new WaitForSeconds (1);
 			
