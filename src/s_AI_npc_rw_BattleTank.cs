@@ -374,7 +374,7 @@ public partial class s_AI_npc_rw_BattleTank : s_AI_npc_rw_Freezable
 				// Picking up a bottle in the same row and cell reverses the tank and marks it as
 				// an emerald carrier. It parents a new emerald 6 units above the tank and destroys
 				// the bottle.
-				if (!Extensions.Equals(dictionaryEntry.Value, null) && ((s_EmeraldParams)((GameObject)dictionaryEntry.Value).transform.Find("mesh").GetComponent(typeof(s_EmeraldParams))).cell == cellByVector && ((s_EmeraldParams)((GameObject)dictionaryEntry.Value).transform.Find("mesh").GetComponent(typeof(s_EmeraldParams))).row == ((s_NpcParams)base.GetComponent(typeof(s_NpcParams))).row)
+				if (!RuntimeServices.EqualityOperator(dictionaryEntry.Value, null) && ((s_EmeraldParams)((GameObject)dictionaryEntry.Value).transform.Find("mesh").GetComponent(typeof(s_EmeraldParams))).cell == cellByVector && ((s_EmeraldParams)((GameObject)dictionaryEntry.Value).transform.Find("mesh").GetComponent(typeof(s_EmeraldParams))).row == ((s_NpcParams)base.GetComponent(typeof(s_NpcParams))).row)
 				{
 					((s_NpcParams)base.GetComponent(typeof(s_NpcParams))).cellForward = cellByVector;
 					((s_NpcParams)base.GetComponent(typeof(s_NpcParams))).isForwardGoing = false;

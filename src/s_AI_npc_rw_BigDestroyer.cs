@@ -65,7 +65,7 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_Freezable {
 		automaticMashineIntervalMax = 0.2f;
 		hasHand = true;
 		healthpercentcrazy = 50f;
-		_mushrooms = new Array();
+		_mushrooms = new Array(5);
 		_mobs_random = string.Empty;
 		_offset_mushroom = new Hashtable { 
 		{
@@ -952,8 +952,6 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_Freezable {
 			// second cast never doubles up living minions.
 			for (int i = 0; i < 5; i++)
 			{
-				// _mushrooms starts empty. The out-of-range reads are expected to yield null
-				// through the UnityScript Array, which marks those slots as free.
 				if (RuntimeServices.EqualityOperator(_mushrooms[i], null) || (!RuntimeServices.EqualityOperator(_mushrooms[i], null) && (_mushrooms[i] as GameObject).GetComponent<s_NpcParams>().isDead))
 				{
 					var someV2 = (Vector2)_offset_mushroom[i.ToString()];

@@ -37,6 +37,7 @@ public class s_AI_npc_rw_EmeraldCarrier : MonoBehaviour
 			_someEmerald.transform.position = new Vector3(gameObject.transform.position.x, 0, gameObject.transform.position.z);
 			_someEmerald.transform.Find("mesh").GetComponent<s_EmeraldParams>().row = GetComponent<s_NpcParams>().row;
 			_someEmerald.transform.Find("mesh").GetComponent<s_EmeraldParams>().cell = GetComponent<s_NpcParams>().cellForward;
+			_someEmerald.transform.Find("mesh").collider.enabled = true;
 			Global._battleEmeraldBotles[gameObject.name] = _someEmerald;
 			Global._battleEmeraldBotleHoverToons[gameObject.name] = _someEmerald.transform.Find("mesh").GetComponent<s_EmeraldHoverToon>();
 			Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new UnityScript.Lang.Array(new object[] { "newbattleemerald", _someEmerald }));

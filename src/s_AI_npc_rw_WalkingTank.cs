@@ -49,7 +49,7 @@ public partial class s_AI_npc_rw_WalkingTank : s_AI_npc_rw_EmeraldCarrier
 	public bool _is_shield_enabled = false;
 	private bool _isMushroomCastingRightNow = false;
 
-	private Array _mushrooms = new Array();
+	private Array _mushrooms = new Array(5);
 	
 	private float paralizeEndTime;
 	
@@ -669,8 +669,7 @@ public partial class s_AI_npc_rw_WalkingTank : s_AI_npc_rw_EmeraldCarrier
 		gameObject.GetComponent<s_NpcParams>().isMoving = true;
 
 		// Five helper slots match the five offsets in _offset_mushroom. A slot is refilled only
-		// when it is empty or its unit is dead. This assumes _mushrooms has five elements; it
-		// starts out empty.
+		// when it is empty or its unit is dead.
 		for (int ff = 0; ff < 5; ff++)
 		{
 			if (RuntimeServices.EqualityOperator(_mushrooms[ff], null) || !RuntimeServices.EqualityOperator(_mushrooms[ff], null) && (_mushrooms[ff] as GameObject).GetComponent<s_NpcParams>().isDead)

@@ -13,8 +13,10 @@ namespace UnityScript.Lang
 		{
 		}
 
+		// Starts with that many empty (null) slots, as UnityScript's Array does.
 		public Array(int capacity) : base(capacity)
 		{
+			length = capacity;
 		}
 
 		// Copies the items of a collection.

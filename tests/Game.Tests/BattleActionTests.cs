@@ -14,7 +14,7 @@ public class BattleActionTests
 	// A player at that level with every card bought, 50 of each unit and trap, and every hint seen,
 	// in the battle of the next mission with the deck picked on the deck screen (each a click on a
 	// card, "p2" the next page). Cards sit in a grid of five from (77,84), 66 px apart and 86 down.
-	static void Battle(int level, params string[] deck)
+	internal static void Battle(int level, params string[] deck)
 	{
 		string save = Path.Combine(Path.GetTempPath(), "td-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Path.Combine(save, "0"));
@@ -262,13 +262,13 @@ public class BattleActionTests
 	}
 
 	// Picks deck slot 1 to 10 and clicks a field tile.
-	static void Place(int slot, int row, int cell)
+	internal static void Place(int slot, int row, int cell)
 	{
 		GameStart.Run("click " + (38 + 57 * (slot - 1)) + " 746", "wait 0.3", BattleSetupTests.Tile(row, cell));
 	}
 
 	// Waits, clicking the mana bubbles as they come.
-	static void Collect(float seconds)
+	internal static void Collect(float seconds)
 	{
 		for (float t = 0; t < seconds; t += 0.5f)
 		{
@@ -282,7 +282,7 @@ public class BattleActionTests
 	}
 
 	// Five reactors in the last column, then the mana they bring.
-	static void Reactors(float seconds)
+	internal static void Reactors(float seconds)
 	{
 		for (int row = 0; row < 5; row++)
 		{
@@ -292,7 +292,7 @@ public class BattleActionTests
 		Collect(seconds);
 	}
 
-	static List<s_NpcParams> Mobs()
+	internal static List<s_NpcParams> Mobs()
 	{
 		List<s_NpcParams> mobs = new List<s_NpcParams>();
 		foreach (DictionaryEntry wave in Global._mobs)
