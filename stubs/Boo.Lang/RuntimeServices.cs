@@ -217,77 +217,23 @@ namespace Boo.Lang.Runtime
 		{
 			switch (CommonType(a, b))
 			{
-				case TypeCode.Decimal:
-				{
-					decimal x = Convert.ToDecimal(a, Inv), y = Convert.ToDecimal(b, Inv);
-					switch (op)
-					{
-						case "op_Addition": return x + y;
-						case "op_Subtraction": return x - y;
-						case "op_Multiply": return x * y;
-						case "op_Division": return x / y;
-						case "op_Modulus": return x % y;
-					}
-					break;
-				}
-				case TypeCode.Double:
-				{
-					double x = Convert.ToDouble(a, Inv), y = Convert.ToDouble(b, Inv);
-					switch (op)
-					{
-						case "op_Addition": return x + y;
-						case "op_Subtraction": return x - y;
-						case "op_Multiply": return x * y;
-						case "op_Division": return x / y;
-						case "op_Modulus": return x % y;
-					}
-					break;
-				}
-				case TypeCode.Single:
-				{
-					float x = Convert.ToSingle(a, Inv), y = Convert.ToSingle(b, Inv);
-					switch (op)
-					{
-						case "op_Addition": return x + y;
-						case "op_Subtraction": return x - y;
-						case "op_Multiply": return x * y;
-						case "op_Division": return x / y;
-						case "op_Modulus": return x % y;
-					}
-					break;
-				}
-				case TypeCode.Int64:
-				{
-					long x = Convert.ToInt64(a, Inv), y = Convert.ToInt64(b, Inv);
-					switch (op)
-					{
-						case "op_Addition": return unchecked(x + y);
-						case "op_Subtraction": return unchecked(x - y);
-						case "op_Multiply": return unchecked(x * y);
-						case "op_Division": return x / y;
-						case "op_Modulus": return x % y;
-						case "op_BitwiseAnd": return x & y;
-						case "op_BitwiseOr": return x | y;
-						case "op_ExclusiveOr": return x ^ y;
-					}
-					break;
-				}
-				default:
-				{
-					int x = Convert.ToInt32(a, Inv), y = Convert.ToInt32(b, Inv);
-					switch (op)
-					{
-						case "op_Addition": return unchecked(x + y);
-						case "op_Subtraction": return unchecked(x - y);
-						case "op_Multiply": return unchecked(x * y);
-						case "op_Division": return x / y;
-						case "op_Modulus": return x % y;
-						case "op_BitwiseAnd": return x & y;
-						case "op_BitwiseOr": return x | y;
-						case "op_ExclusiveOr": return x ^ y;
-					}
-					break;
-				}
+				case TypeCode.Decimal: return Arithmetic(op, Convert.ToDecimal(a, Inv), Convert.ToDecimal(b, Inv));
+				case TypeCode.Double: return Arithmetic(op, Convert.ToDouble(a, Inv), Convert.ToDouble(b, Inv));
+				case TypeCode.Single: return Arithmetic(op, Convert.ToSingle(a, Inv), Convert.ToSingle(b, Inv));
+				case TypeCode.Int64: return Arithmetic(op, Convert.ToInt64(a, Inv), Convert.ToInt64(b, Inv));
+				default: return Arithmetic(op, Convert.ToInt32(a, Inv), Convert.ToInt32(b, Inv));
+			}
+		}
+
+		static object Arithmetic<T>(string op, T x, T y) where T : System.Numerics.INumber<T>
+		{
+			switch (op)
+			{
+				case "op_Addition": return unchecked(x + y);
+				case "op_Subtraction": return unchecked(x - y);
+				case "op_Multiply": return unchecked(x * y);
+				case "op_Division": return x / y;
+				case "op_Modulus": return x % y;
 			}
 			throw new InvalidOperationException("Operator " + op + " is not defined for numbers.");
 		}
