@@ -1136,12 +1136,7 @@ public class c_GuiMessageController : MonoBehaviour
     {
         readonly System.Delegate action;
 
-        public TutorialCallback(System.Action action)
-        {
-            this.action = action;
-        }
-
-        TutorialCallback(System.Delegate action)
+        public TutorialCallback(System.Delegate action)
         {
             this.action = action;
         }

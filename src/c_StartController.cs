@@ -191,10 +191,10 @@ public class c_StartController : MonoBehaviour
 
 	public virtual void _readProfileFile(string file, string start, Action<string> apply, string saveCommand)
 	{
-		string path = Persist.pathForDocumentsFilePersistJust(Global._selectedProfileNumLoaded + "/" + file);
+		string name = Global._selectedProfileNumLoaded + "/" + file;
 		try
 		{
-			apply(Persist._isExistsFile(path) ? Persist.readStringFromFilePersistJust(Global._selectedProfileNumLoaded + "/" + file) : start);
+			apply(Persist._isExistsFile(Persist.pathForDocumentsFilePersistJust(name)) ? Persist.readStringFromFilePersistJust(name) : start);
 		}
 		catch (Exception)
 		{
