@@ -71,7 +71,10 @@ public static class Host
 				Settle();
 				break;
 			case "key":
-				Input.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
+				// Names joined by '+' are held together; the last is the key pressed.
+				string[] keys = rest.ToLowerInvariant().Split('+');
+				string held = string.Join("+", keys, 0, keys.Length - 1);
+				Input.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), keys[keys.Length - 1], true), held.Contains("control"), held.Contains("shift"), held.Contains("alt"));
 				Settle();
 				break;
 			case "type":

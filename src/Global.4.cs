@@ -725,9 +725,7 @@ public partial class Global
 
 	public static GameObject testDrawTileUnderNpc(int rr, int cc)
 	{
-		GameObject tile = new GameObject();
-		globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new Array("newbattleeffects", tile));
-		return tile;
+		return new GameObject();
 	}
 
 	public static int getCellByVector3(Vector3 pos, bool isOffset)

@@ -38,6 +38,6 @@ public class Persist
 
 	public static void writeStringToFilePersist(string content, string filename)
 	{
-		writeStringToFilePersistJust(content, Global._selectedProfileNum + "/" + filename);
+		writeStringToFilePersistJust(content, Global._selectedProfileNumLoaded + "/" + filename);
 	}
 }

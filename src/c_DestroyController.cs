@@ -7,8 +7,6 @@ public class c_DestroyController : MonoBehaviour
 {
 	private int added;
 
-	// Objects already destroyed leave the group as others join it, so a group that is filled
-	// every frame stays the size of what is alive in it.
 	public virtual void c_DestroyController_command_ADD_to_GROUP(UnityScript.Lang.Array arr)
 	{
 		string group = (string)arr[0];
@@ -16,15 +14,7 @@ public class c_DestroyController : MonoBehaviour
 		{
 			Global._globalDestroyer_groups[group] = new Hashtable();
 		}
-		Hashtable members = (Hashtable)Global._globalDestroyer_groups[group];
-		foreach (object key in new ArrayList(members.Keys))
-		{
-			if ((members[key] as GameObject) == (UnityEngine.Object)null)
-			{
-				members.Remove(key);
-			}
-		}
-		members[added++] = arr[1] as GameObject;
+		((Hashtable)Global._globalDestroyer_groups[group])[added++] = arr[1] as GameObject;
 	}
 
 	public virtual void c_DestroyController_command_CLEAN_GROUP(string group)

@@ -77,7 +77,8 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 				if ((Global._userLevel == 2))
 				{
 					// Level 2 only shows the plasma beam prompt when the player owns at least one
-					// of that unit. Otherwise it goes on to step 1_1 with no card added.
+					// of that unit. Otherwise it hands off to the miss2 branch, and step 1_1 is
+					// not sent from here.
 					if ((Global._get_count_of_money_by_type("unit:spell_plasmabeam") > 0))
 					{
 						UnityEngine.GameObject bus = Global.globalBus;
@@ -125,14 +126,15 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 					}
 					else
 					{
-						Global.globalBus.SendMessage("c_GameController_Battle_command_LetStartNewBattle_tutorial_1_1");
+						Global.globalBus.SendMessage("c_GameController_Battle_command_TUTORIAL_next_10_miss2");
 					}
 				}
 				else
 				{
 					if ((Global._userLevel == 3))
 					{
-						// Level 3 follows the same rule for the stretching mine.
+						// Level 3 follows the same rule for the stretching mine. Without it, the
+						// flow goes to the miss3 branch.
 						if ((Global._get_count_of_money_by_type("unit:trap_minestretching") > 0))
 						{
 							UnityEngine.GameObject bus = Global.globalBus;
@@ -180,7 +182,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 						}
 						else
 						{
-							Global.globalBus.SendMessage("c_GameController_Battle_command_LetStartNewBattle_tutorial_1_1");
+							Global.globalBus.SendMessage("c_GameController_Battle_command_TUTORIAL_next_10_miss3");
 						}
 					}
 				}
@@ -238,15 +240,6 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 			tutorial.Add("click", new UnityScript.Lang.Array((IEnumerable)clickAreas));
 			bus.SendMessage(command, new Hashtable(tutorial));
 		}
-	}
-
-	/// <summary>
-	/// Above level 0 the deck step ends here: the card prompt is taken off, and the deck screen is
-	/// the player's again for the "Battle!" button.
-	/// </summary>
-	public virtual void c_GameController_Battle_TUTORIAL_fullscreen()
-	{
-		Global.globalBus.SendMessage("gui_command_HideTutorial");
 	}
 
 	/// <summary>
@@ -472,6 +465,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator c_GameController_Battle_GoStartAfterManaSetInTutorial()
 	{
+		Global._battle_GLBWAVENUM = RuntimeServices.UnboxInt32((Global._gameLevels[Global._userCurrentLevel.ToString()] as Hashtable)["glbwavescount"]);
 		yield return new UnityEngine.WaitForSeconds(Global._system_pausebeforestartwave_from_config);
 		if ((!Global._isBattleGoingRightNow))
 		{

@@ -546,45 +546,45 @@ public partial class c_GameController_Battle : MonoBehaviour
 			this._pauseAllMobsAndTowersAndTraps();
 			Global._isTutorial_hasDroppedEmerald = true;
 			Vector3 emeraldPos = crossGO.transform.position;
-			// The message is sent again every frame until its callback sets the helper flag or the
-			// battle ends. The wait cannot hang after a lost or finished battle.
+			Vector3 cPos = Camera.main.WorldToScreenPoint(new Vector3(emeraldPos.x, emeraldPos.y + 2f, emeraldPos.z));
+			// Screen points count y from the bottom and GUI coordinates count from the top.
+			// For example, screen y 100 with Screen.height 768 becomes GUI y 668.
+			cPos.y = (float)Screen.height - cPos.y;
+			Global.globalBus.SendMessage("c_GuiMessageController_command_ShowTutorial", new Hash
+			{
+				{
+					"text",
+					"The enemy has dropped the stolen flag.\nClick on the flag to bring it back to its place."
+				},
+				{
+					"vposition",
+					Screen.height / 4 - 84
+				},
+				{
+					"dark",
+					false
+				},
+				{
+					"autoNextByTimer",
+					true
+				},
+				{
+					"autoNextByTimerCount",
+					4f
+				},
+				{
+					"callbackfunc",
+					new Action(delegate
+					{
+						Global.globalBus.SendMessage("gui_command_HideTutorial");
+						Global._isTutorial_hasDroppedEmerald_helper = true;
+					})
+				}
+			});
+			// The message is sent once; its callback sets the helper flag when the 4 s timer ends. The
+			// wait cannot hang after a lost or finished battle.
 			while (!Global._isTutorial_hasDroppedEmerald_helper && Global._isBattleGoingRightNow)
 			{
-				Vector3 cPos = Camera.main.WorldToScreenPoint(new Vector3(emeraldPos.x, emeraldPos.y + 2f, emeraldPos.z));
-				// Screen points count y from the bottom and GUI coordinates count from the top.
-				// For example, screen y 100 with Screen.height 768 becomes GUI y 668.
-				cPos.y = (float)Screen.height - cPos.y;
-				Global.globalBus.SendMessage("c_GuiMessageController_command_ShowTutorial", new Hash
-				{
-					{
-						"text",
-						"The enemy has dropped the stolen flag.\nClick on the flag to bring it back to its place."
-					},
-					{
-						"vposition",
-						Screen.height / 4 - 84
-					},
-					{
-						"dark",
-						false
-					},
-					{
-						"autoNextByTimer",
-						true
-					},
-					{
-						"autoNextByTimerCount",
-						4f
-					},
-					{
-						"callbackfunc",
-						new Action(delegate
-						{
-							Global.globalBus.SendMessage("gui_command_HideTutorial");
-							Global._isTutorial_hasDroppedEmerald_helper = true;
-						})
-					}
-				});
 				yield return null;
 			}
 			// The helper flag is cleared only when the battle has ended. After a normal click it

@@ -104,6 +104,8 @@ public partial class c_GuiCommonController : UnityEngine.MonoBehaviour {
 					}
 				}
 				else if(k == Global._userLevel+1 && isMission == 9){
+					Global._coordsArrowX = pointPos.x;
+					Global._coordsArrowY = pointPos.y;
 					someVector = Global.GUIAniTexture(new UnityEngine.Rect(pointPos.x-24,pointPos.y-24,44,44),gstyle_common.gmf_anim_elem_mission_current.normal.background,20,20,0.05f,someVector,false);
 					UnityEngine.GUI.Label(new UnityEngine.Rect(pointPos.x-24+(k<9 == true ? 0 : 1),pointPos.y+9,44,44),k.ToString(),gstyle_common.f_ar_9_c_brown);
 					if(UnityEngine.GUI.Button(new UnityEngine.Rect(pointPos.x-24,pointPos.y-24,44,44),string.Empty,UnityEngine.GUIStyle.none)) _clickOnMapMission(Global._userLevel);

@@ -1917,6 +1917,7 @@ public class c_GuiMessageController : MonoBehaviour
             if (Global._options_sound_volume <= 0) Global._isSoundOn = false;
             if (Global._options_music_volume <= 0) Global._isMusicOn = false;
             Global._saveGlobalOptions(Global._options_music_volume, Global._options_sound_volume);
+            Global._settings_apply("showlife", Global._options_is_showlife ? "true" : "false");
             Global.globalBus.SendMessage("c_GuiMessageController_command_SetInterface", "None");
             Global.globalBus.SendMessage("c_GameController_Base_command_unsetGamePauseInAllMode");
             Global._music_volume_slide = Global._options_music_volume;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -17,11 +18,16 @@ public class BattleEnemyTests
 	// Mission 8: light tanks take the flags and walk back with them among the battle tanks. A
 	// click on a carried flag leaves it with its carrier; the plasma beam (slot 3) kills the
 	// carrier, which drops the flag on its tile, and a click there puts the flag back on its
-	// stand. The battle tanks walk on over the tile without an error.
-	[Fact]
-	public void AFlagIsTakenBackOnlyOnceItsCarrierHasDroppedIt()
+	// stand. The battle tanks walk on over the tile without an error. The first flag a profile sees
+	// dropped pauses the battle under a hint whose Next comes after 4 s; the flag then goes back by
+	// itself.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void AFlagIsTakenBackOnlyOnceItsCarrierHasDroppedIt(bool hintSeen)
 	{
 		BattleActionTests.Battle(7, "77 84", "143 84", "275 84");
+		Global._isTutorial_hasDroppedEmerald = hintSeen;
 		BattleActionTests.Place(1, 0, 8);
 		Func<s_NpcParams> carrier = () => BattleActionTests.Mobs().FirstOrDefault(m => m.isEmerald && m.label == "lighttank" && m.row <= 3 && m.cellForward >= 2 && m.cellForward <= 7);
 		for (int i = 0; i < 120 && carrier() == null; i++)
@@ -37,6 +43,21 @@ public class BattleEnemyTests
 		BattleActionTests.Place(3, row, tank.cellForward);
 		GameStart.Run("wait 1");
 		Assert.True(tank.isDead);
+		if (!hintSeen)
+		{
+			Assert.Contains("The enemy has dropped the stolen flag.", GameStart.Run("screen"));
+			s_NpcParams mob = BattleActionTests.Mobs()[0];
+			Vector3 at = mob.transform.position;
+			GameStart.Run("wait 3");
+			Assert.Equal(at, mob.transform.position);
+			Assert.Contains("Label \"Next\"", GameStart.Run("wait 1.5", "screen"));
+			Assert.DoesNotContain("The enemy has dropped the stolen flag.", GameStart.Run("press Next", "wait 1.5", "screen"));
+			Assert.True((bool)((Hashtable)Global._battleEmeralds[row.ToString()])["exists"]);
+			Assert.Contains("\"hasDroppedEmerald\":\"True\"", File.ReadAllText(Path.Combine(Application.persistentDataPath, "0", "hlp.dat")));
+			GameStart.Run("wait 2");
+			Assert.NotEqual(at, mob.transform.position);
+			return;
+		}
 		GameObject flag = Global._battleEmeraldBotles.Values.Cast<GameObject>().Single(f => f != null);
 		ClickAt(flag.transform.Find("mesh").position);
 		Assert.True((bool)((Hashtable)Global._battleEmeralds[row.ToString()])["exists"]);

@@ -125,7 +125,9 @@ public class BattleSetupTests
 		GameStart.Run(Tile(2, 7), "wait 20");
 		Assert.Equal(2, Global._towers.Count);
 		Assert.Equal(0, Mobs());
-		Assert.Contains("The enemy is approaching!", GameStart.Run("wait 10", "screen"));
+		string wave = GameStart.Run("wait 10", "screen");
+		Assert.Contains("The enemy is approaching!", wave);
+		Assert.Contains("Label \"Wave 1/3\"", wave);
 		Assert.True(Mobs() > 0);
 		Assert.Empty(Engine.Errors);
 	}

@@ -8,10 +8,11 @@ using Xunit;
 public class BattleTests
 {
 	// A player at level 4 starts the next mission with the deck's first five cards (reactor, laser
-	// gun, infantry, plasma beam, mine) and the battle runs.
-	static string StartBattle()
+	// gun, infantry, plasma beam, mine) and the battle runs. The commands given run on the menu.
+	static string StartBattle(params string[] onTheMenu)
 	{
 		string save = MapTests.StartWithProfile(4);
+		GameStart.Run(onTheMenu);
 		GameStart.Run("press Play", "wait 5", "press Start mission", "wait 3", "press Next", "wait 1", "press Next", "wait 2", "press Battle!", "wait 15");
 		while (!GameStart.Run("press Next").Contains("no widget"))
 		{
@@ -296,7 +297,8 @@ public class BattleTests
 	[Fact]
 	public void AllWavesBeatenWinTheMissionWithItsStarsCreditsAndTheNextMission()
 	{
-		string save = StartBattle();
+		// Bob's row of the profile list clicked, then the list cancelled
+		string save = StartBattle("press Profiles", "click 640 296", "press Cancel");
 		int credits = Global._systemCredits;
 		Defend();
 		string win = GameStart.Run("wait 2", "screen");
@@ -305,6 +307,8 @@ public class BattleTests
 		Assert.Equal(3, Global._levelRatingStars_num);
 		Assert.True(Global._systemCredits >= credits + 122);
 		Assert.Equal(5, Global._userLevel);
+		Assert.Equal(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Global._cryptLevel(6).ToString())), File.ReadAllText(Path.Combine(save, "0", "sl.ini")));
+		Assert.False(Directory.Exists(Path.Combine(save, "1")));
 		Assert.Contains("Gold star!", GameStart.Run("press Next", "wait 3", "screen"));
 		string map = GameStart.Run("press Next", "wait 3", "screen");
 		Assert.Contains("Box \"\" (976,656,44,44) tex=gmf_elem_mission_gold", map);

@@ -7,12 +7,13 @@ using Xunit;
 public class MapTests
 {
 	// A save folder holding profile 0, "Ann", at that level, with the mission stars given
-	// (astra.dat), as the profile code writes them; the game is started on it and left on the menu.
+	// (astra.dat), and Bob's profile, never loaded, as the profile code writes them; the game is
+	// started on it and left on the menu.
 	public static string StartWithProfile(int level, string stars = "{}")
 	{
 		string save = Path.Combine(Path.GetTempPath(), "td-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Path.Combine(save, "0"));
-		File.WriteAllText(Path.Combine(save, "profiles.dat"), "[{\"selected\":\"0\"}][{\"num\":\"0\",\"name\":\"Ann|fhero_02\",\"image\":\"fhero_02\"}]");
+		File.WriteAllText(Path.Combine(save, "profiles.dat"), "[{\"selected\":\"0\"}][{\"num\":\"0\",\"name\":\"Ann|fhero_02\",\"image\":\"fhero_02\"}][{\"num\":\"1\",\"name\":\"Bob|fhero_02\",\"image\":\"fhero_02\"}]");
 		File.WriteAllText(Path.Combine(save, "0", "sl.ini"), Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Global._cryptLevel(level + 1).ToString())));
 		File.WriteAllText(Path.Combine(save, "0", "astra.dat"), stars);
 		GameStart.Start(save);
@@ -45,6 +46,8 @@ public class MapTests
 		Assert.Contains("Box \"\" (346,786,44,44) tex=gmf_elem_mission_silver", map);
 		Assert.Contains("Box \"\" (556,656,44,44) tex=gmf_elem_mission_gold", map);
 		Assert.Contains("Label \"6\" (426,409,44,44)", map);
+		// the arrow over mission 6
+		Assert.Matches(@"Box """" \(426,3[0-9.]+,48,66\)", map);
 		Assert.Contains("Box \"\" (519,466,44,44) tex=gmf_elem_mission_notavailable", map);
 		Assert.Equal(3, map.Split("tex=gmf_anim_elem_mission_current").Length - 1);
 		Assert.Contains("tex=gmf_airplane", map);
