@@ -1082,7 +1082,9 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_Freezable {
 	/// </summary>
 	public virtual IEnumerator s_AI_npc_BigDestroyer_command_gethitstrike(bool isCrit)
 	{
-		if (!isFreezed && !isParalized && !_is_shield_enabled && !_is_fired_the_way_right_now && !isUnderStrike && !isDroppingHand)
+		// _is_shield_enabled is read dynamically by name; this class declares the field but never
+		// sets it, so the read gives false.
+		if (!isFreezed && !isParalized && !RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(this, "_is_shield_enabled")) && !_is_fired_the_way_right_now && !isUnderStrike && !isDroppingHand)
 		{
 			isUnderStrike = true;
 			GetComponent<s_NpcParams>().isMoving = false;
@@ -1137,8 +1139,8 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_Freezable {
 			s_AI_npc_BigDestroyer_command_StopBeAutomaticBoy();
 			hasHand = false;
 			iTween.Stop(base.gameObject);
-			// setDestroyAnimation is invoked dynamically with the freeze stack count, so it can
-			// slow the clip.
+			// setDestroyAnimation is invoked dynamically with the freeze stack count, presumably
+			// so it can slow the clip.
 			UnityRuntimeServices.Invoke(GetComponent<s_CreatureAnimationController>(), "setDestroyAnimation", new object[] { someFreezeStack.length }, typeof(MonoBehaviour));
 			float realanimlength = GetComponent<s_CreatureAnimationController>().animationt["destroy"].length;
 			if (someFreezeStack.length > 0)

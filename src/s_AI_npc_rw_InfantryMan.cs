@@ -390,7 +390,7 @@ public partial class s_AI_npc_rw_InfantryMan : s_AI_npc_rw_Freezable{
             s_AI_npc_InfantryMan_command_StopBeAutomaticBoy();
             hasHand = false;
             iTween.Stop (this.gameObject);
-            StartCoroutine(((s_CreatureAnimationController)this.GetComponent(typeof(s_CreatureAnimationController))).setDestroyAnimation(someFreezeStack.length));
+            ((s_CreatureAnimationController)this.GetComponent(typeof(s_CreatureAnimationController))).setDestroyAnimation(someFreezeStack.length);
             // The wait uses the length of the "destroy" clip, shortened by the same 0.6 s lead as
             // the crit hit.
             var realanimlength = ((s_CreatureAnimationController)this.GetComponent(typeof(s_CreatureAnimationController))).animationt["destroy"].length;

@@ -789,7 +789,7 @@ public partial class s_AI_npc_rw_WalkingTank : s_AI_npc_rw_EmeraldCarrier
 	{
 		// Hits are ignored while frozen, paralysed, shielded, already reacting or dropping a hand,
 		// so reactions never stack.
-		if (!isFreezed && !isParalized && !_is_shield_enabled && !isUnderStrike && !isDroppingHand)
+		if (!isFreezed && !isParalized && !RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(this, "_is_shield_enabled")) && !isUnderStrike && !isDroppingHand)
 		{
 
 			isUnderStrike = true;

@@ -360,31 +360,44 @@ public class s_CreatureAnimationController : MonoBehaviour
 		return 0;
 	}
 	
-	/// <summary>
-	/// When isSomeFrezzy &gt; 0, each wait is passed through Global.addPercentOfNumber with the
-	/// ice-tower slow percent.
-	/// </summary>
-	public  virtual IEnumerator setDestroyAnimation(int isSomeFrezzy)
+	public  virtual float setDestroyAnimation(int isSomeFrezzy)
 	{
+		s_CreatureAnimationController script = this;
+		var result = default(float);
 		if (!RuntimeServices.EqualityOperator(animationt["destroy"], null))
 		{
 			animationt.Rewind("destroy");
 			_currentAnimation = CreatureAnimations.Destroy;
-			var realanimlength = animationt["destroy"].length - 0.1f;
-			if (isSomeFrezzy > 0)
-			{
-				realanimlength = Global.addPercentOfNumber(realanimlength, Global._icetower_percentslowage);
-			}
-			yield return new WaitForSeconds(realanimlength - (isSomeFrezzy <= 0 ? 0.3f : Global.addPercentOfNumber(0.3f, Global._icetower_percentslowage)));
-			if (gameObject.transform.Find("mesh/lefthand") != null)
-			{
-				UnityEngine.Object.Destroy(gameObject.transform.Find("mesh/lefthand").gameObject);
-			}
-			yield return new WaitForSeconds(isSomeFrezzy <= 0 ? 0.3f : Global.addPercentOfNumber(0.3f, Global._icetower_percentslowage));
-			if (_currentAnimation != CreatureAnimations.Death)
-			{
-				_currentAnimation = CreatureAnimations.None;
-			}
+			StartCoroutine_Auto(script.setDestroyAnimation_finish(isSomeFrezzy));
+			result = animationt["destroy"].length;
+		}
+		else
+		{
+			result = 0;
+		}
+		return result;
+	}
+	
+	/// <summary>
+	/// When isSomeFrezzy &gt; 0, each wait is passed through Global.addPercentOfNumber with the
+	/// ice-tower slow percent.
+	/// </summary>
+	private  IEnumerator setDestroyAnimation_finish(int isSomeFrezzy)
+	{
+		var realanimlength = animationt["destroy"].length - 0.1f;
+		if (isSomeFrezzy > 0)
+		{
+			realanimlength = Global.addPercentOfNumber(realanimlength, Global._icetower_percentslowage);
+		}
+		yield return new WaitForSeconds(realanimlength - (isSomeFrezzy <= 0 ? 0.3f : Global.addPercentOfNumber(0.3f, Global._icetower_percentslowage)));
+		if (gameObject.transform.Find("mesh/lefthand") != null)
+		{
+			UnityEngine.Object.Destroy(gameObject.transform.Find("mesh/lefthand").gameObject);
+		}
+		yield return new WaitForSeconds(isSomeFrezzy <= 0 ? 0.3f : Global.addPercentOfNumber(0.3f, Global._icetower_percentslowage));
+		if (_currentAnimation != CreatureAnimations.Death)
+		{
+			_currentAnimation = CreatureAnimations.None;
 		}
 	}
 	
