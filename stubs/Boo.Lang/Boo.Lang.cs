@@ -12,10 +12,6 @@ namespace Boo.Lang
 		public Hash()
 		{
 		}
-
-		public Hash(IDictionary other) : base(other)
-		{
-		}
 	}
 
 	// A value that can be called like a function (Boo callables).

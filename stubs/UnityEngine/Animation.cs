@@ -17,18 +17,11 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public bool mute { get; set; }
 		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool playOnAwake { get; set; } = true;
 
 		double Played { get { return _playing ? _played + (Time.preciseTime - _since) : _played; } }
 
 		public bool isPlaying { get { return _playing && clip != null && (loop || Played < clip.length); } }
-
-		public float time
-		{
-			get { return clip == null ? 0f : (float)(loop && clip.length > 0 ? Played % clip.length : Math.Min(Played, clip.length)); }
-		}
 
 		public void Play()
 		{
@@ -99,12 +92,6 @@ namespace UnityEngine
 			set { Sync(); _time = value; }
 		}
 
-		public float normalizedTime
-		{
-			get { return length > 0 ? time / length : 0f; }
-			set { time = value * length; }
-		}
-
 		public float speed
 		{
 			get { return _speed; }
@@ -135,7 +122,6 @@ namespace UnityEngine
 		readonly List<AnimationState> states = new List<AnimationState>();
 
 		public WrapMode wrapMode { get; set; }
-		public bool playAutomatically { get; set; } = true;
 
 		// Stand-in extra for bundles and the host: declares clips and lengths, "name:seconds,name:seconds".
 		public string clipLengths
@@ -174,21 +160,6 @@ namespace UnityEngine
 		public int GetClipCount() { return states.Count; }
 
 		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
-
-		public bool isPlaying
-		{
-			get
-			{
-				foreach (AnimationState s in states) if (s.enabled) return true;
-				return false;
-			}
-		}
-
-		public bool IsPlaying(string name)
-		{
-			foreach (AnimationState s in states) if (s.name == name) return s.enabled;
-			return false;
-		}
 
 		// The first clip is the default one.
 		public bool Play()
@@ -231,11 +202,6 @@ namespace UnityEngine
 		public void Stop()
 		{
 			foreach (AnimationState s in states) { s.enabled = false; s.time = 0; }
-		}
-
-		public void Stop(string name)
-		{
-			foreach (AnimationState s in states) if (s.name == name) { s.enabled = false; s.time = 0; }
 		}
 
 		internal override void CopyExtraTo(Component copy, Dictionary<Object, Object> map)

@@ -71,12 +71,6 @@ namespace UnityEngine
 			_played = Math.Min(Played, loop ? double.MaxValue : length);
 			_playing = false;
 		}
-
-		public void Stop()
-		{
-			_playing = false;
-			_played = 0;
-		}
 	}
 
 	// A plain-text bundle (see the contract): asset lines, each object followed by its child,
@@ -97,10 +91,6 @@ namespace UnityEngine
 			this.file = file;
 			name = Path.GetFileName(file);
 		}
-
-		public Object mainAsset { get { return null; } }
-
-		public bool Contains(string name) { return !unloaded && assets.ContainsKey(name); }
 
 		public Object Load(string name)
 		{
@@ -457,7 +447,6 @@ namespace UnityEngine
 
 		public string url { get; private set; }
 		public string error { get; private set; }
-		public bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }
 		public byte[] bytes { get; private set; }
 		public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }

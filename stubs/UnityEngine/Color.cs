@@ -9,22 +9,9 @@ namespace UnityEngine
 		public float r, g, b, a;
 
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
 		public static Color red { get { return new Color(1, 0, 0, 1); } }
-		public static Color green { get { return new Color(0, 1, 0, 1); } }
-		public static Color blue { get { return new Color(0, 0, 1, 1); } }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0, 1); } }
-		public static Color yellow { get { return new Color(1, 0.92156863f, 0.015686275f, 1); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
-
-		public static Color Lerp(Color x, Color y, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-		}
 
 		public static Color operator *(Color x, Color y) { return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a); }
 		public static Color operator *(Color x, float d) { return new Color(x.r * d, x.g * d, x.b * d, x.a * d); }
@@ -59,13 +46,6 @@ namespace UnityEngine
 		public float yMin { get { return _y; } set { float max = yMax; _y = value; _height = max - _y; } }
 		public float xMax { get { return _x + _width; } set { _width = value - _x; } }
 		public float yMax { get { return _y + _height; } set { _height = value - _y; } }
-
-		public Vector2 center { get { return new Vector2(_x + _width / 2f, _y + _height / 2f); } }
-
-		public static Rect MinMaxRect(float left, float top, float right, float bottom)
-		{
-			return new Rect(left, top, right - left, bottom - top);
-		}
 
 		public bool Contains(Vector2 point)
 		{

@@ -16,12 +16,7 @@ namespace UnityEngine
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	// Everything here loads at once, so an operation is done as soon as it exists.
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public int priority { get; set; }
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	// A running coroutine. The engine resumes it once per frame according to what it last yielded.
 	public sealed class Coroutine : YieldInstruction

@@ -205,7 +205,7 @@ namespace UnityEngine
 				if (!load.additive)
 				{
 					foreach (GameObject go in SceneObjects())
-						if (go.transform.parent == null && !go.keepOnLoad && !go.wasDestroyed) DestroyNow(go);
+						if (go.transform.parent == null && !go.wasDestroyed) DestroyNow(go);
 					Application.loadedLevelName = load.name;
 				}
 				try { builder(); }
@@ -234,7 +234,6 @@ namespace UnityEngine
 		internal static double preciseTime;
 		internal const double Epsilon = 1e-5;   // tolerance when comparing times
 		static float _timeScale = 1f, _deltaTime;
-		static double _realTime;
 
 		public static float time { get { return (float)preciseTime; } }
 		public static float deltaTime { get { return _deltaTime; } }
@@ -243,13 +242,10 @@ namespace UnityEngine
 			get { return _timeScale; }
 			set { _timeScale = Math.Max(0f, value); }
 		}
-		public static int frameCount { get { return Engine.frame; } }
-		public static float realtimeSinceStartup { get { return (float)_realTime; } }
 
 		internal static void ResetClock()
 		{
 			preciseTime = 0;
-			_realTime = 0;
 			_timeScale = 1f;
 			_deltaTime = 0;
 		}
@@ -258,7 +254,6 @@ namespace UnityEngine
 		{
 			_deltaTime = Engine.FrameSeconds * _timeScale;
 			preciseTime += 0.02 * _timeScale;
-			_realTime += 0.02;
 		}
 	}
 
@@ -267,8 +262,6 @@ namespace UnityEngine
 		static System.Random rng = new System.Random(0);
 
 		internal static void Seed(int seed) { rng = new System.Random(seed); }
-
-		public static float value { get { return (float)rng.NextDouble(); } }
 
 		public static float Range(float min, float max) { return min + (max - min) * (float)rng.NextDouble(); }
 
@@ -284,7 +277,5 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.Out.WriteLine(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 }

@@ -43,20 +43,6 @@ namespace UnityEngine
 		public Event() { type = EventType.Ignore; }
 		public Event(EventType type) { this.type = type; }
 
-		public Event(Event other)
-		{
-			type = other.type;
-			screenMousePosition = other.screenMousePosition;
-			delta = other.delta;
-			button = other.button;
-			clickCount = other.clickCount;
-			alt = other.alt;
-			control = other.control;
-			shift = other.shift;
-			keyCode = other.keyCode;
-			character = other.character;
-		}
-
 		public Vector2 mousePosition
 		{
 			get { return GUI.ScreenToLocal(screenMousePosition); }

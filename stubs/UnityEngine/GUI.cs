@@ -283,11 +283,6 @@ namespace UnityEngine
 
 		// ---- controls ----
 
-		public static void Label(Rect position, string text)
-		{
-			Label(position, text, null);
-		}
-
 		public static void Label(Rect position, string text, GUIStyle style)
 		{
 			TakeName();
@@ -308,11 +303,6 @@ namespace UnityEngine
 		public static void DrawTexture(Rect position, Texture image)
 		{
 			Record("Texture", position, "", null, NameOf(image), false);
-		}
-
-		public static bool Button(Rect position, string text)
-		{
-			return Button(position, text, null);
 		}
 
 		// True on the mouse-up inside the rect when the mouse-down was inside it too.

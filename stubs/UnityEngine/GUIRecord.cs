@@ -21,11 +21,6 @@ namespace UnityEngine
 			public bool Focused;
 			public float Alpha = 1f;
 
-			public Vector2 Center
-			{
-				get { return new Vector2(Rect.x + Rect.width / 2f, Rect.y + Rect.height / 2f); }
-			}
-
 			public override string ToString()
 			{
 				StringBuilder sb = new StringBuilder();
@@ -58,15 +53,6 @@ namespace UnityEngine
 				if (Widgets[i].Text == text)
 					return Widgets[i];
 			return null;
-		}
-
-		// One widget a line.
-		public static string Dump()
-		{
-			StringBuilder sb = new StringBuilder();
-			foreach (Widget w in Widgets)
-				sb.Append(w).Append('\n');
-			return sb.ToString();
 		}
 	}
 }

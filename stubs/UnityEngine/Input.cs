@@ -40,9 +40,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -78,15 +76,6 @@ namespace UnityEngine
 			Vector2 p = new Vector2(x, y);
 			steps.Enqueue(() => Press(p, button));
 			steps.Enqueue(() => Release(p, button));
-		}
-
-		// Button down at the first point, moved with the button held to the second, released there.
-		public static void QueueDrag(float fromX, float fromY, float toX, float toY)
-		{
-			Vector2 a = new Vector2(fromX, fromY), b = new Vector2(toX, toY);
-			steps.Enqueue(() => Press(a, 0));
-			steps.Enqueue(() => MoveTo(b));
-			steps.Enqueue(() => Release(b, 0));
 		}
 
 		public static void QueueKey(KeyCode key) { QueueKey(key, false, false, false); }
@@ -192,17 +181,11 @@ namespace UnityEngine
 		}
 
 		public static bool GetMouseButton(int button) { return Valid(button) && buttonHeld[button]; }
-		public static bool GetMouseButtonDown(int button) { return Valid(button) && buttonDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return Valid(button) && buttonUp[button]; }
 
 		public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-
-		public static bool anyKey
-		{
-			get { return keysHeld.Count > 0 || buttonHeld[0] || buttonHeld[1] || buttonHeld[2]; }
-		}
 
 		public static bool anyKeyDown
 		{

@@ -27,8 +27,6 @@ namespace UnityEngine
 
 		public void StopAllCoroutines() { Coroutine.StopAll(this); }
 
-		public static void print(object message) { Debug.Log(message); }
-
 		// ---- lifecycle, called by the engine ----
 
 		internal void RunAwake()

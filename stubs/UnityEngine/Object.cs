@@ -73,19 +73,7 @@ namespace UnityEngine
 			Engine.DestroyNow(obj);
 		}
 
-		public static void DontDestroyOnLoad(Object target)
-		{
-			GameObject go = target as GameObject;
-			if (ReferenceEquals(go, null) && target is Component) go = ((Component)target).gameObject;
-			if (!ReferenceEquals(go, null)) go.transform.root.gameObject.keepOnLoad = true;
-		}
-
 		// ---- Instantiate ----
-
-		public static Object Instantiate(Object original)
-		{
-			return Clone(original, null, null);
-		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{

@@ -8,8 +8,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView { get; set; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
-		public float depth { get; set; }
 
 		public float aspect { get { return Screen.height == 0 ? 1f : (float)Screen.width / Screen.height; } }
 
@@ -43,15 +41,6 @@ namespace UnityEngine
 			return new Vector3((ndcX + 1f) * 0.5f * Screen.width, (ndcY + 1f) * 0.5f * Screen.height, v.z);
 		}
 
-		public Vector3 ScreenToWorldPoint(Vector3 position)
-		{
-			float f = Focal;
-			float ndcX = 2f * position.x / Screen.width - 1f;
-			float ndcY = 2f * position.y / Screen.height - 1f;
-			Vector3 local = new Vector3(ndcX * aspect / f * position.z, ndcY / f * position.z, position.z);
-			return transform.position + transform.rotation * local;
-		}
-
 		// A ray from the near plane through the screen point.
 		public Ray ScreenPointToRay(Vector3 position)
 		{
@@ -76,7 +65,6 @@ namespace UnityEngine
 
 		public Vector3 origin { get { return _origin; } set { _origin = value; } }
 		public Vector3 direction { get { return _direction; } set { _direction = value.normalized; } }
-		public Vector3 GetPoint(float distance) { return _origin + _direction * distance; }
 		public override string ToString() { return "Origin: " + _origin + ", Dir: " + _direction; }
 	}
 
@@ -100,7 +88,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 
 		// Where the ray enters this collider within maxDistance (world units).
 		internal virtual bool Intersect(Ray ray, float maxDistance, out float distance, out Vector3 point, out Vector3 normal)
@@ -177,12 +164,6 @@ namespace UnityEngine
 				}
 			}
 			return hit;
-		}
-
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-		{
-			RaycastHit h;
-			return Raycast(new Ray(origin, direction), out h, distance, layerMask);
 		}
 	}
 }

@@ -40,17 +40,13 @@ namespace UnityEngine
 
 		public Shader shader { get; set; }
 
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
 		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
-		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
 		public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
-		public float GetFloat(string propertyName) { float f; return floats.TryGetValue(propertyName, out f) ? f : 0f; }
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
 		public Texture GetTexture(string propertyName) { Texture t; return textures.TryGetValue(propertyName, out t) ? t : null; }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
-		public Vector2 GetTextureOffset(string propertyName) { Vector2 v; return offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero; }
 	}
 
 	public class Renderer : Component
@@ -90,16 +86,11 @@ namespace UnityEngine
 
 	public class MeshRenderer : Renderer { }
 
-	public class TrailRenderer : Renderer
-	{
-		public float time { get; set; } = 5f;
-	}
+	public class TrailRenderer : Renderer { }
 
 	public class LineRenderer : Renderer
 	{
 		Vector3[] positions = new Vector3[2];
-
-		public void SetVertexCount(int count) { System.Array.Resize(ref positions, Math.Max(0, count)); }
 
 		public void SetPosition(int index, Vector3 position)
 		{
@@ -110,33 +101,26 @@ namespace UnityEngine
 			}
 			positions[index] = position;
 		}
-
-		public Vector3 GetPosition(int index) { return positions[index]; }
 	}
 
 	public class Light : Behaviour
 	{
 		public float intensity { get; set; } = 1f;
-		public Color color { get; set; } = Color.white;
-		public float range { get; set; } = 10f;
 	}
 
 	public class ParticleEmitter : Component
 	{
 		public bool emit { get; set; } = true;
-		public bool enabled { get; set; } = true;
 	}
 
 	public class ParticleAnimator : Component
 	{
 		public Vector3 force { get; set; }
-		public bool autodestruct { get; set; }
 	}
 
 	public class ParticleSystem : Component
 	{
 		public float startLifetime { get; set; } = 5f;
-		public bool loop { get; set; } = true;
 	}
 
 	public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }

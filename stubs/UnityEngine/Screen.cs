@@ -10,8 +10,8 @@ namespace UnityEngine
 		public override string ToString() { return width + " x " + height; }
 	}
 
-	// The window the game draws into. The host sets the desktop (and the starting window) size with
-	// SetHostResolution; the game changes the window with SetResolution, as in Unity.
+	// The window the game draws into. The desktop (and the starting window) is 1280 x 800; the game
+	// changes the window with SetResolution, as in Unity.
 	public static class Screen
 	{
 		static int _width = 1280, _height = 800;
@@ -40,15 +40,6 @@ namespace UnityEngine
 			_width = width;
 			_height = height;
 			fullScreen = fullscreen;
-		}
-
-		// Host: the desktop size, also used as the window size until the game changes it.
-		public static void SetHostResolution(int width, int height)
-		{
-			_desktopWidth = width;
-			_desktopHeight = height;
-			_width = width;
-			_height = height;
 		}
 	}
 }

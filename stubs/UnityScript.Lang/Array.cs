@@ -105,18 +105,6 @@ namespace UnityScript.Lang
 			return first;
 		}
 
-		// Inserts values at the front and returns the new length.
-		public int Unshift(params object[] values)
-		{
-			InnerList.InsertRange(0, values);
-			return InnerList.Count;
-		}
-
-		public void Remove(object value)
-		{
-			InnerList.Remove(value);
-		}
-
 		// A new Array: these items, then the items of value, then each extra item (collections give their items).
 		public Array Concat(ICollection value, params object[] items)
 		{
