@@ -42,6 +42,16 @@ namespace UnityScript.Lang
 				return script.StartCoroutine(routine);
 			return result;
 		}
+
+		// A field or property of target by name; a missing member gives null.
+		public static object GetProperty(object target, string name)
+		{
+			if (target == null)
+				throw new NullReferenceException("Cannot read " + name + " of null.");
+			object value;
+			Dispatch.TryGetMember(target, name, out value);
+			return value;
+		}
 	}
 
 	// UnityScript's global functions.

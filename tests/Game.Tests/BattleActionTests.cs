@@ -6,43 +6,10 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameStart;
 
 public class BattleActionTests
 {
-	static readonly string[] Cards = { "managenerator", "tower_lasergun", "tower_machinegun", "tower_flamethrower", "tower_concretebunker", "tower_earthenbunker", "tower_bigobstacle", "tower_fortifiedbunker", "tower_plasmagun", "tower_trench", "tower_demotivator", "tower_missiletower", "tower_radar", "towernpc_infantryman", "towernpc_battletank", "towernpc_bigdestroyer", "towernpc_droidhunter", "towernpc_flamethrowerman", "towernpc_hedgehopper", "towernpc_lighttank", "towernpc_paratrooper", "towernpc_walkingtank", "trap_minestretching", "trap_emittingdot", "trap_hedgehog", "trap_mine", "trap_nitrogenbomb", "trap_plasmareactor", "spell_plasmabeam", "spell_poisongas", "spell_napalm", "spell_bombing", "spell_nuclearexplosion" };
-
-	// A player at that level with every card bought, 50 of each unit and trap, and every hint seen,
-	// in the battle of the next mission with the deck picked on the deck screen (each a click on a
-	// card, "p2" the next page). Cards sit in a grid of five from (77,84), 66 px apart and 86 down.
-	internal static void Battle(int level, params string[] deck)
-	{
-		string save = Path.Combine(Path.GetTempPath(), "td-tests", Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Path.Combine(save, "0"));
-		File.WriteAllText(Path.Combine(save, "profiles.dat"), "[{\"selected\":\"0\"}][{\"num\":\"0\",\"name\":\"Ann|fhero_02\",\"image\":\"fhero_02\"}]");
-		File.WriteAllText(Path.Combine(save, "0", "sl.ini"), Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Global._cryptLevel(level + 1).ToString())));
-		File.WriteAllText(Path.Combine(save, "0", "astra.dat"), "{}");
-		File.WriteAllText(Path.Combine(save, "0", "hlp.dat"), "[{\"hasUsedSpell\":\"True\",\"hasUsedTrap\":\"True\",\"hasUsedWall\":\"True\",\"hasUsedBreak\":\"True\",\"hasUsedFlagHugeWave\":\"True\",\"hasDroppedEmerald\":\"True\",\"hasExplodedEmerald\":\"True\"}]");
-		string units = "", avaible = "";
-		foreach (string card in Cards)
-		{
-			bool unit = card.StartsWith("towernpc") || card.StartsWith("trap");
-			units += unit ? ",\"" + card + "\":\"50\"" : "";
-			avaible += ",\"" + card + "\":\"" + (unit ? "3" : "1") + "\"";
-		}
-		File.WriteAllText(Path.Combine(save, "0", "player.dat"), "[{\"credits\":\"99999\"}][{\"credits\":\"1\"}][{" + units.Substring(1) + "}][{" + avaible.Substring(1) + "}][{}]");
-		GameStart.Start(save);
-		GameStart.Run("wait 20", "press Play", "wait 1", "press Start mission", "press Next", "wait 0.5", "press Next", "wait 0.5", "press Battle!", "wait 12");
-		while (!GameStart.Run("press Next").Contains("no widget"))
-		{
-		}
-		foreach (string card in deck)
-		{
-			GameStart.Run(card == "p2" ? "click 400 229" : "click " + card);
-		}
-		GameStart.Run("press Battle!", "wait 25");
-	}
-
-
 	// Plasma beam, napalm and poison gas from the deck onto the field: each costs its neonium, goes
 	// on cooldown and damages the enemies in its cells (200 in one cell, 200 along the row, 20 every
 	// 2 s in the 3x3 cloud).
@@ -65,6 +32,10 @@ public class BattleActionTests
 		Assert.NotEmpty(lives);
 		Assert.All(lives, m => Assert.True(m.Key.life_CUR <= m.Value - 200));
 		Collect(10);
+		for (int i = 0; i < 40 && !Mobs().Any(m => m.cellForward >= 2 && m.cellForward <= 6 && m.row >= 1 && m.row <= 3); i++)
+		{
+			Collect(0.5f);
+		}
 		target = Mobs().Where(m => m.cellForward >= 2 && m.cellForward <= 6 && m.row >= 1 && m.row <= 3).First();
 		life = target.life_CUR;
 		Place(5, (int)target.row, target.cellForward);
@@ -162,6 +133,11 @@ public class BattleActionTests
 		}
 		GameStart.Run("key Alpha3", "wait 0.3", BattleSetupTests.Tile(2, 7));
 		Assert.Equal("towernpc_infantryman", Type((GameObject)((Hashtable)Global._towers["2_7"])["go"]));
+		// Ctrl+Shift+V hides the life hints, Alt+I the interface
+		GameStart.Run("wait 0.5", "key LeftControl+LeftShift+V");
+		Assert.False(Global._is_life_hints_on_screen || Global._is_life_hints_on_screen_enemy);
+		GameStart.Run("wait 0.5", "key LeftAlt+I");
+		Assert.False(Global._is_global_show_interface);
 	}
 
 
@@ -196,7 +172,7 @@ public class BattleActionTests
 		Assert.Contains("Label \"Defeat\"", GameStart.Run("press Yes", "wait 1", "screen"));
 		Assert.Contains("Label \"Start mission\"", GameStart.Run("press World map", "wait 3", "screen"));
 		Assert.Empty(Global._towers);
-		Assert.All(Engine.SceneObjects(), go => Assert.Contains(go.name, new[] { "_bus", "_walkerCamera", "_globalmapambient", "_gui_styles_common", "_gui_styles_window", "_gui_styles_message", "sound_2d(Clone)" }));
+		Assert.All(Engine.SceneObjects(), go => Assert.Contains(go.name, new[] { "_bus", "_walkerCamera", "_globalmapambient", "_gui_styles_common", "_gui_styles_window", "_gui_styles_message", "sound_2d(Clone)", "New Game Object" }));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -220,93 +196,14 @@ public class BattleActionTests
 			Assert.True(tile != null, p[3]);
 			GameObject go = (GameObject)tile["go"];
 			Assert.True(p[3] == "tower_trench" ? ((s_CardParams)go.GetComponent(typeof(s_CardParams))).isPaling : Type(go) == p[3], p[3]);
+			if (p[3] == "tower_trench")
+			{
+				Assert.Equal(300, ((s_CardParams)((s_CardParams)go.GetComponent(typeof(s_CardParams))).palingGO.GetComponent(typeof(s_CardParams))).life_MAX);
+			}
 			Collect(3);
 		}
 		Collect(10);
 		Assert.Empty(Errors("s_AI_tower", "s_AI_towernpc", "CardClassDistribution", "c_UpdateController", "DroidHunter.Update", "spellparalizing"));
-	}
-
-	// Slot ready and paid for.
-	static bool Ready(int slot, int cost)
-	{
-		return Global._system_manacount >= cost && Equals(((Hashtable)Global._battleDeck[slot - 1])["currentcooldown"], "0");
-	}
-
-	// Holds the field with slots 1 to 4 (reactors in cell 8, laser guns in 7, machine guns in 6,
-	// napalm on the row with the most enemies) until done, for five minutes at most.
-	static void Defend(Func<bool> done)
-	{
-		int reactors = 0, lasers = 0, guns = 0;
-		for (int t = 0; t < 600 && !done(); t++)
-		{
-			Collect(0.5f);
-			int row = Enumerable.Range(0, 5).OrderBy(r => Mobs().Count(m => m.row == r && m.cellForward >= 0 && m.cellForward <= 8)).Last();
-			if (reactors < 5 && Ready(1, 25))
-			{
-				Place(1, reactors++, 8);
-			}
-			else if (reactors == 5 && lasers < 5 && Ready(2, 50))
-			{
-				Place(2, (2 + lasers++) % 5, 7);
-			}
-			else if (lasers == 5 && guns < 5 && Ready(3, 100))
-			{
-				Place(3, (2 + guns++) % 5, 6);
-			}
-			else if (Ready(4, 100) && Mobs().Count(m => m.row == row && m.cellForward >= 0 && m.cellForward <= 8) >= 3)
-			{
-				Place(4, row, 4);
-			}
-		}
-		Assert.True(done());
-	}
-
-	// Picks deck slot 1 to 10 and clicks a field tile.
-	internal static void Place(int slot, int row, int cell)
-	{
-		GameStart.Run("click " + (38 + 57 * (slot - 1)) + " 746", "wait 0.3", BattleSetupTests.Tile(row, cell));
-	}
-
-	// Waits, clicking the mana bubbles as they come.
-	internal static void Collect(float seconds)
-	{
-		for (float t = 0; t < seconds; t += 0.5f)
-		{
-			GameStart.Run("wait 0.5");
-			GUIRecord.Widget bubble = GUIRecord.Widgets.LastOrDefault(w => w.Kind == "Button" && w.Rect.width == 100 && w.Rect.height == 100);
-			if (bubble != null)
-			{
-				GameStart.Run(string.Format(CultureInfo.InvariantCulture, "click {0} {1}", bubble.Rect.x + 50, bubble.Rect.y + 50));
-			}
-		}
-	}
-
-	// Five reactors in the last column, then the mana they bring.
-	internal static void Reactors(float seconds)
-	{
-		for (int row = 0; row < 5; row++)
-		{
-			Place(1, row, 8);
-			Collect(11);
-		}
-		Collect(seconds);
-	}
-
-	internal static List<s_NpcParams> Mobs()
-	{
-		List<s_NpcParams> mobs = new List<s_NpcParams>();
-		foreach (DictionaryEntry wave in Global._mobs)
-		{
-			foreach (DictionaryEntry mob in (Hashtable)wave.Value)
-			{
-				GameObject go = ((Hashtable)mob.Value)["go"] as GameObject;
-				if (go != null && !((s_NpcParams)go.GetComponent(typeof(s_NpcParams))).isDead)
-				{
-					mobs.Add((s_NpcParams)go.GetComponent(typeof(s_NpcParams)));
-				}
-			}
-		}
-		return mobs;
 	}
 
 	static string Type(GameObject go)

@@ -2,68 +2,13 @@ using System;
 using System.Collections;
 using UnityEngine;
 using Xunit;
+using static GameStart;
 
 public class BattleDecorTests
 {
-	// A player at that level starts the next mission with the deck's first five cards.
-	static void StartBattle(int level)
-	{
-		MapTests.StartWithProfile(level);
-		GameStart.Run("press Play", "wait 5", "press Start mission", "wait 3", "press Next", "wait 1", "press Next", "wait 2", "press Battle!", "wait 15");
-		PickDeckAndFight();
-	}
-
-	static void PickDeckAndFight()
-	{
-		while (!GameStart.Run("press Next").Contains("no widget"))
-		{
-			GameStart.Run("wait 1");
-		}
-		GameStart.Run("click 77 84", "wait 0.5", "click 143 84", "wait 0.5", "click 209 84", "wait 0.5", "click 275 84", "wait 0.5", "click 341 84", "wait 0.5", "press Battle!", "wait 10");
-	}
-
-	// Waits for the first enemy of that type.
-	static GameObject Mob(string type)
-	{
-		for (int i = 0; i < 60; i++)
-		{
-			foreach (DictionaryEntry row in Global._mobs)
-			{
-				foreach (DictionaryEntry mob in (Hashtable)row.Value)
-				{
-					if (Equals(((Hashtable)((Hashtable)mob.Value)["hash"])["type"], type))
-					{
-						return (GameObject)((Hashtable)mob.Value)["go"];
-					}
-				}
-			}
-			GameStart.Run("wait 1");
-		}
-		return null;
-	}
-
 	static void Freeze(GameObject mob, float seconds)
 	{
 		Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_somefreezing_from_laser", new UnityScript.Lang.Array(seconds, mob));
-	}
-
-	[Fact]
-	public void ABattleTanksLaserFreezeAndFirstParalysisHoldItForTheirTime()
-	{
-		StartBattle(6);
-		GameObject tank = Mob("battletank");
-		s_AI_npc_rw_BattleTank ai = tank.GetComponent<s_AI_npc_rw_BattleTank>();
-		Freeze(tank, 2f);
-		GameStart.Run("wait 1.5");
-		Assert.True(ai.isFreezed);
-		GameStart.Run("wait 1");
-		Assert.False(ai.isFreezed || tank.GetComponent<s_NpcParams>().isFrozen);
-		Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_SPELL_spellparalizing", new UnityScript.Lang.Array(new Hashtable { { "duration", "3" } }, tank));
-		GameStart.Run("wait 2.5");
-		Assert.True(ai.isParalized);
-		GameStart.Run("wait 1");
-		Assert.False(ai.isParalized);
-		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]

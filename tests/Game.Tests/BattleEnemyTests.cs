@@ -26,13 +26,13 @@ public class BattleEnemyTests
 	[InlineData(false)]
 	public void AFlagIsTakenBackOnlyOnceItsCarrierHasDroppedIt(bool hintSeen)
 	{
-		BattleActionTests.Battle(7, "77 84", "143 84", "275 84");
+		GameStart.Battle(7, "77 84", "143 84", "275 84");
 		Global._isTutorial_hasDroppedEmerald = hintSeen;
-		BattleActionTests.Place(1, 0, 8);
-		Func<s_NpcParams> carrier = () => BattleActionTests.Mobs().FirstOrDefault(m => m.isEmerald && m.label == "lighttank" && m.row <= 3 && m.cellForward >= 2 && m.cellForward <= 7);
+		GameStart.Place(1, 0, 8);
+		Func<s_NpcParams> carrier = () => GameStart.Mobs().FirstOrDefault(m => m.isEmerald && m.label == "lighttank" && m.row <= 3 && m.cellForward >= 2 && m.cellForward <= 7);
 		for (int i = 0; i < 120 && carrier() == null; i++)
 		{
-			BattleActionTests.Collect(1);
+			GameStart.Collect(1);
 		}
 		s_NpcParams tank = carrier();
 		int row = (int)tank.row;
@@ -40,13 +40,13 @@ public class BattleEnemyTests
 		Assert.True(tank.isEmerald);
 		Assert.False((bool)((Hashtable)Global._battleEmeralds[row.ToString()])["exists"]);
 		Assert.Equal(5, Global._battleEmeralds.Count);
-		BattleActionTests.Place(3, row, tank.cellForward);
+		GameStart.Place(3, row, tank.cellForward);
 		GameStart.Run("wait 1");
 		Assert.True(tank.isDead);
 		if (!hintSeen)
 		{
 			Assert.Contains("The enemy has dropped the stolen flag.", GameStart.Run("screen"));
-			s_NpcParams mob = BattleActionTests.Mobs()[0];
+			s_NpcParams mob = GameStart.Mobs()[0];
 			Vector3 at = mob.transform.position;
 			GameStart.Run("wait 3");
 			Assert.Equal(at, mob.transform.position);
@@ -71,19 +71,19 @@ public class BattleEnemyTests
 	[Fact]
 	public void AWalkingTankHitBelowItsCrazyLifeCallsFiveParatroopers()
 	{
-		BattleActionTests.Battle(30, "77 84", "143 84", "275 84");
-		BattleActionTests.Place(1, 0, 8);
-		Func<s_NpcParams> walker = () => BattleActionTests.Mobs().FirstOrDefault(m => m.label == "walkingtank" && m.row >= 1 && m.row <= 3 && m.cellForward >= 1 && m.cellForward <= 6);
+		GameStart.Battle(30, "77 84", "143 84", "275 84");
+		GameStart.Place(1, 0, 8);
+		Func<s_NpcParams> walker = () => GameStart.Mobs().FirstOrDefault(m => m.label == "walkingtank" && m.row >= 1 && m.row <= 3 && m.cellForward >= 1 && m.cellForward <= 6);
 		for (int i = 0; i < 120 && (walker() == null || Global._system_manacount < 30); i++)
 		{
-			BattleActionTests.Collect(1);
+			GameStart.Collect(1);
 		}
 		s_NpcParams tank = walker();
-		BattleActionTests.Place(3, (int)tank.row, tank.cellForward);
+		GameStart.Place(3, (int)tank.row, tank.cellForward);
 		GameStart.Run("wait 1");
 		Assert.True(tank.life_CUR <= 420);
 		Assert.True(tank.GetComponent<s_AI_npc_rw_WalkingTank>()._is_mobs_casted);
-		Assert.Equal(5, BattleActionTests.Mobs().Count(m => m.isCastedBySomeOne && m.label == "paratrooper"));
+		Assert.Equal(5, GameStart.Mobs().Count(m => m.isCastedBySomeOne && m.label == "paratrooper"));
 		GameStart.Run("wait 10");
 		Assert.Empty(Engine.Errors);
 	}
@@ -93,14 +93,14 @@ public class BattleEnemyTests
 	[Fact]
 	public void AClickOnTheMissileTowerFiresAtTheClickedTileAndOneOnTheRadarSwitchesItOn()
 	{
-		BattleActionTests.Battle(34, "77 84", "143 84", "341 342", "275 170");
-		BattleActionTests.Reactors(40);
-		BattleActionTests.Place(3, 2, 6);
-		BattleActionTests.Place(4, 1, 6);
+		GameStart.Battle(34, "77 84", "143 84", "341 342", "275 170");
+		GameStart.Reactors(40);
+		GameStart.Place(3, 2, 6);
+		GameStart.Place(4, 1, 6);
 		GameStart.Run("move 640 600", "wait 1", BattleSetupTests.Tile(2, 6), "wait 0.5");
 		Assert.True(Global._isCurrentSelectedCardCatapult);
 		Assert.Equal("attack", Global._GAME_CURSOR);
-		s_NpcParams target = BattleActionTests.Mobs().First(m => m.cellForward >= 1 && m.cellForward <= 5);
+		s_NpcParams target = GameStart.Mobs().First(m => m.cellForward >= 1 && m.cellForward <= 5);
 		int life = target.life_CUR;
 		GameStart.Run(BattleSetupTests.Tile((int)target.row, target.cellForward), "move 640 600", "wait 7");
 		Assert.True(target.life_CUR < life);

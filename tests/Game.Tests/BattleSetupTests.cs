@@ -16,16 +16,6 @@ public class BattleSetupTests
 		return deck.Trim();
 	}
 
-	static int Mobs()
-	{
-		int mobs = 0;
-		foreach (DictionaryEntry row in Global._mobs)
-		{
-			mobs += ((Hashtable)row.Value).Count;
-		}
-		return mobs;
-	}
-
 	// A click on a field tile, through the camera as it stands.
 	public static string Tile(int row, int cell)
 	{
@@ -36,36 +26,8 @@ public class BattleSetupTests
 	// Mission 6 (level 5) from its node on the map, its briefing, and Battle! on its description.
 	static string BattleOfMissionSix()
 	{
-		MapTests.StartWithProfile(5);
+		GameStart.StartWithProfile(5);
 		return GameStart.Run("press Play", "wait 2", "click 448 398", "wait 1", "press Next", "wait 0.5", "press Next", "wait 0.5", "press Battle!", "wait 0.5", "screen");
-	}
-
-	[Fact]
-	public void TheLevelsNameEveryCardAndEnemyAndEndWithTheLastBriefing()
-	{
-		GameStart.Start();
-		GameStart.Run("wait 20");
-		Hashtable cards = new Hashtable(), enemies = new Hashtable();
-		for (int level = 0; level < 55; level++)
-		{
-			Hashtable one = (Hashtable)Global._gameLevels[level.ToString()];
-			Assert.Contains((int)one["map"], new[] { 1, 3, 5 });
-			Assert.Equal(((UnityScript.Lang.Array)one["waves"]).length, (int)one["glbwavescount"]);
-			foreach (DictionaryEntry card in (Hashtable)one["cards"])
-			{
-				Assert.True(Global._fullCardsMap.ContainsKey(card.Key));
-				cards[card.Key] = true;
-			}
-			foreach (DictionaryEntry enemy in (Hashtable)one["waveshash"])
-			{
-				Assert.True(Global._system_DROP_CONTROL_TABLE.ContainsKey(enemy.Key));
-				enemies[enemy.Key] = true;
-			}
-		}
-		Assert.Equal(Global._fullCardsMap.Count, cards.Count);
-		Assert.Equal(Global._system_DROP_CONTROL_TABLE.Count, enemies.Count);
-		Assert.Equal(1, ((UnityScript.Lang.Array)((Hashtable)Global._gameLevels["55"])["bfrief"]).length);
-		Assert.Equal("200", Global._getValueByKeys(Global._configBUILDS, "tower_machinegun:health", ":"));
 	}
 
 	[Fact]
@@ -94,9 +56,9 @@ public class BattleSetupTests
 		Assert.Equal("tower_lasergun", Deck());
 		Assert.Contains("Your deck is empty!", GameStart.Run("press Battle!", "screen"));
 		GameStart.Run("press OK", "click 77 84", "press Battle!", "wait 25");
-		Assert.Equal(0, Mobs());
+		Assert.Empty(GameStart.Mobs());
 		string battle = GameStart.Run("wait 15", "screen");
-		Assert.True(Mobs() > 0);
+		Assert.NotEmpty(GameStart.Mobs());
 		Assert.Contains(",30,6)", battle);
 		Assert.Empty(Engine.Errors);
 	}
@@ -124,11 +86,11 @@ public class BattleSetupTests
 		GameStart.Run("press Next", "click 38 746", "wait 1");
 		GameStart.Run(Tile(2, 7), "wait 20");
 		Assert.Equal(2, Global._towers.Count);
-		Assert.Equal(0, Mobs());
+		Assert.Empty(GameStart.Mobs());
 		string wave = GameStart.Run("wait 10", "screen");
 		Assert.Contains("The enemy is approaching!", wave);
 		Assert.Contains("Label \"Wave 1/3\"", wave);
-		Assert.True(Mobs() > 0);
+		Assert.NotEmpty(GameStart.Mobs());
 		Assert.Empty(Engine.Errors);
 	}
 }

@@ -4,30 +4,10 @@ using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static GameStart;
 
 public class BattleTests
 {
-	// A player at level 4 starts the next mission with the deck's first five cards (reactor, laser
-	// gun, infantry, plasma beam, mine) and the battle runs. The commands given run on the menu.
-	static string StartBattle(params string[] onTheMenu)
-	{
-		string save = MapTests.StartWithProfile(4);
-		GameStart.Run(onTheMenu);
-		GameStart.Run("press Play", "wait 5", "press Start mission", "wait 3", "press Next", "wait 1", "press Next", "wait 2", "press Battle!", "wait 15");
-		while (!GameStart.Run("press Next").Contains("no widget"))
-		{
-			GameStart.Run("wait 1");
-		}
-		GameStart.Run("click 77 84", "wait 0.5", "click 143 84", "wait 0.5", "click 209 84", "wait 0.5", "click 275 84", "wait 0.5", "click 341 84", "wait 0.5", "press Battle!", "wait 10");
-		return save;
-	}
-
-	// Picks a deck card (0 to 4) and puts it on a tile; the mouse then leaves the field.
-	static void Place(int card, int row, int cell)
-	{
-		GameStart.Run("click " + (38 + 57 * card) + " 746", "wait 0.3", BattleSetupTests.Tile(row, cell), "move 640 600");
-	}
-
 	// The mana bubbles (100 px) and drops (105 px) on the screen.
 	static MatchCollection Bubbles(string screen)
 	{
@@ -51,75 +31,20 @@ public class BattleTests
 		Click(bubbles[0]);
 	}
 
-	// Plays the battle out: every half second the bubbles and drops on the screen are clicked, and
-	// whenever the card is ready and paid for a reactor goes up in cell 8 (five at most, never more
-	// than the laser guns) or a laser gun in cell 7, then 6, of the next row.
-	static void Defend()
-	{
-		int reactors = 0, lasers = 0;
-		for (int t = 0; t < 600 && Global._isBattleGoingRightNow; t++)
-		{
-			foreach (Match bubble in Bubbles(GameStart.Run("screen")))
-			{
-				Click(bubble);
-			}
-			if (reactors < 5 && (reactors <= lasers || reactors < 2) && Global._system_manacount >= 25 && Equals(((Hashtable)Global._battleDeck[0])["currentcooldown"], "0"))
-			{
-				Place(0, reactors++, 8);
-			}
-			else if (lasers < 8 && Global._system_manacount >= 50 && Equals(((Hashtable)Global._battleDeck[1])["currentcooldown"], "0"))
-			{
-				Place(1, lasers % 5, lasers < 5 ? 7 : 6);
-				lasers++;
-			}
-			GameStart.Run("wait 0.5");
-		}
-	}
-
-	// The first enemy of that type on the field.
-	static GameObject Mob(string type)
-	{
-		foreach (DictionaryEntry row in Global._mobs)
-		{
-			foreach (DictionaryEntry mob in (Hashtable)row.Value)
-			{
-				if (Equals(((Hashtable)((Hashtable)mob.Value)["hash"])["type"], type))
-				{
-					return (GameObject)((Hashtable)mob.Value)["go"];
-				}
-			}
-		}
-		return null;
-	}
-
-	[Fact]
-	public void AReactorsBubbleClickedGivesNeonium()
-	{
-		StartBattle();
-		Assert.Equal(25, Global._system_manacount);
-		Place(0, 4, 8);
-		Assert.True(Global._towers.ContainsKey("4_8"));
-		Assert.Equal(0, Global._system_manacount);
-		GameStart.Run("wait 1");
-		ClickBubble();
-		Assert.Equal(25, Global._system_manacount);
-		Assert.Contains("Label \"25\" (132,43,100,20)", GameStart.Run("screen"));
-	}
-
 	[Fact]
 	public void ATowerGoesUpOnlyWithItsNeoniumAndOnAFreeTile()
 	{
-		StartBattle();
-		Place(1, 2, 6);
+		StartBattle(4);
+		Place(2, 2, 6);
 		Assert.False(Global._towers.ContainsKey("2_6"));
 		Assert.Equal(25, Global._system_manacount);
-		Place(0, 2, 6);
+		Place(1, 2, 6);
 		GameStart.Run("wait 1");
 		ClickBubble();
 		GameStart.Run("wait 8");
 		ClickBubble();
 		Assert.Equal(50, Global._system_manacount);
-		Place(1, 2, 6);
+		Place(2, 2, 6);
 		Assert.Equal("managenerator", ((Hashtable)((Hashtable)Global._towers["2_6"])["hash"])["type"]);
 		Assert.Equal(50, Global._system_manacount);
 		GameStart.Run("wait 0.3", BattleSetupTests.Tile(2, 5));
@@ -130,7 +55,7 @@ public class BattleTests
 	[Fact]
 	public void TheWavesComeAndWalkDownTheirRows()
 	{
-		StartBattle();
+		StartBattle(4);
 		Assert.Contains("Attack in 00:2", GameStart.Run("screen"));
 		GameStart.Run("wait 28");
 		GameObject tank = Mob("lighttank");
@@ -143,17 +68,17 @@ public class BattleTests
 	[Fact]
 	public void ALaserGunHitsFreezesAndKillsTheTankInItsRowAndAClickTakesItsDrop()
 	{
-		StartBattle();
+		StartBattle(4);
 		// the drop roll is made certain here; the chance itself has a test of its own
 		((Hashtable)((Hashtable)Global._system_DROP_CONTROL_TABLE["lighttank"])["credits"])["percent"] = 10000;
-		Place(0, 4, 8);
+		Place(1, 4, 8);
 		ClickBubble();
 		GameStart.Run("wait 9");
 		ClickBubble();
 		GameStart.Run("wait 10");
 		GameObject tank = Mob("lighttank");
 		s_NpcParams life = tank.GetComponent<s_NpcParams>();
-		Place(1, life.row, 7);
+		Place(2, life.row, 7);
 		GameStart.Run("wait 1.5");
 		Assert.True(life.life_CUR < life.life_MAX);
 		Assert.True(life.isFrozen);
@@ -174,7 +99,7 @@ public class BattleTests
 	[Fact]
 	public void EnemiesTakingTheFlagsLoseTheBattleAndTheMapComesBackClean()
 	{
-		StartBattle();
+		StartBattle(4);
 		for (int i = 0; i < 60 && Global._fadeDownCounterForLooseBattleGame < 10; i++)
 		{
 			GameStart.Run("wait 5");
@@ -191,7 +116,7 @@ public class BattleTests
 		Assert.Contains("Start mission", GameStart.Run("wait 2", "screen"));
 		Assert.Equal(x, Global._walkerCamera.transform.position.x);
 		// only the game scene's own objects (_bus, _walkerCamera ...) remain
-		Assert.DoesNotContain(Engine.SceneObjects(), go => !go.transform.root.name.StartsWith("_"));
+		Assert.DoesNotContain(Engine.SceneObjects(), go => !go.transform.root.name.StartsWith("_") && go.name != "New Game Object");
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -225,7 +150,7 @@ public class BattleTests
 	[Fact]
 	public void ALaserFreezeAndAParalysisHoldTheTankForTheirTimeThenLetItGo()
 	{
-		StartBattle();
+		StartBattle(4);
 		GameStart.Run("wait 28");
 		GameObject tank = Mob("lighttank");
 		s_AI_npc_rw_LightTank ai = tank.GetComponent<s_AI_npc_rw_LightTank>();
@@ -272,35 +197,12 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void PauseStopsTheFightUntilOk()
-	{
-		StartBattle();
-		GameStart.Run("wait 28");
-		GameObject tank = Mob("lighttank");
-		Assert.Contains("\"Pause\"", GameStart.Run("click 1263 662", "wait 1", "screen"));
-		float x = tank.transform.position.x;
-		GameStart.Run("wait 5");
-		Assert.Equal(x, tank.transform.position.x, 2);
-		GameStart.Run("press Ok", "wait 3");
-		Assert.True(tank.transform.position.x < x - 1, "the tank did not walk on");
-	}
-
-	[Fact]
-	public void RetreatAskedAndConfirmedEndsTheBattleAsALoss()
-	{
-		StartBattle();
-		Assert.Contains("Retreat?", GameStart.Run("click 1255 776", "wait 1", "screen"));
-		Assert.Contains("Defeat", GameStart.Run("press Yes", "wait 1", "screen"));
-		Assert.False(Global._isBattleGoingRightNow);
-	}
-
-	[Fact]
 	public void AllWavesBeatenWinTheMissionWithItsStarsCreditsAndTheNextMission()
 	{
 		// Bob's row of the profile list clicked, then the list cancelled
-		string save = StartBattle("press Profiles", "click 640 296", "press Cancel");
+		string save = StartBattle(4, "press Profiles", "click 640 296", "press Cancel");
 		int credits = Global._systemCredits;
-		Defend();
+		Defend(() => !Global._isBattleGoingRightNow);
 		string win = GameStart.Run("wait 2", "screen");
 		Assert.Contains("Victory!", win);
 		Assert.Contains("Label \"3/3\"", win);

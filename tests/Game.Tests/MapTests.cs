@@ -3,24 +3,10 @@ using System.Collections;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static GameStart;
 
 public class MapTests
 {
-	// A save folder holding profile 0, "Ann", at that level, with the mission stars given
-	// (astra.dat), and Bob's profile, never loaded, as the profile code writes them; the game is
-	// started on it and left on the menu.
-	public static string StartWithProfile(int level, string stars = "{}")
-	{
-		string save = Path.Combine(Path.GetTempPath(), "td-tests", Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Path.Combine(save, "0"));
-		File.WriteAllText(Path.Combine(save, "profiles.dat"), "[{\"selected\":\"0\"}][{\"num\":\"0\",\"name\":\"Ann|fhero_02\",\"image\":\"fhero_02\"}][{\"num\":\"1\",\"name\":\"Bob|fhero_02\",\"image\":\"fhero_02\"}]");
-		File.WriteAllText(Path.Combine(save, "0", "sl.ini"), Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Global._cryptLevel(level + 1).ToString())));
-		File.WriteAllText(Path.Combine(save, "0", "astra.dat"), stars);
-		GameStart.Start(save);
-		GameStart.Run("wait 20");
-		return save;
-	}
-
 	static string PlayingMusic()
 	{
 		string clip = null;

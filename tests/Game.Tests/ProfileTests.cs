@@ -100,13 +100,24 @@ public class ProfileTests
 	}
 
 	[Fact]
-	public void SavedOptionsAreInForceAfterARestart()
+	public void SettingsChangedOnTheThreePagesAreSavedByOkAndInForceAfterARestart()
 	{
 		string save = NewSave();
 		GameStart.Start(save);
-		GameStart.Run("wait 20", "press Settings", "click 765 282", "click 792 412", "press OK");
+		GameStart.Run("wait 20", "press Settings", "click 765 282", "click 593 412");
+		string audio = GameStart.Run("screen");
+		Assert.Contains("Button \"\" (749,266,32,32) tex=stfa_bullet_active", audio);
+		Assert.Contains("Slider \"29.88\"", audio);
+		Assert.Contains("Label \"Interface On/Off\"", GameStart.Run("press Controls", "screen"));
+		GameStart.Run("press Video", "click 794 255", "click 674 283", "click 740 400");
+		Assert.Contains("Box \"\" (641,325,32,32) tex=stfa_bullet_active", GameStart.Run("screen"));
+		GameStart.Run("press OK");
+		Assert.Equal("1|29|0|0|0|0", File.ReadAllText(Path.Combine(save, "config.ut")));
+		Assert.False(Global._isSoundOn);
+		Assert.False(Global._is_life_hints_on_screen);
 		GameStart.Start(save);
 		Assert.Contains("Slider \"0\" (518,305,", GameStart.Run("wait 20", "press Settings", "screen"));
-		Assert.Equal(100, Global._options_music_volume);
+		Assert.Equal(29, Global._options_music_volume);
+		Assert.False(Global._is_life_hints_on_screen);
 	}
 }
