@@ -209,7 +209,7 @@ public class BattleTests
 		Assert.Equal(3, Global._levelRatingStars_num);
 		Assert.True(Global._systemCredits >= credits + 122);
 		Assert.Equal(5, Global._userLevel);
-		Assert.Equal(Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Global._cryptLevel(6).ToString())), File.ReadAllText(Path.Combine(save, "0", "sl.ini")));
+		Assert.Equal(CommonUtils.base64encode(Global._cryptLevel(6).ToString()), File.ReadAllText(Path.Combine(save, "0", "sl.ini")));
 		Assert.False(Directory.Exists(Path.Combine(save, "1")));
 		Assert.Contains("Gold star!", GameStart.Run("press Next", "wait 3", "screen"));
 		string map = GameStart.Run("press Next", "wait 3", "screen");

@@ -36,7 +36,7 @@ public static class GameStart
 		string save = Path.Combine(Path.GetTempPath(), "td-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(Path.Combine(save, "0"));
 		File.WriteAllText(Path.Combine(save, "profiles.dat"), "[{\"selected\":\"0\"}][{\"num\":\"0\",\"name\":\"Ann|fhero_02\",\"image\":\"fhero_02\"}][{\"num\":\"1\",\"name\":\"Bob|fhero_02\",\"image\":\"fhero_02\"}]");
-		File.WriteAllText(Path.Combine(save, "0", "sl.ini"), Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(Global._cryptLevel(level + 1).ToString())));
+		File.WriteAllText(Path.Combine(save, "0", "sl.ini"), CommonUtils.base64encode(Global._cryptLevel(level + 1).ToString()));
 		File.WriteAllText(Path.Combine(save, "0", "astra.dat"), stars);
 		return save;
 	}
@@ -103,21 +103,12 @@ public static class GameStart
 	// Waits up to 60 s for the first enemy of that type.
 	public static GameObject Mob(string type)
 	{
-		for (int i = 0; i < 60; i++)
+		for (int i = 0; i < 60 && !Mobs().Any(m => m.label == type); i++)
 		{
-			foreach (DictionaryEntry row in Global._mobs)
-			{
-				foreach (DictionaryEntry mob in (Hashtable)row.Value)
-				{
-					if (Equals(((Hashtable)((Hashtable)mob.Value)["hash"])["type"], type))
-					{
-						return (GameObject)((Hashtable)mob.Value)["go"];
-					}
-				}
-			}
 			Run("wait 1");
 		}
-		return null;
+		s_NpcParams mob = Mobs().FirstOrDefault(m => m.label == type);
+		return mob == null ? null : mob.gameObject;
 	}
 
 	// Slot ready and paid for.
