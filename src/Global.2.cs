@@ -651,7 +651,7 @@ public partial class Global
         bigDestroyerShop.Add("cardlabel", "towernpc_bigdestroyer");
         bigDestroyerShop.Add("type", "units");
         bigDestroyerShop.Add("pricetype", "unit");
-        bigDestroyerShop.Add("costt", "25000");
+        bigDestroyerShop.Add("cost", "25000");
         bigDestroyerShop.Add("cname", "Large destroyer");
         bigDestroyerShop.Add("descr", "Elite robo-fighter. Burns the enemies with fire rockets and flamethrowers.");
         bigDestroyerShop.Add("t_adist", "4 кл.");
