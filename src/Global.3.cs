@@ -452,9 +452,9 @@ public partial class Global
 			}
 			if (_guiLayers[0] == "GlobalMap")
 			{
-				// Resetting the counter here changes the keys later planes are stored under; a new
-				// plane may reuse the key of one still in _airplanes.
-				_airplanes_plus = 10;
+				// The counter is raised to at least 10 here but never lowered, so a new plane cannot
+				// reuse the key of one still in _airplanes.
+				_airplanes_plus = Mathf.Max(_airplanes_plus, 10);
 				globalBus.SendMessage("_playGlobalMapMusic", false);
 			}
 		}

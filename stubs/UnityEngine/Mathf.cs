@@ -20,6 +20,8 @@ namespace UnityEngine
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
+		public static int Max(int a, int b) { return a > b ? a : b; }
+
 		public static float Max(params float[] values)
 		{
 			if (values.Length == 0) return 0f;
