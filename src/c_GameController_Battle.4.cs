@@ -16,9 +16,8 @@ public partial class c_GameController_Battle : MonoBehaviour
 		{
 			if (Global.mapRows == 3)
 			{
-				// Float Range includes both ends, so 25..75 divided by 25 floors to 1 or 2, and to
-				// 3 only when the draw is exactly 75.
-				row = Mathf.FloorToInt(UnityEngine.Random.Range(25f, 75f) / 25f);
+				// Int Range excludes the maximum, so 1..4 gives rows 1 to 3 of a 3-row map.
+				row = UnityEngine.Random.Range(1, 4);
 			}
 			else if (Global.mapRows == 5)
 			{
@@ -70,17 +69,17 @@ public partial class c_GameController_Battle : MonoBehaviour
 			}
 			else if (fnm == "1_random_wave")
 			{
-				rowsArray.Push(Mathf.FloorToInt(UnityEngine.Random.Range(25f, 75f) / 25f));
+				rowsArray.Push(UnityEngine.Random.Range(1, 4));
 			}
 			else if (fnm == "2_random_wave")
 			{
-				int one = Mathf.FloorToInt(UnityEngine.Random.Range(25f, 75f) / 25f);
+				int one = UnityEngine.Random.Range(1, 4);
 				rowsArray.Push(one);
 				rowsArray.Push(this.getRandomNotEqualNumbersRows(one));
 			}
 			else if (fnm == "2_near_wave")
 			{
-				int one = Mathf.FloorToInt(UnityEngine.Random.Range(25f, 75f) / 25f);
+				int one = UnityEngine.Random.Range(1, 4);
 				rowsArray.Push(one);
 				if (one == 1 || one == 3)
 				{
