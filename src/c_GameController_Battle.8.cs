@@ -122,11 +122,10 @@ public partial class c_GameController_Battle : MonoBehaviour {
                             object value = bottleEntry.Value;
                             if (!(value is GameObject)) value = Boo.Lang.Runtime.RuntimeServices.Coerce(value, typeof(GameObject));
                             bottle = (GameObject)value;
-                            // Each bottle is checked against the row of whatever object named
-                            // "mesh" GameObject.Find returns first in the scene, not against the
-                            // bottle's own child. Only bottles that are not null and match the
-                            // exploded row are destroyed.
-                            if (bottle != null && ((s_EmeraldParams)GameObject.Find("mesh").gameObject.GetComponent(typeof(s_EmeraldParams))).row == row) UnityEngine.Object.Destroy(bottle);
+                            // Each bottle is checked against the row of its own "mesh" child.
+                            // Only bottles that are not null and match the exploded row are
+                            // destroyed.
+                            if (bottle != null && ((s_EmeraldParams)bottle.transform.Find("mesh").GetComponent(typeof(s_EmeraldParams))).row == row) UnityEngine.Object.Destroy(bottle);
                         }
                         column = 9;
                         // Starts one explosion coroutine for every column from 9 down to 0, all in
@@ -235,6 +234,7 @@ public partial class c_GameController_Battle : MonoBehaviour {
                     // Resumes after the hint's frame and goes through the same check again. Once
                     // the helper flag is set or the battle has ended, it moves on to saving.
                     case 2:
+                        if (!Global._isTutorial_hasDroppedEmerald_helper && Global._isBattleGoingRightNow) return YieldDefault(2);
                         return showDroppedFlagTutorialOrSave();
                     case 3: {
                         // crossGO may already be gone by this point. In that case no new stand is
@@ -283,8 +283,8 @@ public partial class c_GameController_Battle : MonoBehaviour {
                     tutorial.Add("autoNextByTimerCount", 4f);
                     tutorial.Add("callbackfunc", new CompilerGenerated.aft(battle.ajc));
                     Global.globalBus.SendMessage("c_GuiMessageController_command_ShowTutorial", tutorial);
-                    // Returns to state 2 on the next frame. Repeating the check there keeps the
-                    // hint showing until something clears the helper flag or the battle ends.
+                    // Returns to state 2 on the next frame, which waits there without showing
+                    // the hint again until the helper flag is set or the battle ends.
                     return YieldDefault(2);
                 }
                 // If the battle ended while the hint was up, the tutorial flags are reset so no
