@@ -83,6 +83,7 @@ public class c_GameController_NpcClassDistribution : MonoBehaviour
 					// larger when the hit came early (low percent) and smaller when it came late.
 					_generateOneDropThing(mobname, pos, row, resType);
 					((Global._system_DROP_CONTROL_TABLE[mobname] as Hashtable)[resType] as Hashtable)["skip"] = Mathf.FloorToInt((10000f - (float)percent) / (float)p);
+					((Global._system_DROP_CONTROL_TABLE[mobname] as Hashtable)[resType] as Hashtable)["percent"] = p;
 				}
 				else
 				{
