@@ -152,10 +152,12 @@ public partial class c_GuiCommonController : MonoBehaviour
 						cmana["animvector"]= Global.GUIAniTexture(new Rect(0,0,105,105),gstyle_common.rw_rbf_anim_res_repeat.normal.background, 7,7,0.1f,(Vector2)cmana["animvector"],false);
 					else if(object.Equals(cmana["animnum"],"finish"))
 						cmana["animvector"]= Global.GUIAniTexture(new Rect(0,0,105,105),gstyle_common.rw_rbf_anim_res_finish.normal.background, 7,7,0.1f,(Vector2)cmana["animvector"],true);
+					var prevColor = GUI.color;
 					if(RuntimeServices.ToBool(cmana["fadeout"]) || RuntimeServices.ToBool(cmana["fadein"])){
 						var col = GUI.color;col.a = RuntimeServices.UnboxSingle(cmana["fade"]);GUI.color = col;
 					}
 					GUI.Box(new Rect(18,18,58,58),string.Empty,Global.getCommonIconStyleNoSqare("resources_energy_drop",58,58));
+					GUI.color = prevColor;
 					if(GUI.Button(new Rect(0,0,100,100),string.Empty,gstyle_common.emptystyle)){ 
 						// Only a click records the collection time; hover collection does not.
 						Global._someManaHasClickedTime = Time.time;
