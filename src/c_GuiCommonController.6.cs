@@ -70,8 +70,8 @@ public partial class c_GuiCommonController : UnityEngine.MonoBehaviour
 					(entry.Value as Hashtable)["isExists"] = false;
 					UnityRuntimeServices.Update(enumerator, entry);
 					// The hover path credits the resource pool, _systemCredits and the
-					// battle-result tally, while the click path below credits only the resource
-					// pool. Keep the two paths in step when changing either.
+					// battle-result tally, as does the click path below. Keep the two paths in
+					// step when changing either.
 					int resourceAmount = RuntimeServices.UnboxInt32(Global._system_RESOURCES[(entry.Value as Hashtable)["restype"]]);
 					UnityRuntimeServices.Update(enumerator, entry);
 					// "value" is coerced to string and parsed, so it must hold an integer text. A
@@ -138,6 +138,12 @@ public partial class c_GuiCommonController : UnityEngine.MonoBehaviour
 					int clickedAmount = RuntimeServices.UnboxInt32(Global._system_RESOURCES[(entry.Value as Hashtable)["restype"]]);
 					UnityRuntimeServices.Update(enumerator, entry);
 					Global._system_RESOURCES[(entry.Value as Hashtable)["restype"]] = clickedAmount + int.Parse((string)RuntimeServices.Coerce((entry.Value as Hashtable)["value"], typeof(string)));
+					UnityRuntimeServices.Update(enumerator, entry);
+					int clickedCredits = Global._systemCredits;
+					Global._systemCredits = clickedCredits + int.Parse((string)RuntimeServices.Coerce((entry.Value as Hashtable)["value"], typeof(string)));
+					UnityRuntimeServices.Update(enumerator, entry);
+					int clickedBattleCredits = Global._battleresult_gettingcredits;
+					Global._battleresult_gettingcredits = clickedBattleCredits + int.Parse((string)RuntimeServices.Coerce((entry.Value as Hashtable)["value"], typeof(string)));
 					UnityRuntimeServices.Update(enumerator, entry);
 				}
 				UnityEngine.GUI.EndGroup();
