@@ -112,7 +112,6 @@ using System.Collections;
 			private void setTooltipWithCooldownTick (Rect hrect, string title, string content, string coold) {
 			
 				setTooltip(hrect, title, content);
-				Global._tooltip_cooldown=coold;
 				if ((hrect.Contains(Global.gmPos)) && (Global._guiLayersPointer_current==Global._guiLayersPointer) && (!Global._isTutorialShowing)) Global._tooltip_cooldown=coold;
 				
 			}
@@ -120,8 +119,6 @@ using System.Collections;
 			private void setTooltipWithBottomGreenText (Rect hrect, string title, string content, string bottom) {
 
 				setTooltip(hrect, title, content);
-				Global._tooltip_cooldown=bottom;
-				Global._tooltip_bottom_green=true;
 				if ((hrect.Contains(Global.gmPos)) && (Global._guiLayersPointer_current==Global._guiLayersPointer) && (!Global._isTutorialShowing)) {
 					Global._tooltip_cooldown=bottom;
 					Global._tooltip_bottom_green=true;
