@@ -1278,6 +1278,7 @@ public class c_GuiMessageController : MonoBehaviour
         GUI.Label(new Rect(0, Screen.height / 2, Screen.width, Screen.height), Global._introText00, gstyle_common.f_ar_24_c_intro);
         if (GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty, gstyle_common.emptystyle))
         {
+            isType = false;
             Global.globalBus.SendMessage("c_GuiMessageController_command_SetInterface", "Comics2");
             Global._currentWord = Global._introText01;
             StartCoroutine(TypeText(Global._currentWord));
