@@ -258,27 +258,24 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_Freezable {
 								{
 									if (_isMadness)
 									{
-										// Enemy mobs are matched only against the target cell _cc
-										// itself, not _cc + ccc, so units in neighbouring cells
-										// take no hit. Each row is still scanned three times, once
-										// per ccc.
-										if (_cc_INCART == _cc)
+										// Enemy mobs are matched against the cell _cc + ccc of
+										// this pass, so each unit in the block is hit once.
+										if (_cc_INCART == _cc + ccc)
 										{
 											// Units standing at cell -1 or lower are off the field
 											// and take no damage.
 											if (_cc_INCART >= -1)
 											{
-												// Reassigns damage, so a shield reduction on one
-												// unit also carries into every later target in this
-												// sweep.
-												damage = Global.decreaseDamageForHedgehopperIfShield_foruserunit(go_from_mobs_FORLOOP, damage);
+												// The shield reduction applies to this unit only
+												// and does not carry into later targets.
+												int unitDamage = Global.decreaseDamageForHedgehopperIfShield_foruserunit(go_from_mobs_FORLOOP, damage);
 												if (rrr == 0 && ccc == 0)
 												{
-													attackRealTarget(go_from_mobs_FORLOOP, damage);
+													attackRealTarget(go_from_mobs_FORLOOP, unitDamage);
 												}
 												else
 												{
-													attackRealTarget(go_from_mobs_FORLOOP, Mathf.FloorToInt(damage / 2f));
+													attackRealTarget(go_from_mobs_FORLOOP, Mathf.FloorToInt(unitDamage / 2f));
 												}
 											}
 										}
