@@ -749,8 +749,8 @@ public partial class s_AI_npc_rw_FlameThrowerMan : s_AI_npc_rw_EmeraldCarrier
 	public virtual Array getOnDistanceMadnessEnemyForDamaging_RealAttack()
 	{
 		Array array = new Array();
-		// The outer loop runs twice, and a unit in this unit's own cell matches on both passes, so
-		// such a unit is pushed twice.
+		// The outer loop runs twice, and a unit in this unit's own cell is matched only on the
+		// first pass, so such a unit is pushed once.
 		for (int i = 1; i <= 2; i++)
 		{
 			for (int j = -1; j <= 1; j++)
@@ -777,7 +777,7 @@ public partial class s_AI_npc_rw_FlameThrowerMan : s_AI_npc_rw_EmeraldCarrier
 								{
 									num = -1;
 								}
-								if (!isDead && isMadness && (cellForward == GetComponent<s_NpcParams>().cellForward || cellForward == GetComponent<s_NpcParams>().cellForward + num * i) && cellForward >= -1)
+								if (!isDead && isMadness && ((i == 1 && cellForward == GetComponent<s_NpcParams>().cellForward) || cellForward == GetComponent<s_NpcParams>().cellForward + num * i) && cellForward >= -1)
 								{
 									array.Push(gameObject);
 								}
@@ -842,9 +842,9 @@ public partial class s_AI_npc_rw_FlameThrowerMan : s_AI_npc_rw_EmeraldCarrier
 							bool isDead = gameObject.GetComponent<s_NpcParams>().isDead;
 							bool isMadness = gameObject.GetComponent<s_NpcParams>().isMadness;
 							string name = gameObject.name;
-							// A unit in this unit's own cell matches on both passes of the outer
-							// loop and is pushed twice.
-							if (name != base.gameObject.name && !isDead && !isMadness && (cellForward == GetComponent<s_NpcParams>().cellForward || cellForward == GetComponent<s_NpcParams>().cellForward - i) && cellForward >= -1 && GetComponent<s_NpcParams>().cellForward > -1)
+							// A unit in this unit's own cell is matched only on the first pass of
+							// the outer loop and is pushed once.
+							if (name != base.gameObject.name && !isDead && !isMadness && ((i == 1 && cellForward == GetComponent<s_NpcParams>().cellForward) || cellForward == GetComponent<s_NpcParams>().cellForward - i) && cellForward >= -1 && GetComponent<s_NpcParams>().cellForward > -1)
 							{
 								array.Push(gameObject);
 							}
@@ -1263,6 +1263,16 @@ public partial class s_AI_npc_rw_FlameThrowerMan : s_AI_npc_rw_EmeraldCarrier
 		}
 	}
 
+	private float getLatestParalizeEnd()
+	{
+		float latest = float.MinValue;
+		for (int p = 0; p < paralizePull.length; p++)
+		{
+			latest = Mathf.Max(latest, (float)paralizePull[p]);
+		}
+		return latest;
+	}
+
 	public virtual IEnumerator s_AI_npc_FlameThrowerMan_SPELL_spellparalizing(System.Collections.Hashtable spellhash)
 	{
 		if (!(gameObject == null) && !GetComponent<s_NpcParams>().isDead)
@@ -1273,7 +1283,7 @@ public partial class s_AI_npc_rw_FlameThrowerMan : s_AI_npc_rw_EmeraldCarrier
 			paralizePull.Push(_dura + Time.time);
 			// Example: with duration 3 cast at time 10, the pushed entry is 13 and the loop below
 			// holds the unit until time 13.
-			float newdurationfirstpull = Mathf.Max((float)paralizePull[paralizePull.length - 1]);
+			float newdurationfirstpull = getLatestParalizeEnd();
 			GameObject spellqqBum = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_paralizespellfull"), new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + GetComponent<s_NpcParams>().y_eye_Offset, gameObject.transform.position.z), Quaternion.identity);
 			Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new Array(new object[]
 			{
@@ -1320,13 +1330,15 @@ public partial class s_AI_npc_rw_FlameThrowerMan : s_AI_npc_rw_EmeraldCarrier
 						paralizePull.RemoveAt(p);
 					}
 				}
-				// Mathf.Max over a single value returns it unchanged, so the deadline is whatever
-				// entry sits at the end of the list, which is normally the most recently pushed
-				// one.
-				newdurationfirstpull = Mathf.Max((float)paralizePull[paralizePull.length - 1]);
+				// The deadline is the latest expiry among the entries in the list, whichever
+				// entry was pushed last.
+				newdurationfirstpull = getLatestParalizeEnd();
 				yield return new WaitForSeconds(0.1f);
 			}
-			GetComponent<s_NpcParams>().isMoving = true;
+			if (!isFreezed)
+			{
+				GetComponent<s_NpcParams>().isMoving = true;
+			}
 			if (!GetComponent<s_NpcParams>().isDead)
 			{
 				isParalized = false;
@@ -1334,7 +1346,10 @@ public partial class s_AI_npc_rw_FlameThrowerMan : s_AI_npc_rw_EmeraldCarrier
 				// Animation runs at 0.8 speed for 2 s after paralysis ends and then returns to
 				// full speed.
 				GetComponent<s_CreatureAnimationController>().setSpeedForAnimations(0.8f);
-				s_AI_npc_FlameThrowerMan_command_BeginBeAutomaticBoy();
+				if (!isFreezed)
+				{
+					s_AI_npc_FlameThrowerMan_command_BeginBeAutomaticBoy();
+				}
 			}
 			yield return new WaitForSeconds(2f);
 			if (!GetComponent<s_NpcParams>().isDead)
