@@ -84,8 +84,9 @@ public class s_AI_tower_Bomb : MonoBehaviour
 				obj = RuntimeServices.Coerce(obj, typeof(Hashtable));
 			}
 			Hashtable rowList = (Hashtable)obj;
-			// Each mob in the row is re-checked for every cell offset, so a mob whose forward and
-			// backward cells fall in different offsets of the block is hit once per match.
+			// Each mob in the row is re-checked for every cell offset, but a mob is hit at most
+			// once per explosion even when its forward and backward cells match different offsets.
+			HashSet<GameObject> hitNpcs = new HashSet<GameObject>();
 			for (int i = -1; i <= 1; i++)
 			{
 				IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(rowList);
@@ -116,8 +117,12 @@ public class s_AI_tower_Bomb : MonoBehaviour
 					{
 						continue;
 					}
+					if (!hitNpcs.Add(currentNpcGO))
+					{
+						continue;
+					}
 					bool isCritHit = Global._calculateCritHit(GetComponent<s_CardParams>()._chanceForCritToHealthNpc, GetComponent<s_CardParams>()._chanceForCritToIllNpc, currentNpcGO.GetComponent<s_NpcParams>().life_CUR, currentNpcGO.GetComponent<s_NpcParams>().life_MAX);
-					if (row == 0 && i == 0)
+					if (row == 0 && (forwardCell == GetComponent<s_CardParams>().cell || backWardCell == GetComponent<s_CardParams>().cell))
 					{
 						currentNpcGO.GetComponent<s_NpcParams>().life_CUR = currentNpcGO.GetComponent<s_NpcParams>().life_CUR - damage;
 					}
