@@ -168,10 +168,11 @@ public class s_AI_tower_rw_Demotivator : MonoBehaviour {
             ((s_LightningEmmiter)(spellFlyGO1.GetComponent(typeof(s_LightningEmmiter)))).target = someHitpoint;
             ((s_LightningEmmiter)(spellFlyGO2.GetComponent(typeof(s_LightningEmmiter)))).target = someHitpoint;
             ((s_LightningEmmiter)(spellFlyGO3.GetComponent(typeof(s_LightningEmmiter)))).target = someHitpoint;
+            GameObject madnessTarget = _aiCurrentTarget;
             yield return new UnityEngine.WaitForSeconds(1);
             // The target may have been destroyed during the one-second wait, so madness is sent
             // only if it still exists.
-            if (_aiCurrentTarget != null) Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_SPELL_spellmadness", _aiCurrentTarget);
+            if (madnessTarget != null) Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_SPELL_spellmadness", madnessTarget);
             if (spellFlyGO != null) Global.TurnOffEmittersHierarchy(spellFlyGO.transform);
             if (spellFlyGO != null) Global.WaiterDestroyer(spellFlyGO, 0.6f);
             if (spellFlyGO1 != null) Global.TurnOffEmittersHierarchy(spellFlyGO1.transform);
