@@ -208,6 +208,7 @@ public class s_AI_tower_rw_MineStretching : MonoBehaviour
 		{
 			Hashtable npcsPlacing;
 			npcsPlacing = (Hashtable)(object)Global._mobs[(object)((s_CardParams)(object)((Component)this).GetComponent(typeof(s_CardParams))).row.ToString()];
+			List<GameObject> hitObjs = new List<GameObject>();
 			// k runs from -1 to 1, so the trap's own cell and both neighbouring cells are hit.
 			for (int k = -1; k <= 1; k++)
 			{
@@ -227,12 +228,17 @@ public class s_AI_tower_rw_MineStretching : MonoBehaviour
 					// when its object name equals _monkeyName.
 					if (!isDead && !isMonkey && (cellForward == ((s_CardParams)(object)((Component)this).GetComponent(typeof(s_CardParams))).cell + k || cellBackward == ((s_CardParams)(object)((Component)this).GetComponent(typeof(s_CardParams))).cell + k) || !isDead && isMonkey != false && _monkeyName == ((Object)obj).name && (cellForward == ((s_CardParams)(object)((Component)this).GetComponent(typeof(s_CardParams))).cell + k || cellBackward == ((s_CardParams)(object)((Component)this).GetComponent(typeof(s_CardParams))).cell + k))
 					{
-						damage = Global.increaseDamageFromParalizing(obj, damage);
+						if (hitObjs.Contains(obj))
+						{
+							continue;
+						}
+						hitObjs.Add(obj);
+						int objDamage = Global.increaseDamageFromParalizing(obj, damage);
 						bool strikeIsCritical;
 						// The crit roll uses the target's life before this hit's damage is
 						// subtracted.
 						strikeIsCritical = Global._calculateCritHit(((s_CardParams)(object)((Component)this).GetComponent(typeof(s_CardParams)))._chanceForCritToHealthNpc, ((s_CardParams)(object)((Component)this).GetComponent(typeof(s_CardParams)))._chanceForCritToIllNpc, ((s_NpcParams)(object)obj.GetComponent(typeof(s_NpcParams))).life_CUR, ((s_NpcParams)(object)obj.GetComponent(typeof(s_NpcParams))).life_MAX);
-						((s_NpcParams)(object)obj.GetComponent(typeof(s_NpcParams))).life_CUR -= damage;
+						((s_NpcParams)(object)obj.GetComponent(typeof(s_NpcParams))).life_CUR -= objDamage;
 						Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", (object)new UnityScript.Lang.Array(new object[]
 						{
 							strikeIsCritical,
@@ -254,6 +260,7 @@ public class s_AI_tower_rw_MineStretching : MonoBehaviour
 		{
 			if (creatureCanAttack)
 			{
+				creatureCanAttack = false;
 				StartCoroutine_Auto(s_AI_tower_MineStretching_command_makeDamageForCurrentTarget());
 			}
 			else
