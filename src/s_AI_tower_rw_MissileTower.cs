@@ -187,15 +187,17 @@ public class s_AI_tower_rw_MissileTower : MonoBehaviour
 	/// </summary>
 	private void setDamageToNpcsUnderAttacked(int damage)
 	{
+		int baseDamage = damage;
 		for (int h_plus = -1;h_plus <= 1; h_plus++)
 		{
 			// Mobs are grouped by row number as a string key. Rows with no entry are skipped.
 			if (Global._mobs.ContainsKey((((((s_CardParams) ((Component) this).GetComponent(typeof(s_CardParams))).damagerow + h_plus).ToString()))))
 			{
 				Hashtable mobsNpcsOnePath = (((Hashtable) Global._mobs[((((s_CardParams) ((Component) this).GetComponent(typeof(s_CardParams))).damagerow + h_plus).ToString())]));
+				Hashtable hitNpcs = new Hashtable();
 				int d;
-				// The whole row is scanned once per cell offset, so a mob is hit once for each
-				// offset that matches its forward or backward cell.
+				// The whole row is scanned once per cell offset, but a mob is hit only once even
+				// when its forward and backward cells match different offsets.
 				for (d = -1; d <= 1; d++)
 				{
 					IEnumerator mobsEnumerator;
@@ -208,15 +210,16 @@ public class s_AI_tower_rw_MissileTower : MonoBehaviour
 						int backward = ((s_NpcParams) currentNpcObj.GetComponent(typeof(s_NpcParams))).cellBackward;
 						if (!((s_NpcParams) currentNpcObj.GetComponent(typeof(s_NpcParams))).isDead)
 						{
-							if (forward == ((s_CardParams) ((Component) this).GetComponent(typeof(s_CardParams))).damagecell + d || backward == ((s_CardParams) ((Component) this).GetComponent(typeof(s_CardParams))).damagecell + d)
+							if ((forward == ((s_CardParams) ((Component) this).GetComponent(typeof(s_CardParams))).damagecell + d || backward == ((s_CardParams) ((Component) this).GetComponent(typeof(s_CardParams))).damagecell + d) && !hitNpcs.ContainsKey(currentNpcObj))
 							{
-								damage = (Global.increaseDamageForSpellCallToArms(damage));
+								hitNpcs[currentNpcObj] = true;
+								damage = (Global.increaseDamageForSpellCallToArms(baseDamage));
 								damage = (Global.increaseDamageFromRadarTower(damage));
 								damage = (Global.increaseDamageFromParalizing(currentNpcObj, damage));
 								bool isthatCritDamage = (Global._calculateCritHit(((s_CardParams) ((Component) this).GetComponent(typeof(s_CardParams)))._chanceForCritToHealthNpc, ((s_CardParams) ((Component) this).GetComponent(typeof(s_CardParams)))._chanceForCritToIllNpc, ((s_NpcParams) currentNpcObj.GetComponent(typeof(s_NpcParams))).life_CUR, ((s_NpcParams) currentNpcObj.GetComponent(typeof(s_NpcParams))).life_MAX));
 								// Only the centre tile takes full damage. Neighbours take half,
 								// rounded down: 15 becomes 7.
-								if (h_plus == 0 && d == 0) ((s_NpcParams) currentNpcObj.GetComponent(typeof(s_NpcParams))).life_CUR = ((s_NpcParams) currentNpcObj.GetComponent(typeof(s_NpcParams))).life_CUR - damage;
+								if (h_plus == 0 && (forward == ((s_CardParams) ((Component) this).GetComponent(typeof(s_CardParams))).damagecell || backward == ((s_CardParams) ((Component) this).GetComponent(typeof(s_CardParams))).damagecell)) ((s_NpcParams) currentNpcObj.GetComponent(typeof(s_NpcParams))).life_CUR = ((s_NpcParams) currentNpcObj.GetComponent(typeof(s_NpcParams))).life_CUR - damage;
 								else ((s_NpcParams) currentNpcObj.GetComponent(typeof(s_NpcParams))).life_CUR = ((s_NpcParams) currentNpcObj.GetComponent(typeof(s_NpcParams))).life_CUR - Mathf.FloorToInt(damage/2f);
 								Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", new Array(new object[] { isthatCritDamage, currentNpcObj }));
 							}
