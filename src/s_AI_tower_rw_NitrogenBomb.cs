@@ -225,6 +225,7 @@ public class s_AI_tower_rw_NitrogenBomb : MonoBehaviour
             Hashtable hashtable = (Hashtable)obj;
             // Runs three passes over the row, one per cell offset: -1, 0 and +1 around the trap's
             // cell. With cell 5, enemies touching cells 4, 5 or 6 are hit.
+            Hashtable hitTargets = new Hashtable();
             for (int i = -1; i <= 1; i++)
             {
                 IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(hashtable);
@@ -242,14 +243,15 @@ public class s_AI_tower_rw_NitrogenBomb : MonoBehaviour
                     int num = target.GetComponent<s_NpcParams>().cellForward;
                     int num2 = target.GetComponent<s_NpcParams>().cellBackward;
                     // An enemy counts as in a cell if either its forward or its backward edge lies
-                    // there. One enemy can match in two passes and be hit and frozen twice.
-                    if (!target.GetComponent<s_NpcParams>().isDead && (num == GetComponent<s_CardParams>().cell + i || num2 == GetComponent<s_CardParams>().cell + i))
+                    // there. An enemy that matches in two passes is hit and frozen only once.
+                    if (!target.GetComponent<s_NpcParams>().isDead && !hitTargets.ContainsKey(target) && (num == GetComponent<s_CardParams>().cell + i || num2 == GetComponent<s_CardParams>().cell + i))
                     {
-                        // This reassigns the shared damage value, so any increase from paralysis
-                        // carries over to every enemy hit later in the same blast.
-                        damage = Global.increaseDamageFromParalizing(target, damage);
+                        hitTargets[target] = true;
+                        // The increase from paralysis goes into this enemy's own damage, so it
+                        // does not carry over to enemies hit later in the same blast.
+                        int targetDamage = Global.increaseDamageFromParalizing(target, damage);
                         bool flag = Global._calculateCritHit(GetComponent<s_CardParams>()._chanceForCritToHealthNpc, GetComponent<s_CardParams>()._chanceForCritToIllNpc, target.GetComponent<s_NpcParams>().life_CUR, target.GetComponent<s_NpcParams>().life_MAX);
-                        target.GetComponent<s_NpcParams>().life_CUR = target.GetComponent<s_NpcParams>().life_CUR - damage;
+                        target.GetComponent<s_NpcParams>().life_CUR = target.GetComponent<s_NpcParams>().life_CUR - targetDamage;
                         GameObject gameObject = Global.globalBus;
                         string message = "c_GameController_NpcClassDistribution_command_SPELL_spellfreezing";
                         object[] array = new object[2];
@@ -277,6 +279,7 @@ public class s_AI_tower_rw_NitrogenBomb : MonoBehaviour
             // removed with no blast.
             if (creatureCanAttack)
             {
+                creatureCanAttack = false;
                 StartCoroutine_Auto(s_AI_tower_NitrogenBomb_command_makeDamageForCurrentTarget());
             }
             else
