@@ -20,6 +20,7 @@ public class s_AI_tower_rw_PlasmaGun : MonoBehaviour {
     private bool _isCurrentAttackForTargetFinal = true;
     private GameObject someHead;
     private Quaternion _firstRotation;
+    private Vector3 _firstPosition;
 
     public float paralysistime = 5.0f;
 
@@ -29,6 +30,7 @@ public class s_AI_tower_rw_PlasmaGun : MonoBehaviour {
     public void Start () {
         someHead = gameObject.transform.Find("a_idle/mesh/Plasma_gun01").gameObject;
         _firstRotation = someHead.transform.rotation;
+        _firstPosition = someHead.transform.position;
 
         creatureCanAttackTime = Time.time;
         deathCheckTime = Time.time;
@@ -106,8 +108,9 @@ public class s_AI_tower_rw_PlasmaGun : MonoBehaviour {
 
         if(_aiCurrentTarget != null) {
             // RotateAround turns relative to the current pose, so the head goes back to its first
-            // rotation every frame. Without this reset the turn would add up frame after frame.
+            // rotation and position every frame. Without this reset the turn would add up frame after frame.
             someHead.transform.rotation = _firstRotation;
+            someHead.transform.position = _firstPosition;
 
             GameObject needPos = Global.TraverseHierarchy(_aiCurrentTarget.transform, "HITPOINT");
             GameObject centerPos = Global.TraverseHierarchy(gameObject.transform, "PIVOT");
