@@ -184,19 +184,27 @@ public class s_AI_towernpc_rw_BigDestroyer : MonoBehaviour
 					{
 						continue;
 					}
-					// These bonuses are reassigned into damage, so each hit target raises the base
-					// damage of every later target in the same blast.
-					damage = Global.increaseDamageForSpellCallToArms(damage);
-					damage = Global.increaseDamageFromRadarTower(damage);
-					damage = Global.increaseDamageFromParalizing(go, damage);
+					if (_ccc != 0 && (forward == _cc || backward == _cc))
+					{
+						continue;
+					}
+					if (_ccc == 1 && (forward == _cc - 1 || backward == _cc - 1))
+					{
+						continue;
+					}
+					// These bonuses are applied to a per-target copy, so the base damage stays the
+					// same for every target in the same blast.
+					int hitDamage = Global.increaseDamageForSpellCallToArms(damage);
+					hitDamage = Global.increaseDamageFromRadarTower(hitDamage);
+					hitDamage = Global.increaseDamageFromParalizing(go, hitDamage);
 					bool critDamage = Global._calculateCritHit(((s_NpcParams)GetComponent(typeof(s_NpcParams)))._chanceForCritToHealthNpc, ((s_NpcParams)GetComponent(typeof(s_NpcParams)))._chanceForCritToIllNpc, ((s_NpcParams)go.GetComponent(typeof(s_NpcParams))).life_CUR, ((s_NpcParams)go.GetComponent(typeof(s_NpcParams))).life_MAX);
 					if (_rrr == 0 && _ccc == 0)
 					{
-						((s_NpcParams)go.GetComponent(typeof(s_NpcParams))).life_CUR -= damage;
+						((s_NpcParams)go.GetComponent(typeof(s_NpcParams))).life_CUR -= hitDamage;
 					}
 					else
 					{
-						((s_NpcParams)go.GetComponent(typeof(s_NpcParams))).life_CUR -= Mathf.FloorToInt((float)damage / 2f);
+						((s_NpcParams)go.GetComponent(typeof(s_NpcParams))).life_CUR -= Mathf.FloorToInt((float)hitDamage / 2f);
 					}
 					Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", new Array(new object[2]
 					{
