@@ -258,7 +258,7 @@ public class s_AI_towernpc_rw_FlameThrowerMan : MonoBehaviour {
 						{
 							if (goo.name != gameObject.name && !goo.GetComponent<s_NpcParams>().isDead && !goo.GetComponent<s_NpcParams>().isMadness)
 							{
-								if (goo.GetComponent<s_NpcParams>().cellForward == GetComponent<s_NpcParams>().cellForward || goo.GetComponent<s_NpcParams>().cellForward == GetComponent<s_NpcParams>().cellForward - i)
+								if ((i == 1 && goo.GetComponent<s_NpcParams>().cellForward == GetComponent<s_NpcParams>().cellForward) || goo.GetComponent<s_NpcParams>().cellForward == GetComponent<s_NpcParams>().cellForward - i)
 								{
 									if (goo.GetComponent<s_NpcParams>().cellForward > -1)
 									{
@@ -355,7 +355,7 @@ public class s_AI_towernpc_rw_FlameThrowerMan : MonoBehaviour {
 					int damage = Mathf.FloorToInt((float)Random.Range(GetComponent<s_NpcParams>().damage_MIN, GetComponent<s_NpcParams>().damage_MAX));
 					damage = Global.increaseDamageForSpellCallToArms(damage);
 					damage = Global.increaseDamageFromRadarTower(damage);
-					damage = Global.increaseDamageFromParalizing(_aiCurrentTarget, damage);
+					damage = Global.increaseDamageFromParalizing(someTargGo, damage);
 					attackRealTarget(someTargGo, damage);
 				}
 			}
