@@ -11,6 +11,7 @@ public class s_CreatureAnimationController : MonoBehaviour
 	private  bool isAnimationScriptStarted;
 	private  bool _isDownAttack;
 	private  string _animname;
+	private  string _idleAttackAnimname;
 	public  bool _isAutoStartScriptOnPrefab;
 	private  CreatureLoopAnimations _currentLoopAnimation;
 	private  CreatureAnimations _currentAnimation;
@@ -19,6 +20,7 @@ public class s_CreatureAnimationController : MonoBehaviour
 	{
 		_isDownAttack = true;
 		_animname = string.Empty;
+		_idleAttackAnimname = string.Empty;
 		_currentLoopAnimation = CreatureLoopAnimations.None;
 		_currentAnimation = CreatureAnimations.None;
 	}
@@ -105,11 +107,11 @@ public class s_CreatureAnimationController : MonoBehaviour
 		var num = default(float);
 		if (text != string.Empty)
 		{
-			// _animname is shared with the attack clip, so starting an attack later replaces the
+			// Kept apart from the attack clip name, so starting an attack later keeps the
 			// idle-attack name that Update cross-fades to.
-			_animname = text;
+			_idleAttackAnimname = text;
 			_currentLoopAnimation = CreatureLoopAnimations.IdleAttack;
-			num = animationt[_animname].length;
+			num = animationt[_idleAttackAnimname].length;
 		}
 		else
 		{
@@ -614,7 +616,7 @@ public class s_CreatureAnimationController : MonoBehaviour
 		}
 		case CreatureLoopAnimations.IdleAttack :
 		{
-			animationt.CrossFade(_animname);
+			animationt.CrossFade(_idleAttackAnimname);
 			break;
 		}
 		case CreatureLoopAnimations.IdleAttackFired :
