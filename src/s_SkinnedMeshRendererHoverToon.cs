@@ -16,13 +16,13 @@ public class s_SkinnedMeshRendererHoverToon : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The shader is saved at Start so that mouse exit can restore it. Start needs a MeshRenderer
+	/// The shader is saved at Start so that mouse exit can restore it. Start needs a Renderer
 	/// on this object.
 	/// </summary>
 	public virtual void Start()
 	{
 		this.isEnteredJustNow = false;
-		this.someShader = ((MeshRenderer)this.gameObject.GetComponent(typeof(MeshRenderer))).material.shader;
+		this.someShader = ((Renderer)this.gameObject.GetComponent(typeof(Renderer))).material.shader;
 	}
 
 	/// <summary>
@@ -37,9 +37,9 @@ public class s_SkinnedMeshRendererHoverToon : MonoBehaviour
 		}
 		// The outline shader must be included in the build, or Shader.Find cannot locate it.
 		this.isEnteredJustNow = true;
-		((MeshRenderer)this.gameObject.GetComponent(typeof(MeshRenderer))).material.shader = Shader.Find("Outlined/Diffuse");
-		((MeshRenderer)this.gameObject.GetComponent(typeof(MeshRenderer))).material.SetColor("_OutlineColor", this.selecterColor);
-		((MeshRenderer)this.gameObject.GetComponent(typeof(MeshRenderer))).material.SetFloat("_Outline", 0.005f);
+		((Renderer)this.gameObject.GetComponent(typeof(Renderer))).material.shader = Shader.Find("Outlined/Diffuse");
+		((Renderer)this.gameObject.GetComponent(typeof(Renderer))).material.SetColor("_OutlineColor", this.selecterColor);
+		((Renderer)this.gameObject.GetComponent(typeof(Renderer))).material.SetFloat("_Outline", 0.005f);
 	}
 
 	public virtual void mouseExitOnIt()
@@ -53,7 +53,7 @@ public class s_SkinnedMeshRendererHoverToon : MonoBehaviour
 		// from touching the renderer after destruction.
 		if (this != null)
 		{
-			((MeshRenderer)this.gameObject.GetComponent(typeof(MeshRenderer))).material.shader = this.someShader;
+			((Renderer)this.gameObject.GetComponent(typeof(Renderer))).material.shader = this.someShader;
 		}
 	}
 
