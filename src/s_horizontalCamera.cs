@@ -59,7 +59,7 @@ public class s_HorizontalCamera : MonoBehaviour {
 			if (Global._library_deck_offset_y + wheelstep > 0)
 				Global._library_deck_offset_y = 0;
 			else if (Global._library_deck_offset_y + wheelstep <= 0 && Global._library_deck_offset_y + wheelstep >= -(Global._library_deck_height - 293))
-				Global._library_deck_offset_y = (int)(Global._library_deck_offset_y + wheelstep);
+				Global._library_deck_offset_y = wheelstep < 0 ? Mathf.FloorToInt(Global._library_deck_offset_y + wheelstep) : Mathf.CeilToInt(Global._library_deck_offset_y + wheelstep);
 			else if (Global._library_deck_offset_y + wheelstep < -(Global._library_deck_height - 293))
 				Global._library_deck_offset_y = (int)-(Global._library_deck_height - 293);
 		}
