@@ -115,11 +115,11 @@ public class s_AI_tower_rw_Mine : UnityEngine.MonoBehaviour
             }
             mobs = ((System.Collections.Hashtable)(mobsValue));
           }
+          System.Collections.Hashtable hitNpcs = new System.Collections.Hashtable();
           {
             int j = -1;
-            // For each column offset the whole row table is walked again, so an enemy whose
-            // forward and backward cells both fall in the 3x3 block is matched on two passes and
-            // takes damage twice.
+            // For each column offset the whole row table is walked again, but an enemy whose
+            // forward and backward cells both fall in the 3x3 block takes damage only once.
             for (; j <= 1; j++)
             {
               System.Collections.IEnumerator mobsEnumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(mobs);
@@ -149,24 +149,25 @@ public class s_AI_tower_rw_Mine : UnityEngine.MonoBehaviour
                   continue;
                 }
                 // An enemy counts as being in a column if either its forward or its backward cell
-                // matches, so an enemy spanning two cells can be hit from both columns.
-                if (!((cell1 == (((s_CardParams)(((s_CardParams)(((UnityEngine.Component)(this)).GetComponent(typeof(s_CardParams)))))).cell + j)) || (cell2 == (((s_CardParams)(((s_CardParams)(((UnityEngine.Component)(this)).GetComponent(typeof(s_CardParams)))))).cell + j))))
+                // matches; an enemy spanning two cells is hit from the first of them only.
+                if (!((cell1 == (((s_CardParams)(((s_CardParams)(((UnityEngine.Component)(this)).GetComponent(typeof(s_CardParams)))))).cell + j)) || (cell2 == (((s_CardParams)(((s_CardParams)(((UnityEngine.Component)(this)).GetComponent(typeof(s_CardParams)))))).cell + j))) || hitNpcs.ContainsKey(npcGO))
                 {
                   continue;
                 }
-                // This reassigns the shared damage, so a paralysis bonus from one enemy carries
-                // into the hits on every enemy matched after it.
-                damage = Global.increaseDamageFromParalizing(npcGO, damage);
+                hitNpcs[npcGO] = true;
+                // The paralysis bonus goes into this enemy's own damage, so it does not carry
+                // into the hits on enemies matched after it.
+                int npcDamage = Global.increaseDamageFromParalizing(npcGO, damage);
                 bool isCrit = Global._calculateCritHit(((s_CardParams)(((s_CardParams)(((UnityEngine.Component)(this)).GetComponent(typeof(s_CardParams))))))._chanceForCritToHealthNpc, ((s_CardParams)(((s_CardParams)(((UnityEngine.Component)(this)).GetComponent(typeof(s_CardParams))))))._chanceForCritToIllNpc, ((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR, ((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_MAX);
                 // Only the mine's own cell takes the full amount; the other eight cells take half,
                 // rounded down, e.g. 25 becomes 12, and 1 becomes 0.
-                if ((i == 0) && (j == 0))
+                if ((i == 0) && ((cell1 == (((s_CardParams)(((s_CardParams)(((UnityEngine.Component)(this)).GetComponent(typeof(s_CardParams)))))).cell)) || (cell2 == (((s_CardParams)(((s_CardParams)(((UnityEngine.Component)(this)).GetComponent(typeof(s_CardParams)))))).cell))))
                 {
-                  ((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR = ((((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR) - damage);
+                  ((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR = ((((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR) - npcDamage);
                 }
                 else
                 {
-                  ((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR = ((((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR) - ((UnityEngine.Mathf.FloorToInt(((float)(damage / 2f))))));
+                  ((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR = ((((s_NpcParams)(((s_NpcParams)(npcGO.GetComponent(typeof(s_NpcParams)))))).life_CUR) - ((UnityEngine.Mathf.FloorToInt(((float)(npcDamage / 2f))))));
                 }
                 Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", new UnityScript.Lang.Array(new System.Object[]{isCrit, npcGO}));
               }
