@@ -234,11 +234,12 @@ public class c_GameController_BattleSpells : MonoBehaviour
     controllerBattleSpells.gen_spell_napalm_effs(num1);
     yield return (object) new WaitForSeconds(0.5f);
     // Columns 0 to 8 cover the whole row, matching the 9x1 footprint in spellSizes.
+    Hashtable hitMobs = new Hashtable();
     for (int index = 0; index <= 8; ++index)
     {
-      // A mob whose forward and backward cells are both in this row is matched twice, so it can
-      // take damage twice.
-      controllerBattleSpells.takeDamageForOneMob(hashtable, num1, index, false, false, false);
+      // A mob whose forward and backward cells are both in this row is matched twice, but takes
+      // damage only once.
+      controllerBattleSpells.takeDamageForOneMob(hashtable, num1, index, false, false, false, hitMobs);
       controllerBattleSpells.testDrawSpellPlacesWhereDamageCanBe(num1, index, 1.5f);
     }
   }
@@ -290,11 +291,12 @@ public class c_GameController_BattleSpells : MonoBehaviour
     {
       // The cloud covers the 3x3 block centred on the target cell. Cells off the grid match no
       // mob.
+      Hashtable hitMobs = new Hashtable();
       for (int rr = -1; rr <= 1; ++rr)
       {
         for (int cc = -1; cc <= 1; ++cc)
         {
-          takeDamageForOneMob(spellhash, posr + rr, posc + cc, false, false, true);
+          takeDamageForOneMob(spellhash, posr + rr, posc + cc, false, false, true, hitMobs);
           testDrawSpellPlacesWhereDamageCanBe(posr + rr, posc + cc, 1);
         }
       }
@@ -355,11 +357,12 @@ public class c_GameController_BattleSpells : MonoBehaviour
       }
     }
     // Damage is applied only after every bomb has been launched, about 1 s after the first.
+    Hashtable hitMobs = new Hashtable();
     for (int index1 = -2; index1 <= 2; ++index1)
     {
       for (int index2 = 0; index2 <= 1; ++index2)
       {
-        this.takeDamageForOneMob(spellhash, num1 + index1, num2 + index2, true, false, false);
+        this.takeDamageForOneMob(spellhash, num1 + index1, num2 + index2, true, false, false, hitMobs);
         this.testDrawSpellPlacesWhereDamageCanBe(num1 + index1, num2 + index2, 4f);
       }
     }
@@ -403,11 +406,12 @@ public class c_GameController_BattleSpells : MonoBehaviour
     yield return (object) new WaitForSeconds(0.5f);
     // The nuclear hit covers the 2x2 block from the target cell toward higher rows and columns.
     // This matches the corner-snapped cursor set up in SPELLCURRENTSELECT.
+    Hashtable hitMobs = new Hashtable();
     for (int index1 = 0; index1 <= 1; ++index1)
     {
       for (int index2 = 0; index2 <= 1; ++index2)
       {
-        this.takeDamageForOneMob(spellhash, num1 + index1, num2 + index2, true, false, false);
+        this.takeDamageForOneMob(spellhash, num1 + index1, num2 + index2, true, false, false, hitMobs);
         this.testDrawSpellPlacesWhereDamageCanBe(num1 + index1, num2 + index2, 4f);
       }
     }
@@ -540,7 +544,7 @@ public class c_GameController_BattleSpells : MonoBehaviour
     // The hit happens 0.6 s after the flash; damage and explosion are applied together.
     GameObject someBumFX = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_PlasmaExplosion"), posv, Quaternion.identity);
     someBumFX.transform.Rotate(-90f, 0.0f, 0.0f);
-    takeDamageForOneMob(spellhash, num1, num2, true, false, false);
+    takeDamageForOneMob(spellhash, num1, num2, true, false, false, new Hashtable());
     testDrawSpellPlacesWhereDamageCanBe(num1, num2, 4f);
     yield return (object) new WaitForSeconds(0.4f);
     if ((UnityEngine.Object) someFX != (UnityEngine.Object) null)
@@ -593,7 +597,7 @@ public class c_GameController_BattleSpells : MonoBehaviour
     Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_SPELL_spellmadness", array[Mathf.FloorToInt((float) (UnityEngine.Random.Range(0, array.length * 100) / 101))]);
   }
 
-  private void takeDamageForOneMob(Hashtable spellhash, int posr, int posc, bool canDamageOzMonkey, bool canDamageDwarfBottom, bool isPoison)
+  private void takeDamageForOneMob(Hashtable spellhash, int posr, int posc, bool canDamageOzMonkey, bool canDamageDwarfBottom, bool isPoison, Hashtable hitMobs)
   {
     foreach (DictionaryEntry npcGoupPairEntry in Global._mobs)
     {
@@ -608,9 +612,10 @@ public class c_GameController_BattleSpells : MonoBehaviour
         {
           int num1 = (int) ((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).row;
           int num2 = posr;
-          // Maddened and dead mobs take no damage.
-          if (num1 == num2 && !((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).isMadness && !((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).isDead)
+          // Maddened and dead mobs take no damage, nor a mob this spell has already hit.
+          if (num1 == num2 && !((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).isMadness && !((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).isDead && !hitMobs.ContainsKey(go))
           {
+            hitMobs[go] = true;
             object obj2 = spellhash[(object) "damagemin"];
             if (!(obj2 is string))
               obj2 = RuntimeServices.Coerce(obj2, typeof (string));
