@@ -785,17 +785,18 @@ public partial class s_AI_npc_rw_HedgeHopper : s_AI_npc_rw_Freezable
 			{
 				this.StartCoroutine_Auto(calculateAcrOfCatapultStone(Global.TraverseHierarchy(gameObject.transform, someEffPlaceName).transform.position, _aiCurrentTarget.transform.position));
 			}
+			GameObject stoneTarget = _aiCurrentTarget;
 			yield return new WaitForSeconds(0.95f);
 			if (!isFreezed && !isParalized)
 			{
 				((s_NpcParams)GetComponent(typeof(s_NpcParams))).isMoving = true;
 			}
-			if (_aiCurrentTarget != null && !isFreezed && !isParalized)
+			if (stoneTarget != null && !isFreezed && !isParalized)
 			{
 				// Damage is floored from a float range, and a shielded target takes less.
 				int damage = Mathf.FloorToInt(UnityEngine.Random.Range(((s_NpcParams)GetComponent(typeof(s_NpcParams))).damage_MIN, ((s_NpcParams)GetComponent(typeof(s_NpcParams))).damage_MAX));
-				damage = Global.decreaseDamageForHedgehopperIfShield_foruserunit(_aiCurrentTarget, damage);
-				attackRealTarget(damage);
+				damage = Global.decreaseDamageForHedgehopperIfShield_foruserunit(stoneTarget, damage);
+				attackRealTarget(stoneTarget, damage);
 			}
 			yield return new WaitForSeconds(2f);
 			if (spellEff1 != null)
@@ -813,22 +814,22 @@ public partial class s_AI_npc_rw_HedgeHopper : s_AI_npc_rw_Freezable
 	/// Unit targets lose life and flash. For a card with isPaling, the damage goes to its palingGO
 	/// card instead.
 	/// </summary>
-	private void attackRealTarget(int damage)
+	private void attackRealTarget(GameObject _aiCurrentTargetW, int damage)
 	{
-		if (_aiCurrentTarget != null)
+		if (_aiCurrentTargetW != null)
 		{
-			if (_aiCurrentTarget.GetComponent(typeof(s_CardParams)) == null)
+			if (_aiCurrentTargetW.GetComponent(typeof(s_CardParams)) == null)
 			{
-				((s_NpcParams)_aiCurrentTarget.GetComponent(typeof(s_NpcParams))).life_CUR -= damage;
-				Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", new Array(false, _aiCurrentTarget));
+				((s_NpcParams)_aiCurrentTargetW.GetComponent(typeof(s_NpcParams))).life_CUR -= damage;
+				Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", new Array(false, _aiCurrentTargetW));
 			}
-			else if (((s_CardParams)_aiCurrentTarget.GetComponent(typeof(s_CardParams))).isPaling)
+			else if (((s_CardParams)_aiCurrentTargetW.GetComponent(typeof(s_CardParams))).isPaling)
 			{
-				((s_CardParams)((s_CardParams)_aiCurrentTarget.GetComponent(typeof(s_CardParams))).palingGO.GetComponent(typeof(s_CardParams))).life_CUR -= damage;
+				((s_CardParams)((s_CardParams)_aiCurrentTargetW.GetComponent(typeof(s_CardParams))).palingGO.GetComponent(typeof(s_CardParams))).life_CUR -= damage;
 			}
 			else
 			{
-				((s_CardParams)_aiCurrentTarget.GetComponent(typeof(s_CardParams))).life_CUR -= damage;
+				((s_CardParams)_aiCurrentTargetW.GetComponent(typeof(s_CardParams))).life_CUR -= damage;
 			}
 		}
 	}
