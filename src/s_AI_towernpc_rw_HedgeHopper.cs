@@ -360,22 +360,23 @@ public class s_AI_towernpc_rw_HedgeHopper : MonoBehaviour
                 StartCoroutine(calculateAcrOfCatapultStone(Global.TraverseHierarchy(gameObject.transform, someEffPlaceName).transform.position, _aiCurrentTarget.transform.position));
 
 
+            GameObject stoneTarget = _aiCurrentTarget;
             // This fixed wait stands in for the bomb's flight; damage is applied after it whether
             // or not the bomb has landed, since the flight time depends on distance.
             yield return new WaitForSeconds(0.95f);
 
             // наносим повреждения только после того как летящий камень взорвется
 
-            if (_aiCurrentTarget != null)
+            if (stoneTarget != null)
             {
                 // Damage is rolled from the unit's MIN to MAX range, floored, then passed through
-                // each global boost in turn. The paralysis boost depends on the current target.
+                // each global boost in turn. The paralysis boost depends on the bombed target.
                 int damage = Mathf.FloorToInt(Random.Range(((s_NpcParams)(GetComponent(typeof(s_NpcParams)))).damage_MIN, ((s_NpcParams)(GetComponent(typeof(s_NpcParams)))).damage_MAX));
                 damage = Global.increaseDamageForSpellCallToArms(damage);
                 damage = Global.increaseDamageFromRadarTower(damage);
-                damage = Global.increaseDamageFromParalizing(_aiCurrentTarget, damage);
+                damage = Global.increaseDamageFromParalizing(stoneTarget, damage);
 
-                attackRealTarget(damage);
+                attackRealTarget(stoneTarget, damage);
             }
 
             yield return new WaitForSeconds(2);
@@ -388,14 +389,14 @@ public class s_AI_towernpc_rw_HedgeHopper : MonoBehaviour
         }
     }
 
-    void attackRealTarget(int damage)
+    void attackRealTarget(GameObject _aiCurrentTargetW, int damage)
     {
-        if (_aiCurrentTarget != null)
+        if (_aiCurrentTargetW != null)
         {
             // The crit roll uses the target's life before this hit is subtracted.
-            bool isCritStrike = Global._calculateCritHit(((s_NpcParams)(GetComponent(typeof(s_NpcParams))))._chanceForCritToHealthNpc, ((s_NpcParams)(GetComponent(typeof(s_NpcParams))))._chanceForCritToIllNpc, ((s_NpcParams)(_aiCurrentTarget.GetComponent(typeof(s_NpcParams)))).life_CUR, ((s_NpcParams)(_aiCurrentTarget.GetComponent(typeof(s_NpcParams)))).life_MAX);
-            ((s_NpcParams)(_aiCurrentTarget.GetComponent(typeof(s_NpcParams)))).life_CUR -= damage;
-            Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", new Array(new object[] { isCritStrike, _aiCurrentTarget }));
+            bool isCritStrike = Global._calculateCritHit(((s_NpcParams)(GetComponent(typeof(s_NpcParams))))._chanceForCritToHealthNpc, ((s_NpcParams)(GetComponent(typeof(s_NpcParams))))._chanceForCritToIllNpc, ((s_NpcParams)(_aiCurrentTargetW.GetComponent(typeof(s_NpcParams)))).life_CUR, ((s_NpcParams)(_aiCurrentTargetW.GetComponent(typeof(s_NpcParams)))).life_MAX);
+            ((s_NpcParams)(_aiCurrentTargetW.GetComponent(typeof(s_NpcParams)))).life_CUR -= damage;
+            Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", new Array(new object[] { isCritStrike, _aiCurrentTargetW }));
         }
     }
 
