@@ -1095,6 +1095,7 @@ public partial class s_AI_npc_rw_WalkingTank : s_AI_npc_rw_EmeraldCarrier
 
 
 
+				GameObject missileTarget = _aiCurrentTarget;
 				yield return new WaitForSeconds(animTime - 0.2f);
 
 				if (spellEff1 != null)
@@ -1129,10 +1130,10 @@ public partial class s_AI_npc_rw_WalkingTank : s_AI_npc_rw_EmeraldCarrier
 				{
 					gameObject.GetComponent<s_NpcParams>().isMoving = true;
 				}
-				if (_aiCurrentTarget != null)
+				if (missileTarget != null)
 				{
 					Global._playSound(gameObject, "unit_walkingtank_hit");
-					spellBumGO = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("effs_RoboTankHit"), _aiCurrentTarget.transform.position, Quaternion.identity);
+					spellBumGO = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("effs_RoboTankHit"), missileTarget.transform.position, Quaternion.identity);
 					Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new Array { ("newbattleeffects"), spellBumGO });
 					if (spellBumGO != null)
 					{
@@ -1142,8 +1143,8 @@ public partial class s_AI_npc_rw_WalkingTank : s_AI_npc_rw_EmeraldCarrier
 					// Random.Range with float arguments includes both ends. Example: 10 to 20
 					// gives 10 to 20, floored.
 					int    damage = Mathf.FloorToInt(UnityEngine.Random.Range(gameObject.GetComponent<s_NpcParams>().damage_MIN, gameObject.GetComponent<s_NpcParams>().damage_MAX));
-					damage = Global.decreaseDamageForHedgehopperIfShield_foruserunit(_aiCurrentTarget,damage);
-					attackRealTarget(_aiCurrentTarget,damage);
+					damage = Global.decreaseDamageForHedgehopperIfShield_foruserunit(missileTarget,damage);
+					attackRealTarget(missileTarget,damage);
 				}
 
 
