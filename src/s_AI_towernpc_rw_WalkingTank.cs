@@ -264,6 +264,7 @@ public partial class s_AI_towernpc_rw_WalkingTank : MonoBehaviour{
 					{"time",animTime - 0.2f},
 					{"delay",0},
 					{"easetype","easeInQuad"}});
+				GameObject missileTarget = _aiCurrentTarget;
 				// This wait matches the tween time, so the trails are switched off as they arrive.
 				yield return new WaitForSeconds(animTime - 0.2f);
 				if(spellEff1 != null) Global.TurnOffEmittersHierarchy(spellEff1.transform);
@@ -281,9 +282,9 @@ public partial class s_AI_towernpc_rw_WalkingTank : MonoBehaviour{
 				yield return new WaitForSeconds(0.2f);
 				// Damage is only applied if the target still exists at impact. The volley's
 				// effects play either way.
-				if(_aiCurrentTarget != null){
+				if(missileTarget != null){
 					Global._playSound(gameObject,"unit_walkingtank_hit");
-					spellBumGO = (GameObject) Instantiate(Global.gass.Load("effs_RoboTankHit"),_aiCurrentTarget.transform.position, Quaternion.identity);
+					spellBumGO = (GameObject) Instantiate(Global.gass.Load("effs_RoboTankHit"),missileTarget.transform.position, Quaternion.identity);
 					Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP",new UnityScript.Lang.Array(new object[]{"newbattleeffects",spellBumGO}));
 					if(spellBumGO != null) Global._p_FadeOutLight(0.2f,spellBumGO,5);
 					// The rolled damage is floored to a whole number before the bonuses.
@@ -292,8 +293,8 @@ public partial class s_AI_towernpc_rw_WalkingTank : MonoBehaviour{
 					// target's paralysis.
 					damage = Global.increaseDamageForSpellCallToArms(damage);
 					damage = Global.increaseDamageFromRadarTower(damage);
-					damage = Global.increaseDamageFromParalizing(_aiCurrentTarget,damage);
-					attackRealTarget(damage);
+					damage = Global.increaseDamageFromParalizing(missileTarget,damage);
+					attackRealTarget(missileTarget,damage);
 				}
 				yield return new WaitForSeconds(2);
 				if(spellBumGO != null) Global.TurnOffEmittersHierarchy(spellBumGO.transform);
@@ -303,17 +304,17 @@ public partial class s_AI_towernpc_rw_WalkingTank : MonoBehaviour{
 	}
 
 
-	void attackRealTarget(int damage){
-		if(_aiCurrentTarget != null){
+	void attackRealTarget(GameObject _aiCurrentTargetW,int damage){
+		if(_aiCurrentTargetW != null){
 			// The crit roll reads the target's life before this hit is subtracted.
 			bool isCrit = Global._calculateCritHit(GetComponent<s_NpcParams>()._chanceForCritToHealthNpc,
 			                                       GetComponent<s_NpcParams>()._chanceForCritToIllNpc,
-			                                       _aiCurrentTarget.GetComponent<s_NpcParams>().life_CUR,
-			                                       _aiCurrentTarget.GetComponent<s_NpcParams>().life_MAX);
-			_aiCurrentTarget.GetComponent<s_NpcParams>().life_CUR = _aiCurrentTarget.GetComponent<s_NpcParams>().life_CUR - damage;
+			                                       _aiCurrentTargetW.GetComponent<s_NpcParams>().life_CUR,
+			                                       _aiCurrentTargetW.GetComponent<s_NpcParams>().life_MAX);
+			_aiCurrentTargetW.GetComponent<s_NpcParams>().life_CUR = _aiCurrentTargetW.GetComponent<s_NpcParams>().life_CUR - damage;
 			// The crit flag is only passed on for visuals. It does not change the damage applied
 			// here.
-			Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty",new UnityScript.Lang.Array(new object[]{isCrit,_aiCurrentTarget}));
+			Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty",new UnityScript.Lang.Array(new object[]{isCrit,_aiCurrentTargetW}));
 		}
 	}
 
