@@ -30,7 +30,8 @@ public class BattleActionTests
 		Place(4, row, 4);
 		GameStart.Run("wait 1");
 		Assert.NotEmpty(lives);
-		Assert.All(lives, m => Assert.True(m.Key.life_CUR <= m.Value - 200));
+		// one napalm hit each, also for an enemy on two of its cells
+		Assert.All(lives, m => Assert.InRange(m.Key.life_CUR, m.Value - 399, m.Value - 200));
 		Collect(10);
 		for (int i = 0; i < 40 && !Mobs().Any(m => m.cellForward >= 2 && m.cellForward <= 6 && m.row >= 1 && m.row <= 3); i++)
 		{
@@ -96,6 +97,10 @@ public class BattleActionTests
 		Battle(24, "77 84", "143 84", "209 170", "77 256", "p2", "341 170", "77 256");
 		Assert.InRange(int.Parse((string)((Hashtable)Global._battleDeck[4])["currentcooldown"]), 200, 240);
 		Assert.InRange(int.Parse((string)((Hashtable)Global._battleDeck[5])["currentcooldown"]), 80, 120);
+		// the reactor's tooltip shows no other card's recovery time
+		string tooltip = GameStart.Run("move 38 746", "wait 1", "screen");
+		Assert.Contains("Label \"" + ((Hashtable)Global._battleDeck[0])["cname"] + "\"", tooltip);
+		Assert.DoesNotContain("Recovery in", tooltip);
 		Defend(() => Ready(6, 100) && Mobs().Any(m => m.row <= 3 && m.cellForward >= 1 && m.cellForward <= 7));
 		s_NpcParams target = Mobs().First(m => m.row <= 3 && m.cellForward >= 1 && m.cellForward <= 7);
 		int row = (int)target.row, cell = target.cellForward, life = target.life_CUR, mana = Global._system_manacount;

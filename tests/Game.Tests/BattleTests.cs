@@ -87,10 +87,16 @@ public class BattleTests
 			GameStart.Run("wait 0.5");
 		}
 		Assert.True(life.isDead);
-		int credits = (int)Global._system_RESOURCES["credits"];
+		int credits = (int)Global._system_RESOURCES["credits"], systemCredits = Global._systemCredits, battleCredits = Global._battleresult_gettingcredits;
 		Match drop = Regex.Match(GameStart.Run("wait 0.5", "screen"), @"Button """" \(([-\d.]+),([-\d.]+),105,105\)");
 		Click(drop);
 		Assert.Equal(credits + 12, (int)Global._system_RESOURCES["credits"]);
+		// one more drop, clicked before it can be taken on the fly, counts the same
+		Drops(10000, 0);
+		Click(Regex.Match(GameStart.Run("wait 0.1", "screen"), @"Button """" \(([-\d.]+),([-\d.]+),105,105\)"));
+		Assert.Equal(credits + 24, (int)Global._system_RESOURCES["credits"]);
+		Assert.Equal(systemCredits + 24, Global._systemCredits);
+		Assert.Equal(battleCredits + 24, Global._battleresult_gettingcredits);
 		GameStart.Run("wait 20");
 		Assert.True(tank == null, "the dead tank is still on the field");
 		Assert.Empty(Engine.Errors);
@@ -194,6 +200,8 @@ public class BattleTests
 		Assert.Equal(2500, control["percent"]);
 		Assert.Equal(1, Drops(10000, 0));
 		Assert.Equal(0, control["skip"]);
+		// after a hit the chance starts again from its base
+		Assert.Equal(1000, control["percent"]);
 	}
 
 	[Fact]

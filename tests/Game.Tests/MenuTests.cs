@@ -39,5 +39,8 @@ public class MenuTests
 		Assert.Contains("Label \"Start mission\"", map);
 		Assert.Contains("Label \"Sergeant Grotski\"", map);
 		Assert.Contains("stop them at mission 1.", map);
+		// a click on the first page and one more within its three seconds: the third page stays
+		GameStart.StartWithProfile(0);
+		Assert.Contains("tex=rw_intro_02", GameStart.Run("press Play", "click 640 400", "click 640 400", "wait 4", "screen"));
 	}
 }
