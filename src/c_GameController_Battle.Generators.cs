@@ -42,7 +42,7 @@ public partial class c_GameController_Battle : MonoBehaviour {
                         // 768 pixel high screen that is 108.
                         tutorial.Add("vposition", Screen.height / 4 - 84);
                         tutorial.Add("dark", true);
-                        tutorial.Add("callbackfunc", new CompilerGenerated.aft(akf.aif));
+                        tutorial.Add("callbackfunc", new System.Action(akf.aif));
                         Hashtable clickArea = new Hashtable();
                         ake = default(Rect);
                         clickArea.Add("rect", ake);
@@ -50,7 +50,7 @@ public partial class c_GameController_Battle : MonoBehaviour {
                         // The click target is the card icon 89 pixels above the bottom of the
                         // screen.
                         clickArea.Add("position", new Vector2(3f, (float)(Screen.height - 89)));
-                        clickArea.Add("guiunderfunc", new CompilerGenerated.aft(akf.aig));
+                        clickArea.Add("guiunderfunc", new System.Action(akf.aig));
                         Hashtable[] clickAreas = new Hashtable[] { clickArea };
                         tutorial.Add("click", new UnityScript.Lang.Array((IEnumerable)clickAreas));
                         Global.globalBus.SendMessage("c_GuiMessageController_command_ShowTutorial", tutorial);
@@ -69,7 +69,7 @@ public partial class c_GameController_Battle : MonoBehaviour {
                             tutorial.Add("dark", false);
                             tutorial.Add("autoNextByTimer", true);
                             tutorial.Add("autoNextByTimerCount", 4f);
-                            tutorial.Add("callbackfunc", new CompilerGenerated.aft(akf.aih));
+                            tutorial.Add("callbackfunc", new System.Action(akf.aih));
                             Global.globalBus.SendMessage("c_GuiMessageController_command_ShowTutorial", tutorial);
                         } else akf.StartCoroutine_Auto(akf.c_GameController_Battle_command_LetStartRealBattleWithDeck_continue_continue());
                         YieldDefault(1);
@@ -174,7 +174,7 @@ public partial class c_GameController_Battle : MonoBehaviour {
                         tutorial.Add("dark", false);
                         tutorial.Add("autoNextByTimer", true);
                         tutorial.Add("autoNextByTimerCount", 4f);
-                        tutorial.Add("callbackfunc", new CompilerGenerated.aft(battle.ajb));
+                        tutorial.Add("callbackfunc", new System.Action(battle.ajb));
                         Global.globalBus.SendMessage("c_GuiMessageController_command_ShowTutorial", tutorial);
                         // The 8 second wait is longer than the 4 second auto-advance of the hint.
                         // Play resumes only after the hint has gone.
@@ -281,7 +281,7 @@ public partial class c_GameController_Battle : MonoBehaviour {
                     tutorial.Add("dark", false);
                     tutorial.Add("autoNextByTimer", true);
                     tutorial.Add("autoNextByTimerCount", 4f);
-                    tutorial.Add("callbackfunc", new CompilerGenerated.aft(battle.ajc));
+                    tutorial.Add("callbackfunc", new System.Action(battle.ajc));
                     Global.globalBus.SendMessage("c_GuiMessageController_command_ShowTutorial", tutorial);
                     // Returns to state 2 on the next frame, which waits there without showing
                     // the hint again until the helper flag is set or the battle ends.
@@ -337,7 +337,7 @@ public partial class c_GameController_Battle : MonoBehaviour {
                         tutorial.Add("dark", false);
                         tutorial.Add("autoNextByTimer", true);
                         tutorial.Add("autoNextByTimerCount", 4f);
-                        tutorial.Add("callbackfunc", new CompilerGenerated.aft(battle.aii));
+                        tutorial.Add("callbackfunc", new System.Action(battle.aii));
                         Global.globalBus.SendMessage("c_GuiMessageController_command_ShowTutorial", tutorial);
                         // A 6 second hold against the 4 second auto-advance keeps play paused
                         // until the hint is gone. Then _tutorialHugeWave is cleared.

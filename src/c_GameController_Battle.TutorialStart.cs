@@ -26,7 +26,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 				tutorial.Add("text", "Click on a card to add it to the deck.");
 				tutorial.Add("vposition", (UnityEngine.Screen.height / 2) + 5);
 				tutorial.Add("dark", true);
-				tutorial.Add("callbackfunc", new CompilerGenerated.aft(delegate
+				tutorial.Add("callbackfunc", new System.Action(delegate
 				{
 					// Scans every card in the full battle deck and sends each one labelled
 					// "towernpc_infantryman" to SetBattleCard. If there are duplicates, each one
@@ -57,7 +57,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 				// The click area at (108,68) is drawn 7 pixels inside it, at Rect(115,75). The
 				// same +7 offset is used for the other levels: 176→183 and 240→247.
 				clickArea.Add("position", new UnityEngine.Vector2(108, 68));
-				clickArea.Add("guiunderfunc", new CompilerGenerated.aft(delegate
+				clickArea.Add("guiunderfunc", new System.Action(delegate
 				{
 					UnityEngine.GUI.Box(new UnityEngine.Rect(115, 75, 56, 56), string.Empty, Global.getCommonIconStyle("npc_icons_towernpc_infantryman", 56));
 					UnityScript.Lang.Array tooltip = new UnityScript.Lang.Array();
@@ -87,7 +87,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 						tutorial.Add("text", "Click on a card to add it to the deck.");
 						tutorial.Add("vposition", (UnityEngine.Screen.height / 2) + 5);
 						tutorial.Add("dark", true);
-						tutorial.Add("callbackfunc", new CompilerGenerated.aft(delegate
+						tutorial.Add("callbackfunc", new System.Action(delegate
 						{
 							IEnumerator cards = UnityRuntimeServices.GetEnumerator(Global._battleDeckWithAllCards);
 							while (cards.MoveNext())
@@ -111,7 +111,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 						clickArea.Add("rect", default(UnityEngine.Rect));
 						clickArea.Add("shape", "circle_iconcard");
 						clickArea.Add("position", new UnityEngine.Vector2(176, 68));
-						clickArea.Add("guiunderfunc", new CompilerGenerated.aft(delegate
+						clickArea.Add("guiunderfunc", new System.Action(delegate
 						{
 							UnityEngine.GUI.Box(new UnityEngine.Rect(183, 75, 56, 56), string.Empty, Global.getCommonIconStyle("spells_icons_spell_plasmabeam", 56));
 							UnityScript.Lang.Array tooltip = new UnityScript.Lang.Array();
@@ -143,7 +143,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 							tutorial.Add("text", "Click on a card to add it to the deck.");
 							tutorial.Add("vposition", (UnityEngine.Screen.height / 2) + 5);
 							tutorial.Add("dark", true);
-							tutorial.Add("callbackfunc", new CompilerGenerated.aft(delegate
+							tutorial.Add("callbackfunc", new System.Action(delegate
 							{
 								IEnumerator cards = UnityRuntimeServices.GetEnumerator(Global._battleDeckWithAllCards);
 								while (cards.MoveNext())
@@ -167,7 +167,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 							clickArea.Add("rect", default(UnityEngine.Rect));
 							clickArea.Add("shape", "circle_iconcard");
 							clickArea.Add("position", new UnityEngine.Vector2(240, 68));
-							clickArea.Add("guiunderfunc", new CompilerGenerated.aft(delegate
+							clickArea.Add("guiunderfunc", new System.Action(delegate
 							{
 								UnityEngine.GUI.Box(new UnityEngine.Rect(247, 75, 56, 56), string.Empty, Global.getCommonIconStyle("towers_icons_trap_minestretching", 56));
 								UnityScript.Lang.Array tooltip = new UnityScript.Lang.Array();
@@ -216,7 +216,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 			tutorial.Add("text", "Click the button \"Battle!\", to start the battle.");
 			tutorial.Add("vposition", UnityEngine.Screen.height / 4 - 84);
 			tutorial.Add("dark", true);
-			tutorial.Add("callbackfunc", new CompilerGenerated.aft(delegate
+			tutorial.Add("callbackfunc", new System.Action(delegate
 			{
 				// The flag is set before the real battle starts, so a second click on "Battle!"
 				// can be blocked while the battle is starting.
@@ -229,7 +229,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 			clickArea.Add("rect", default(UnityEngine.Rect));
 			clickArea.Add("shape", "circle_btngobattle");
 			clickArea.Add("position", new UnityEngine.Vector2(152, 427));
-			clickArea.Add("guiunderfunc", new CompilerGenerated.aft(delegate
+			clickArea.Add("guiunderfunc", new System.Action(delegate
 			{
 				// The fake "Battle!" button drawn under the highlight has its label 10 pixels
 				// lower (437 vs 427) so the text sits vertically inside the 43-pixel box.
@@ -261,7 +261,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 			tutorial.Add("text", "Click on a card to add it to the deck.");
 			tutorial.Add("vposition", UnityEngine.Screen.height / 4 - 84);
 			tutorial.Add("dark", true);
-			tutorial.Add("callbackfunc", new CompilerGenerated.aft(delegate
+			tutorial.Add("callbackfunc", new System.Action(delegate
 			{
 				// This searches _battleDeck, the chosen deck, not the full deck used in step 1. It
 				// matches on "type" rather than "cardlabel".
@@ -329,7 +329,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 			// The click area follows the screen height. It is 89 pixels above the bottom, with the
 			// icon at 7 pixels inside, just like the fixed-position areas in step 1.
 			clickArea.Add("position", new UnityEngine.Vector2(3, UnityEngine.Screen.height - 89));
-			clickArea.Add("guiunderfunc", new CompilerGenerated.aft(delegate
+			clickArea.Add("guiunderfunc", new System.Action(delegate
 			{
 				UnityEngine.GUI.Box(new UnityEngine.Rect(10, UnityEngine.Screen.height - 89 + 7, 56, 56), string.Empty, Global.getCommonIconStyle("managenerator", 56));
 				UnityScript.Lang.Array tooltip = new UnityScript.Lang.Array();
@@ -359,7 +359,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 				tutorial.Add("dark", false);
 				tutorial.Add("autoNextByTimer", true);
 				tutorial.Add("autoNextByTimerCount", 4f);
-				tutorial.Add("callbackfunc", new CompilerGenerated.aft(delegate
+				tutorial.Add("callbackfunc", new System.Action(delegate
 				{
 					Global.globalBus.SendMessage("gui_command_HideTutorial");
 					Global.globalBus.SendMessage("c_GameController_Battle_command_LetStartRealBattleWithDeck_continue_continue");
@@ -396,7 +396,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 			tutorial.Add("text", "Click on the lane to build a Reactor!");
 			tutorial.Add("vposition", UnityEngine.Screen.height / 4 - 84);
 			tutorial.Add("dark", false);
-			tutorial.Add("callbackfunc", new CompilerGenerated.aft(delegate
+			tutorial.Add("callbackfunc", new System.Action(delegate
 			{
 				// This only hides the prompt. The build itself is handled when the player clicks
 				// the highlighted tile.
@@ -488,7 +488,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 		tutorial.Add("dark", false);
 		tutorial.Add("autoNextByTimer", true);
 		tutorial.Add("autoNextByTimerCount", 4f);
-		tutorial.Add("callbackfunc", new CompilerGenerated.aft(delegate
+		tutorial.Add("callbackfunc", new System.Action(delegate
 		{
 			UnityEngine.GameObject nextBus = Global.globalBus;
 			string nextCommand = "c_GuiMessageController_command_ShowTutorial";
@@ -500,7 +500,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 			nextTutorial.Add("autoNextByTimerCount", 4f);
 			// After the two timed messages, about 8 seconds in all, the tutorial checks whether
 			// there is enough mana to build the tower.
-			nextTutorial.Add("callbackfunc", new CompilerGenerated.aft(delegate
+			nextTutorial.Add("callbackfunc", new System.Action(delegate
 			{
 				Global.globalBus.SendMessage("c_GameController_Battle_CheckForMana_BuildTowerForTutorial");
 			}));

@@ -318,7 +318,7 @@ public partial class c_GameController_Battle : MonoBehaviour
 				{"text", "Click on a card to add it to the deck."},
 				{"vposition", Screen.height / 2 + 5},
 				{"dark", true},
-				{"callbackfunc", (CompilerGenerated.aft)delegate (){
+				{"callbackfunc", (System.Action)delegate (){
 					// Unlike the tutorial helper above, this adds every laser gun card found, not
 					// just the first.
 					foreach(Hashtable card in Global._battleDeckWithAllCards){
@@ -333,7 +333,7 @@ public partial class c_GameController_Battle : MonoBehaviour
 						{"rect", new Rect()},
 						{"shape", "circle_iconcard"},
 						{"position", new Vector2(108, 49)},
-						{"guiunderfunc", (CompilerGenerated.aft)delegate (){
+						{"guiunderfunc", (System.Action)delegate (){
 							// The icon is drawn 7 pixels inside the click circle at (108, 49). The
 							// same rect feeds the tooltip.
 							GUI.Box(new Rect(115, 56, 56, 56), string.Empty, Global.getCommonIconStyle("towers_icons_tower_lasergun", 56));

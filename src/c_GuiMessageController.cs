@@ -1129,7 +1129,7 @@ public class c_GuiMessageController : MonoBehaviour
 
     /// <summary>
     /// Adapts a C# delegate to Boo's callable interface: the tutorial hashes' "callbackfunc" and
-    /// "guiunderfunc" hold a CompilerGenerated.aft, an Action or an Action&lt;Array&gt;. Only the
+    /// "guiunderfunc" hold an Action or an Action&lt;Array&gt;. Only the
     /// last takes an argument (the "callbackfuncarr" array); Call returns null.
     /// </summary>
     class TutorialCallback : Boo.Lang.ICallable
@@ -1148,8 +1148,7 @@ public class c_GuiMessageController : MonoBehaviour
 
         public object Call(object[] args)
         {
-            if (action is CompilerGenerated.aft) ((CompilerGenerated.aft)action)();
-            else if (action is System.Action<UnityScript.Lang.Array>) ((System.Action<UnityScript.Lang.Array>)action)(args.Length > 0 ? args[0] as UnityScript.Lang.Array : null);
+            if (action is System.Action<UnityScript.Lang.Array>) ((System.Action<UnityScript.Lang.Array>)action)(args.Length > 0 ? args[0] as UnityScript.Lang.Array : null);
             else ((System.Action)action)();
             return null;
         }

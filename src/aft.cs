@@ -1,4 +1,0 @@
-namespace CompilerGenerated
-{
-	public delegate void aft();
-}
