@@ -647,14 +647,14 @@ public class c_GuiMessageController : MonoBehaviour
         if (GUI.Button(new Rect(55, 159, 115, 43), string.Empty, gstyle_common.rw_button_normal))
         {
             Global._playUI("sound_ui_shop_buy");
-            object rrr = Global._shop_angar_onehash["pricetype"];
+            object priceTypeValue = Global._shop_angar_onehash["pricetype"];
             // Hashtable values may arrive as non-strings from UnityScript, so they are coerced
             // before the typed call.
-            if (!(rrr is string)) rrr = Boo.Lang.Runtime.RuntimeServices.Coerce(rrr, typeof(string));
-            string _wh = (string)rrr;
-            object crr = Global._shop_angar_onehash["cardlabel"];
-            if (!(crr is string)) crr = Boo.Lang.Runtime.RuntimeServices.Coerce(crr, typeof(string));
-            Global.rw_spend_some_money_by_type(_wh, (string)crr, credits);
+            if (!(priceTypeValue is string)) priceTypeValue = Boo.Lang.Runtime.RuntimeServices.Coerce(priceTypeValue, typeof(string));
+            string priceType = (string)priceTypeValue;
+            object cardLabel = Global._shop_angar_onehash["cardlabel"];
+            if (!(cardLabel is string)) cardLabel = Boo.Lang.Runtime.RuntimeServices.Coerce(cardLabel, typeof(string));
+            Global.rw_spend_some_money_by_type(priceType, (string)cardLabel, credits);
             // Availability is recorded in three places: the shop entry, the global card table, and
             // every matching entry of the full battle deck. All three must agree, or the card
             // shows as locked in some views.
@@ -732,7 +732,7 @@ public class c_GuiMessageController : MonoBehaviour
     }
 
     /// <summary>
-    /// Installs a tutorial step from a hash. Keys read by the shown code: "autoNextByTimer" with an
+    /// Installs a tutorial step from a hash. Keys read: "autoNextByTimer" with an
     /// optional "autoNextByTimerCount" (default 5 s), "tileclick" with "row", "cell", "arrow" or
     /// "anywhere", plus "text", "vposition", "dark", "click", "callbackfunc" and "callbackfuncarr"
     /// used during rendering.
@@ -824,47 +824,47 @@ public class c_GuiMessageController : MonoBehaviour
             // The text rect starts 28 px above the banner top and extends 178 px, 50 px taller
             // than the 128 px banner.
             GUI.Label(new Rect(0, vpos - 3 - 25, Screen.width, 178), (string)text, gstyle_common.f_ar_16_c_yellowsimple_ww_mc);
-            Boo.Lang.ICallable _mb = TutorialCallback.From(Global._tutorial_hs["callbackfunc"]);
-            UnityScript.Lang.Array _h = Global._tutorial_hs["click"] as UnityScript.Lang.Array;
+            Boo.Lang.ICallable stepCallback = TutorialCallback.From(Global._tutorial_hs["callbackfunc"]);
+            UnityScript.Lang.Array clicks = Global._tutorial_hs["click"] as UnityScript.Lang.Array;
             int idx = 0;
-            System.Collections.IEnumerator _nf = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(_h);
-            while (_nf.MoveNext())
+            System.Collections.IEnumerator clickEnum = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(clicks);
+            while (clickEnum.MoveNext())
             {
-                object _nf__current = _nf.Current;
-                if (!(_nf__current is System.Collections.Hashtable)) _nf__current = Boo.Lang.Runtime.RuntimeServices.Coerce(_nf__current, typeof(System.Collections.Hashtable));
-                System.Collections.Hashtable c = (System.Collections.Hashtable)_nf__current;
+                object current = clickEnum.Current;
+                if (!(current is System.Collections.Hashtable)) current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(System.Collections.Hashtable));
+                System.Collections.Hashtable c = (System.Collections.Hashtable)current;
                 bool empty = Boo.Lang.Runtime.RuntimeServices.EqualityOperator(c["shape"], "empty");
                 // UnityScript iteration helper calls are kept after each element access and must
                 // stay paired with them.
-                UnityScript.Lang.UnityRuntimeServices.Update(_nf, c);
+                UnityScript.Lang.UnityRuntimeServices.Update(clickEnum, c);
                 Rect rect = (Rect)Global._tutorial_clickshaperects[c["shape"]];
-                UnityScript.Lang.UnityRuntimeServices.Update(_nf, c);
-                // The "empty" shape has no entry in the shape table. Its rect comes from the click
+                UnityScript.Lang.UnityRuntimeServices.Update(clickEnum, c);
+                // The "empty" shape's table entry is zero-size, so its rect comes from the click
                 // entry and no animated marker is drawn for it.
                 if (empty)
                 {
                     rect = (Rect)c["rect"];
-                    UnityScript.Lang.UnityRuntimeServices.Update(_nf, c);
+                    UnityScript.Lang.UnityRuntimeServices.Update(clickEnum, c);
                 }
                 Vector2 pos = (Vector2)c["position"];
-                UnityScript.Lang.UnityRuntimeServices.Update(_nf, c);
+                UnityScript.Lang.UnityRuntimeServices.Update(clickEnum, c);
                 GUIStyle curElem = null;
                 if (!(empty))
                 {
-                    object rrr = c["shape"];
-                    if (!(rrr is string)) rrr = Boo.Lang.Runtime.RuntimeServices.Coerce(rrr, typeof(string));
-                    curElem = Global.getCommonIconStyleNoSqare((string)rrr, (int)rect.width, (int)rect.height);
-                    UnityScript.Lang.UnityRuntimeServices.Update(_nf, c);
+                    object shapeName = c["shape"];
+                    if (!(shapeName is string)) shapeName = Boo.Lang.Runtime.RuntimeServices.Coerce(shapeName, typeof(string));
+                    curElem = Global.getCommonIconStyleNoSqare((string)shapeName, (int)rect.width, (int)rect.height);
+                    UnityScript.Lang.UnityRuntimeServices.Update(clickEnum, c);
                 }
                 Vector2 framesCols = (Vector2)Global._tutorial_clickshapeframescols[c["shape"]];
-                UnityScript.Lang.UnityRuntimeServices.Update(_nf, c);
+                UnityScript.Lang.UnityRuntimeServices.Update(clickEnum, c);
                 float ratio = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Global._tutorial_clickshaperate[c["shape"]]);
-                UnityScript.Lang.UnityRuntimeServices.Update(_nf, c);
-                Boo.Lang.ICallable _m = TutorialCallback.From(c["guiunderfunc"]);
-                UnityScript.Lang.UnityRuntimeServices.Update(_nf, c);
+                UnityScript.Lang.UnityRuntimeServices.Update(clickEnum, c);
+                Boo.Lang.ICallable underCallback = TutorialCallback.From(c["guiunderfunc"]);
+                UnityScript.Lang.UnityRuntimeServices.Update(clickEnum, c);
                 // The step's "guiunderfunc" runs before the marker is drawn, so whatever it draws
                 // sits beneath the marker. Every click entry must supply one.
-                _m.Call(new object[] { });
+                underCallback.Call(new object[] { });
                 if (!(empty))
                 {
                     someArrVectorsTutorialClick[idx] = Global.GUIAniTexture(new Rect(pos.x, pos.y, rect.width, rect.height), curElem.normal.background, (int)framesCols.x, (int)framesCols.y, ratio, someArrVectorsTutorialClick[idx], false);
@@ -879,11 +879,11 @@ public class c_GuiMessageController : MonoBehaviour
                         // as the single argument.
                         if (Global._tutorial_hs.ContainsKey("callbackfuncarr"))
                         {
-                            _mb.Call(new object[] { Global._tutorial_hs["callbackfuncarr"] as UnityScript.Lang.Array });
+                            stepCallback.Call(new object[] { Global._tutorial_hs["callbackfuncarr"] as UnityScript.Lang.Array });
                         }
                         else
                         {
-                            _mb.Call(new object[] { });
+                            stepCallback.Call(new object[] { });
                         }
                     }
                     Vector2 buttonCenterPos = new Vector2(pos.x + (rect.width / 2), pos.y + (rect.height / 2));
@@ -927,11 +927,11 @@ public class c_GuiMessageController : MonoBehaviour
                 {
                     // Tile position is projected to screen space. Screen y counts up from the
                     // bottom, so it is flipped to GUI coordinates, which count down from the top.
-                    UnityEngine.Vector3 _s = Camera.main.WorldToScreenPoint(Global.getVector3OfTileByRowCol(int.Parse((string)hash["row"]), int.Parse((string)hash["cell"]), false, false));
-                    _s.y = Screen.height - _s.y;
-                    Global._tutorial_coordsArrowX = _s.x - 20;
-                    if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(hash["arrow"], "common_arrow_bottom")) Global._tutorial_coordsArrowY = (_s.y - 55) - 14;
-                    else Global._tutorial_coordsArrowY = (_s.y + 14) + 5;
+                    UnityEngine.Vector3 tileScreenPos = Camera.main.WorldToScreenPoint(Global.getVector3OfTileByRowCol(int.Parse((string)hash["row"]), int.Parse((string)hash["cell"]), false, false));
+                    tileScreenPos.y = Screen.height - tileScreenPos.y;
+                    Global._tutorial_coordsArrowX = tileScreenPos.x - 20;
+                    if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(hash["arrow"], "common_arrow_bottom")) Global._tutorial_coordsArrowY = (tileScreenPos.y - 55) - 14;
+                    else Global._tutorial_coordsArrowY = (tileScreenPos.y + 14) + 5;
                     if ((Global._tutorial_offsetArrowAnimY < 14) && (!(Global._tutorial_offsetArrowAnimY_up)))
                     {
                         Global._tutorial_offsetArrowAnimY = iTween.FloatUpdate(Global._tutorial_offsetArrowAnimY, 14f, 2);
@@ -954,11 +954,11 @@ public class c_GuiMessageController : MonoBehaviour
                     Global._tutorial_needSetBuild = false;
                     if (Global._tutorial_hs.ContainsKey("callbackfuncarr"))
                     {
-                        _mb.Call(new object[] { Global._tutorial_hs["callbackfuncarr"] as UnityScript.Lang.Array });
+                        stepCallback.Call(new object[] { Global._tutorial_hs["callbackfuncarr"] as UnityScript.Lang.Array });
                     }
                     else
                     {
-                        _mb.Call(new object[] { });
+                        stepCallback.Call(new object[] { });
                     }
                     // Completing a tile step also lifts the game pause.
                     Global.globalBus.SendMessage("c_GameController_Base_command_unsetGamePauseInAllMode");
@@ -988,11 +988,11 @@ public class c_GuiMessageController : MonoBehaviour
                         Global._playUI("sound_ui_click");
                         if (Global._tutorial_hs.ContainsKey("callbackfuncarr"))
                         {
-                            _mb.Call(new object[] { Global._tutorial_hs["callbackfuncarr"] as UnityScript.Lang.Array });
+                            stepCallback.Call(new object[] { Global._tutorial_hs["callbackfuncarr"] as UnityScript.Lang.Array });
                         }
                         else
                         {
-                            _mb.Call(new object[] { });
+                            stepCallback.Call(new object[] { });
                         }
                         Global.globalBus.SendMessage("c_GameController_Base_command_unsetGamePauseInAllMode");
                     }
@@ -1171,13 +1171,13 @@ public class c_GuiMessageController : MonoBehaviour
         // applied last in the frame.
         if (Global._isBattleMessageFadeOut) Global._battleMessageFade = iTween.FloatUpdate(Global._battleMessageFade, 0, 2);
         if (Global._isBattleMessageFadeIn) Global._battleMessageFade = iTween.FloatUpdate(Global._battleMessageFade, 1, 3);
-        object rrr = getTextureByMsgType(Global._textureMsgTypeCurrent);
-        if (!(rrr is UnityScript.Lang.Array)) rrr = Boo.Lang.Runtime.RuntimeServices.Coerce(rrr, typeof(UnityScript.Lang.Array));
-        UnityScript.Lang.Array _tm = (UnityScript.Lang.Array)rrr;
-        if (_tm.length > 0)
+        object messageEntry = getTextureByMsgType(Global._textureMsgTypeCurrent);
+        if (!(messageEntry is UnityScript.Lang.Array)) messageEntry = Boo.Lang.Runtime.RuntimeServices.Coerce(messageEntry, typeof(UnityScript.Lang.Array));
+        UnityScript.Lang.Array styleAndRect = (UnityScript.Lang.Array)messageEntry;
+        if (styleAndRect.length > 0)
         {
-            Rect currWidth = (Rect)_tm[1];
-            object cc = _tm[0];
+            Rect currWidth = (Rect)styleAndRect[1];
+            object cc = styleAndRect[0];
             if (!(cc is GUIStyle)) cc = Boo.Lang.Runtime.RuntimeServices.Coerce(cc, typeof(GUIStyle));
             GUIStyle currStyle = (GUIStyle)cc;
             Color cc_copy = new Color();
@@ -1445,9 +1445,9 @@ public class c_GuiMessageController : MonoBehaviour
                 object tpl = (Global._briefingDescriptionArray[Global._briefingDescriptionArrayIndex] as Hashtable)["charachter"];
                 if (!(tpl is string)) tpl = Boo.Lang.Runtime.RuntimeServices.Coerce(tpl, typeof(string));
                 Global._briefingDescription_CHARIMG = (string)tpl;
-                object wlw = (Global._briefingDescriptionArray[Global._briefingDescriptionArrayIndex] as Hashtable)["description"];
-                if (!(wlw is string)) wlw = Boo.Lang.Runtime.RuntimeServices.Coerce(wlw, typeof(string));
-                Global._briefingDescription_TEXT = (string)wlw;
+                object description = (Global._briefingDescriptionArray[Global._briefingDescriptionArrayIndex] as Hashtable)["description"];
+                if (!(description is string)) description = Boo.Lang.Runtime.RuntimeServices.Coerce(description, typeof(string));
+                Global._briefingDescription_TEXT = (string)description;
             }
             else
             {
