@@ -28,7 +28,7 @@ public c_GameController_Base () {
 	/// </summary>
 	public virtual System.Collections.IEnumerator c_GameController_Base_command_SetLoopCycleGrayCamera ()
 	{
-		return new c_GameController_Base.o().GetEnumerator();
+		return new c_GameController_Base.GrayCameraLoopGenerator().GetEnumerator();
 	}
 	/// <summary>
 	/// Stops the loop and leaves the camera where it is.
@@ -41,32 +41,32 @@ public c_GameController_Base () {
 	public virtual void Main () {
 }
 	[System.Serializable]
-	internal sealed class o : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
-		public o () {
+	internal sealed class GrayCameraLoopGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+		public GrayCameraLoopGenerator () {
 		}
 		
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator ()
 		{
-			return new p();
+			return new GrayCameraLoopEnumerator();
 		}
 		
 		[System.Serializable]
-		internal sealed class p : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
-			internal UnityScript.Lang.Array arr__temp1;
+		internal sealed class GrayCameraLoopEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+			internal UnityScript.Lang.Array path;
 			internal float i;
 			internal float CountShadowsScreen_temp2;
 			internal float ScreenshotCountReduce_temp2;
 			internal float ScreenshotCountBested_temp2;
 			internal float elapsed_temp2;
-			internal float delay_temp2;
-			internal UnityEngine.Vector3 oneScreen_temp2;
-			internal UnityEngine.Vector3[] sp_temp3;
-			public p () {
+			internal float sweepSeconds;
+			internal UnityEngine.Vector3 cameraStart;
+			internal UnityEngine.Vector3[] pathPoints;
+			public GrayCameraLoopEnumerator () {
 			}
 			
 			/// <summary>
 			/// Behind the end of a battle the camera sweeps from one end of the field to the other
-			/// and back, one sweep every delay seconds, until the Unset command stops it.
+			/// and back, one sweep every sweepSeconds seconds, until the Unset command stops it.
 			/// </summary>
 			public override bool MoveNext ()
 			{
@@ -77,16 +77,16 @@ public c_GameController_Base () {
 				case 2:
 					break;
 				default:
-					oneScreen_temp2 = Global._walkerCamera.transform.position;
-					arr__temp1 = new UnityScript.Lang.Array();
-					arr__temp1.Push(new UnityEngine.Vector3(Global._major_X_camPosition(), oneScreen_temp2.y, oneScreen_temp2.z));
-					arr__temp1.Push(new UnityEngine.Vector3(Global._minor_X_camPosition(), oneScreen_temp2.y, oneScreen_temp2.z));
-					sp_temp3 = (UnityEngine.Vector3[])arr__temp1.ToBuiltin(typeof(UnityEngine.Vector3));
-					delay_temp2 = 20f;
+					cameraStart = Global._walkerCamera.transform.position;
+					path = new UnityScript.Lang.Array();
+					path.Push(new UnityEngine.Vector3(Global._major_X_camPosition(), cameraStart.y, cameraStart.z));
+					path.Push(new UnityEngine.Vector3(Global._minor_X_camPosition(), cameraStart.y, cameraStart.z));
+					pathPoints = (UnityEngine.Vector3[])path.ToBuiltin(typeof(UnityEngine.Vector3));
+					sweepSeconds = 20f;
 					break;
 				}
-				iTween.MoveTo(Global._walkerCamera, new Boo.Lang.Hash { { "path", sp_temp3 }, { "time", delay_temp2 }, { "delay", 0 }, { "easetype", "linear" } });
-				return Yield(2, new UnityEngine.WaitForSeconds(delay_temp2));
+				iTween.MoveTo(Global._walkerCamera, new Boo.Lang.Hash { { "path", pathPoints }, { "time", sweepSeconds }, { "delay", 0 }, { "easetype", "linear" } });
+				return Yield(2, new UnityEngine.WaitForSeconds(sweepSeconds));
 			}
 		}
 	}
