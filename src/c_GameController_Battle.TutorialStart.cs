@@ -190,7 +190,7 @@ public partial class c_GameController_Battle : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			// Yields one frame before sending the next step. As written, this yields a Type object
+			// Yields one frame before sending the next step. This yields a Type object
 			// rather than a WaitForEndOfFrame instance, so Unity treats it as an ordinary
 			// one-frame yield.
 			yield return typeof(UnityEngine.WaitForEndOfFrame);
