@@ -24,13 +24,13 @@ public class s_AI_tower_rw_LaserGun : MonoBehaviour
     public virtual void Start()
     {
         someHead = gameObject.transform.Find("a_idle/mesh/olie").gameObject;
-        GameObject _gpspwpw = Global.TraverseHierarchy(gameObject.transform, "STARTPOINT");
-        _spellFlyGO = (GameObject)GameObject.Instantiate(Global.gass.Load("spells_fx_laser"), _gpspwpw.transform.position, Quaternion.identity);
+        GameObject startPoint = Global.TraverseHierarchy(gameObject.transform, "STARTPOINT");
+        _spellFlyGO = (GameObject)GameObject.Instantiate(Global.gass.Load("spells_fx_laser"), startPoint.transform.position, Quaternion.identity);
         // The beam object is registered with the "newbattleeffects" group so the destroy
         // controller can clear it as a battle effect.
         Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new Array(new object[] {"newbattleeffects", _spellFlyGO}));
-        ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(0, _gpspwpw.transform.position);
-        ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(1, _gpspwpw.transform.position);
+        ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(0, startPoint.transform.position);
+        ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(1, startPoint.transform.position);
         // Both timers start at spawn, so the first attack and the first death check wait a full
         // interval.
         creatureCanAttackTime = Time.time;
@@ -90,9 +90,9 @@ public class s_AI_tower_rw_LaserGun : MonoBehaviour
         {
             // While the tutorial pauses the battle, both beam ends are pinned to STARTPOINT so no
             // beam shows.
-            GameObject _a04 = Global.TraverseHierarchy(gameObject.transform, "STARTPOINT");
-            ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(0, _a04.transform.position);
-            ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(1, _a04.transform.position);
+            GameObject startPoint = Global.TraverseHierarchy(gameObject.transform, "STARTPOINT");
+            ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(0, startPoint.transform.position);
+            ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(1, startPoint.transform.position);
         }
         else
         {
@@ -146,12 +146,12 @@ public class s_AI_tower_rw_LaserGun : MonoBehaviour
                                 {
                                     GUI.BeginGroup(new Rect((float) (Screen.width - 128 + 41), (float) (Screen.height - 233 + 147), (float) 128, (float) 233));
                                     GUI.Box(new Rect((float) 0, (float) 42, (float) 40, (float) 40), string.Empty, Global._gstyle_common.rw_rbf_button_repair_n);
-                                    Array _a05 = new Array();
-                                    _a05.Push(new Rect((float) (Screen.width - 128 + 41), (float) (Screen.height - 233 + 147 + 42), (float) 40, (float) 40));
-                                    _a05.Push("Repair (R)");
-                                    _a05.Push("You can restore " + Global._REPAIR_HEALTH.ToString() + " strength to a unit or a tower for " + Global._REPAIR_COST.ToString() + " neonium");
-                                    _a05.Push(string.Empty);
-                                    Global.globalBus.SendMessage("setTooltipWithCooldownTick_t", _a05);
+                                    Array tooltipArgs = new Array();
+                                    tooltipArgs.Push(new Rect((float) (Screen.width - 128 + 41), (float) (Screen.height - 233 + 147 + 42), (float) 40, (float) 40));
+                                    tooltipArgs.Push("Repair (R)");
+                                    tooltipArgs.Push("You can restore " + Global._REPAIR_HEALTH.ToString() + " strength to a unit or a tower for " + Global._REPAIR_COST.ToString() + " neonium");
+                                    tooltipArgs.Push(string.Empty);
+                                    Global.globalBus.SendMessage("setTooltipWithCooldownTick_t", tooltipArgs);
                                     GUI.EndGroup();
                                 }
                             }
@@ -199,24 +199,24 @@ public class s_AI_tower_rw_LaserGun : MonoBehaviour
             }
             if (_aiCurrentTarget != null)
             {
-                GameObject _a06 = Global.TraverseHierarchy(_aiCurrentTarget.transform, "HITPOINT");
-                Vector3 _a07 = _a06.transform.position;
+                GameObject hitPoint = Global.TraverseHierarchy(_aiCurrentTarget.transform, "HITPOINT");
+                Vector3 lookTarget = hitPoint.transform.position;
                 // The look target is flattened to y = 0 so the head turns only around the vertical
                 // axis toward the target.
-                _a07.y = 0f;
-                someHead.transform.LookAt(_a07);
-                GameObject _gpspwz = Global.TraverseHierarchy(gameObject.transform, "STARTPOINT");
+                lookTarget.y = 0f;
+                someHead.transform.LookAt(lookTarget);
+                GameObject startPoint = Global.TraverseHierarchy(gameObject.transform, "STARTPOINT");
                 // While a shot is in flight the beam runs from STARTPOINT to the target's
                 // HITPOINT. Between shots both ends sit at STARTPOINT, which hides the beam.
                 if (_isCurrentAttackForTargetFinal)
                 {
-                    ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(0, _gpspwz.transform.position);
-                    ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(1, _gpspwz.transform.position);
+                    ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(0, startPoint.transform.position);
+                    ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(1, startPoint.transform.position);
                 }
                 else
                 {
-                    ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(0, _gpspwz.transform.position);
-                    ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(1, _a06.transform.position);
+                    ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(0, startPoint.transform.position);
+                    ((LineRenderer) _spellFlyGO.GetComponent(typeof(LineRenderer))).SetPosition(1, hitPoint.transform.position);
                 }
             }
         }
@@ -293,20 +293,19 @@ public class s_AI_tower_rw_LaserGun : MonoBehaviour
             _lasershosteSpellObject.transform.parent = _startpoint.transform;
             _lasershosteSpellObject.transform.localPosition = Vector3.zero;
             // The shot effect is parented to STARTPOINT and offset 1.3 along its local x axis.
-            float _b00 = 1.3f;
-            Vector3 _b01 = _lasershosteSpellObject.transform.localPosition;
-            _b01.x = _b00;
-            _lasershosteSpellObject.transform.localPosition = _b01;
+            Vector3 shotPos = _lasershosteSpellObject.transform.localPosition;
+            shotPos.x = 1.3f;
+            _lasershosteSpellObject.transform.localPosition = shotPos;
             // Damage is rolled between damage_MIN and damage_MAX and floored. It then passes
             // through the call-to-arms, radar and paralysis modifiers in that order.
-            int _b02 = Mathf.FloorToInt(UnityEngine.Random.Range(((s_CardParams) GetComponent(typeof(s_CardParams))).damage_MIN, ((s_CardParams) GetComponent(typeof(s_CardParams))).damage_MAX));
-            _b02 = Global.increaseDamageForSpellCallToArms(_b02);
-            _b02 = Global.increaseDamageFromRadarTower(_b02);
-            _b02 = Global.increaseDamageFromParalizing(_aiCurrentTarget, _b02);
+            int damage = Mathf.FloorToInt(UnityEngine.Random.Range(((s_CardParams) GetComponent(typeof(s_CardParams))).damage_MIN, ((s_CardParams) GetComponent(typeof(s_CardParams))).damage_MAX));
+            damage = Global.increaseDamageForSpellCallToArms(damage);
+            damage = Global.increaseDamageFromRadarTower(damage);
+            damage = Global.increaseDamageFromParalizing(_aiCurrentTarget, damage);
             // The crit roll uses the target's health before this hit's damage is subtracted.
-            bool _b03 = Global._calculateCritHit(((s_CardParams) GetComponent(typeof(s_CardParams)))._chanceForCritToHealthNpc, ((s_CardParams) GetComponent(typeof(s_CardParams)))._chanceForCritToIllNpc, ((s_NpcParams) _aiCurrentTarget.GetComponent(typeof(s_NpcParams))).life_CUR, ((s_NpcParams) _aiCurrentTarget.GetComponent(typeof(s_NpcParams))).life_MAX);
-            ((s_NpcParams) _aiCurrentTarget.GetComponent(typeof(s_NpcParams))).life_CUR -= _b02;
-            Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", new Array(new object[] {_b03, _aiCurrentTarget}));
+            bool isCrit = Global._calculateCritHit(((s_CardParams) GetComponent(typeof(s_CardParams)))._chanceForCritToHealthNpc, ((s_CardParams) GetComponent(typeof(s_CardParams)))._chanceForCritToIllNpc, ((s_NpcParams) _aiCurrentTarget.GetComponent(typeof(s_NpcParams))).life_CUR, ((s_NpcParams) _aiCurrentTarget.GetComponent(typeof(s_NpcParams))).life_MAX);
+            ((s_NpcParams) _aiCurrentTarget.GetComponent(typeof(s_NpcParams))).life_CUR -= damage;
+            Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", new Array(new object[] {isCrit, _aiCurrentTarget}));
             Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_somefreezing_from_laser", new Array(new object[] {Global._icetower_durationslowage, _aiCurrentTarget}));
             // The explosion effect follows 0.3 s after the damage is applied.
             yield return new WaitForSeconds(0.3f);
@@ -350,10 +349,10 @@ public class s_AI_tower_rw_LaserGun : MonoBehaviour
     {
         GameObject _spellObject = (GameObject)GameObject.Instantiate(Global.gass.Load("spells_spellcalltoarms"), transform.position, Quaternion.identity);
         // The call-to-arms effect is placed 4.5 units above the tower.
-        float _b04 = _spellObject.transform.position.y + 4.5f;
-        Vector3 _b05 = _spellObject.transform.position;
-        _b05.y = _b04;
-        _spellObject.transform.position = _b05;
+        float raisedY = _spellObject.transform.position.y + 4.5f;
+        Vector3 effectPos = _spellObject.transform.position;
+        effectPos.y = raisedY;
+        _spellObject.transform.position = effectPos;
         Global._commonSpellCalltoarmsEffs.Push(_spellObject);
     }
     
