@@ -214,22 +214,22 @@ public class s_AI_towernpc_rw_FlameThrowerMan : MonoBehaviour {
 	public virtual GameObject  getOnDistanceNotMadnessEnemyForDamaging()
 	{
 		GameObject target = null;
-		Hashtable _mobss = Global._mobs[GetComponent<s_NpcParams>().row.ToString()] as Hashtable;
-		foreach (System.Collections.DictionaryEntry _mobs in _mobss)
+		Hashtable rowMobs = Global._mobs[GetComponent<s_NpcParams>().row.ToString()] as Hashtable;
+		foreach (System.Collections.DictionaryEntry entry in rowMobs)
 		{
-			if (!RuntimeServices.EqualityOperator((_mobs.Value as Hashtable)["go"], null))
+			if (!RuntimeServices.EqualityOperator((entry.Value as Hashtable)["go"], null))
 			{
-				int cff = ((_mobs.Value as Hashtable)["go"] as GameObject).GetComponent<s_NpcParams>().cellForward;
-				bool isDeadss = ((_mobs.Value as Hashtable)["go"] as GameObject).GetComponent<s_NpcParams>().isDead;
-				bool isMadnessss = ((_mobs.Value as Hashtable)["go"] as GameObject).GetComponent<s_NpcParams>().isMadness;
-				string jjj = ((_mobs.Value as Hashtable)["go"] as GameObject).name;
-				if (jjj != gameObject.name && !isDeadss && !isMadnessss)
+				int mobCell = ((entry.Value as Hashtable)["go"] as GameObject).GetComponent<s_NpcParams>().cellForward;
+				bool isDead = ((entry.Value as Hashtable)["go"] as GameObject).GetComponent<s_NpcParams>().isDead;
+				bool isMadness = ((entry.Value as Hashtable)["go"] as GameObject).GetComponent<s_NpcParams>().isMadness;
+				string mobName = ((entry.Value as Hashtable)["go"] as GameObject).name;
+				if (mobName != gameObject.name && !isDead && !isMadness)
 				{
-					if (cff == GetComponent<s_NpcParams>().cellForward || cff == GetComponent<s_NpcParams>().cellForward - 1 || cff == GetComponent<s_NpcParams>().cellForward - 2 || cff == GetComponent<s_NpcParams>().cellForward - 3)
+					if (mobCell == GetComponent<s_NpcParams>().cellForward || mobCell == GetComponent<s_NpcParams>().cellForward - 1 || mobCell == GetComponent<s_NpcParams>().cellForward - 2 || mobCell == GetComponent<s_NpcParams>().cellForward - 3)
 					{
-						if (cff > -1)
+						if (mobCell > -1)
 						{
-							return (_mobs.Value as Hashtable)["go"] as GameObject;
+							return (entry.Value as Hashtable)["go"] as GameObject;
 						}
 						
 					}
@@ -250,19 +250,19 @@ public class s_AI_towernpc_rw_FlameThrowerMan : MonoBehaviour {
 			{
 				if (GetComponent<s_NpcParams>().row + y >= 0 && GetComponent<s_NpcParams>().row + y <= 4)
 				{
-					Hashtable _mobss = Global._mobs[(GetComponent<s_NpcParams>().row + y).ToString()] as Hashtable;
-					foreach (System.Collections.DictionaryEntry _mobs in _mobss)
+					Hashtable rowMobs = Global._mobs[(GetComponent<s_NpcParams>().row + y).ToString()] as Hashtable;
+					foreach (System.Collections.DictionaryEntry entry in rowMobs)
 					{
-						GameObject goo = (_mobs.Value as Hashtable)["go"] as GameObject;
-						if (goo != null)
+						GameObject mob = (entry.Value as Hashtable)["go"] as GameObject;
+						if (mob != null)
 						{
-							if (goo.name != gameObject.name && !goo.GetComponent<s_NpcParams>().isDead && !goo.GetComponent<s_NpcParams>().isMadness)
+							if (mob.name != gameObject.name && !mob.GetComponent<s_NpcParams>().isDead && !mob.GetComponent<s_NpcParams>().isMadness)
 							{
-								if ((i == 1 && goo.GetComponent<s_NpcParams>().cellForward == GetComponent<s_NpcParams>().cellForward) || goo.GetComponent<s_NpcParams>().cellForward == GetComponent<s_NpcParams>().cellForward - i)
+								if ((i == 1 && mob.GetComponent<s_NpcParams>().cellForward == GetComponent<s_NpcParams>().cellForward) || mob.GetComponent<s_NpcParams>().cellForward == GetComponent<s_NpcParams>().cellForward - i)
 								{
-									if (goo.GetComponent<s_NpcParams>().cellForward > -1)
+									if (mob.GetComponent<s_NpcParams>().cellForward > -1)
 									{
-										some_aiCurrentTargetsArray.Push(goo);
+										some_aiCurrentTargetsArray.Push(mob);
 										
 									}
 									
@@ -365,49 +365,49 @@ public class s_AI_towernpc_rw_FlameThrowerMan : MonoBehaviour {
 	{
 		s_AI_towernpc_rw_FlameThrowerMan self_ = this;
 		UnityScript.Lang.Array hs = new UnityScript.Lang.Array();
-		for (int rrrows = -1; rrrows <= 1; rrrows++)
+		for (int cellOffset = -1; cellOffset <= 1; cellOffset++)
 		{
 			for (int rcell = -1; rcell <= 1; rcell++)
 			{
 				if (GetComponent<s_NpcParams>().row + rcell >= 0 && GetComponent<s_NpcParams>().row + rcell <= 4)
 				{
-					Hashtable _mobss = Global._mobs[(GetComponent<s_NpcParams>().row + rcell).ToString()] as Hashtable;
-					foreach (System.Collections.DictionaryEntry _mobs in _mobss)
+					Hashtable rowMobs = Global._mobs[(GetComponent<s_NpcParams>().row + rcell).ToString()] as Hashtable;
+					foreach (System.Collections.DictionaryEntry entry in rowMobs)
 					{
-						if ((_mobs.Value as Hashtable)["go"] as GameObject != null)
+						if ((entry.Value as Hashtable)["go"] as GameObject != null)
 						{
-							int cff = ((_mobs.Value as Hashtable)["go"] as GameObject).GetComponent<s_NpcParams>().cellForward;
-							bool isDeadss = ((_mobs.Value as Hashtable)["go"] as GameObject).GetComponent<s_NpcParams>().isDead;
-							string jjj = ((_mobs.Value as Hashtable)["go"] as GameObject).name;
-							if (jjj != gameObject.name && !isDeadss && cff == GetComponent<s_NpcParams>().cellForward + rrrows && cff >= -1)
+							int mobCell = ((entry.Value as Hashtable)["go"] as GameObject).GetComponent<s_NpcParams>().cellForward;
+							bool isDead = ((entry.Value as Hashtable)["go"] as GameObject).GetComponent<s_NpcParams>().isDead;
+							string mobName = ((entry.Value as Hashtable)["go"] as GameObject).name;
+							if (mobName != gameObject.name && !isDead && mobCell == GetComponent<s_NpcParams>().cellForward + cellOffset && mobCell >= -1)
 							{
-								hs.Push((_mobs.Value as Hashtable)["go"] as GameObject);
+								hs.Push((entry.Value as Hashtable)["go"] as GameObject);
 								
 							}
 							
 						}
 						
 					}
-					string some = RuntimeServices.op_Addition(RuntimeServices.op_Addition((GetComponent<s_NpcParams>().row + rcell).ToString(), "_"), (GetComponent<s_NpcParams>().cellForward + rrrows).ToString());
+					string some = RuntimeServices.op_Addition(RuntimeServices.op_Addition((GetComponent<s_NpcParams>().row + rcell).ToString(), "_"), (GetComponent<s_NpcParams>().cellForward + cellOffset).ToString());
 					if (Global._towers.ContainsKey(some))
 					{
-						GameObject faef = (Global._towers[some] as Hashtable)["go"] as GameObject;
-						if (faef != null)
+						GameObject towerGo = (Global._towers[some] as Hashtable)["go"] as GameObject;
+						if (towerGo != null)
 						{
-							if (faef.GetComponent<s_CardParams>() == null)
+							if (towerGo.GetComponent<s_CardParams>() == null)
 							{
-								if (faef.GetComponent<s_NpcParams>() != null && !faef.GetComponent<s_NpcParams>().isDead)
+								if (towerGo.GetComponent<s_NpcParams>() != null && !towerGo.GetComponent<s_NpcParams>().isDead)
 								{
-									hs.Push(faef);
+									hs.Push(towerGo);
 									
 								}
 								
 							}
 							else
 							{
-								if (!faef.GetComponent<s_CardParams>().isDead)
+								if (!towerGo.GetComponent<s_CardParams>().isDead)
 								{
-									hs.Push(faef);
+									hs.Push(towerGo);
 									
 								}
 								
@@ -422,13 +422,13 @@ public class s_AI_towernpc_rw_FlameThrowerMan : MonoBehaviour {
 			}
 			
 		}
-		foreach (GameObject gobjj in hs)
+		foreach (GameObject victim in hs)
 		{
-			int hurtss = Mathf.FloorToInt(Random.Range(self_.explodedamagemin, self_.explodedamagemax));
-			hurtss = (int)(Global.increaseDamageForSpellCallToArms(hurtss));
-			hurtss = (int)(Global.increaseDamageFromRadarTower(hurtss));
-			hurtss = (int)(Global.increaseDamageFromParalizing(gobjj, hurtss));
-			self_.attackRealTarget(gobjj, hurtss);
+			int damage = Mathf.FloorToInt(Random.Range(self_.explodedamagemin, self_.explodedamagemax));
+			damage = (int)(Global.increaseDamageForSpellCallToArms(damage));
+			damage = (int)(Global.increaseDamageFromRadarTower(damage));
+			damage = (int)(Global.increaseDamageFromParalizing(victim, damage));
+			self_.attackRealTarget(victim, damage);
 		}
 		
 	}
