@@ -230,52 +230,52 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_Freezable {
 	/// full damage and every neighbour takes half, floored. For example, 25 becomes 12 on the side
 	/// tiles.
 	/// </summary>
-	private void killAllOnTheWay_rocket(int _rr, int _cc, int damage)
+	private void killAllOnTheWay_rocket(int row, int cell, int damage)
 	{
 		// Row keys may fall off the board at the edges; ContainsKey skips rows that do not exist.
-		for (int rrr = -1; rrr <= 1; rrr++)
+		for (int dRow = -1; dRow <= 1; dRow++)
 		{
-			for (int ccc = -1; ccc <= 1; ccc++)
+			for (int dCell = -1; dCell <= 1; dCell++)
 			{
-				if (Global._mobs.ContainsKey((_rr + rrr).ToString()))
+				if (Global._mobs.ContainsKey((row + dRow).ToString()))
 				{
-					var r1 = (Hashtable)Global._mobs[(_rr + rrr).ToString()];
-					IEnumerator _iterator_0 = UnityRuntimeServices.GetEnumerator(r1);
-					while (_iterator_0.MoveNext())
+					var r1 = (Hashtable)Global._mobs[(row + dRow).ToString()];
+					IEnumerator mobEnum = UnityRuntimeServices.GetEnumerator(r1);
+					while (mobEnum.MoveNext())
 					{
-						var value = (DictionaryEntry)_iterator_0.Current;
-						var go_from_mobs_FORLOOP = (((Hashtable)value.Value)["go"] as GameObject);
-						UnityRuntimeServices.Update(_iterator_0, value);
-						if (go_from_mobs_FORLOOP != null)
+						var value = (DictionaryEntry)mobEnum.Current;
+						var mobGo = (((Hashtable)value.Value)["go"] as GameObject);
+						UnityRuntimeServices.Update(mobEnum, value);
+						if (mobGo != null)
 						{
-							int _cc_INCART = go_from_mobs_FORLOOP.GetComponent<s_NpcParams>().cellForward;
-							bool _isdead = go_from_mobs_FORLOOP.GetComponent<s_NpcParams>().isDead;
-							bool _isMadness = go_from_mobs_FORLOOP.GetComponent<s_NpcParams>().isMadness;
-							string nnname = go_from_mobs_FORLOOP.name;
+							int mobCell = mobGo.GetComponent<s_NpcParams>().cellForward;
+							bool _isdead = mobGo.GetComponent<s_NpcParams>().isDead;
+							bool _isMadness = mobGo.GetComponent<s_NpcParams>().isMadness;
+							string nnname = mobGo.name;
 							if (nnname != base.gameObject.name)
 							{
 								if (!_isdead)
 								{
 									if (_isMadness)
 									{
-										// Enemy mobs are matched against the cell _cc + ccc of
+										// Enemy mobs are matched against the cell (cell + dCell) of
 										// this pass, so each unit in the block is hit once.
-										if (_cc_INCART == _cc + ccc)
+										if (mobCell == cell + dCell)
 										{
 											// Units standing at cell -1 or lower are off the field
 											// and take no damage.
-											if (_cc_INCART >= -1)
+											if (mobCell >= -1)
 											{
 												// The shield reduction applies to this unit only
 												// and does not carry into later targets.
-												int unitDamage = Global.decreaseDamageForHedgehopperIfShield_foruserunit(go_from_mobs_FORLOOP, damage);
-												if (rrr == 0 && ccc == 0)
+												int unitDamage = Global.decreaseDamageForHedgehopperIfShield_foruserunit(mobGo, damage);
+												if (dRow == 0 && dCell == 0)
 												{
-													attackRealTarget(go_from_mobs_FORLOOP, unitDamage);
+													attackRealTarget(mobGo, unitDamage);
 												}
 												else
 												{
-													attackRealTarget(go_from_mobs_FORLOOP, Mathf.FloorToInt(unitDamage / 2f));
+													attackRealTarget(mobGo, Mathf.FloorToInt(unitDamage / 2f));
 												}
 											}
 										}
@@ -287,37 +287,37 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_Freezable {
 				}
 				// The tower key is "row_cell", the same format Global._towers is indexed by
 				// elsewhere in this class.
-				string putName = _rr + rrr + "_" + (_cc + ccc);
+				string putName = row + dRow + "_" + (cell + dCell);
 				if (Global._towers.ContainsKey(putName))
 				{
-					var thatTOWER_FORLOOP = (GameObject)(((Hashtable)Global._towers[putName])["go"]);
-					if (thatTOWER_FORLOOP != null)
+					var towerGo = (GameObject)(((Hashtable)Global._towers[putName])["go"]);
+					if (towerGo != null)
 					{
 						// A tower without s_CardParams is treated as an NPC-type defender, and one
 						// without either component is skipped.
-						if (thatTOWER_FORLOOP.GetComponent<s_CardParams>() == null)
+						if (towerGo.GetComponent<s_CardParams>() == null)
 						{
-							if (thatTOWER_FORLOOP.GetComponent<s_NpcParams>() != null && !thatTOWER_FORLOOP.GetComponent<s_NpcParams>().isDead)
+							if (towerGo.GetComponent<s_NpcParams>() != null && !towerGo.GetComponent<s_NpcParams>().isDead)
 							{
-								if (rrr == 0 && ccc == 0)
+								if (dRow == 0 && dCell == 0)
 								{
-									attackRealTarget(thatTOWER_FORLOOP, damage);
+									attackRealTarget(towerGo, damage);
 								}
 								else
 								{
-									attackRealTarget(thatTOWER_FORLOOP, Mathf.FloorToInt(damage / 2f));
+									attackRealTarget(towerGo, Mathf.FloorToInt(damage / 2f));
 								}
 							}
 						}
-						else if (!thatTOWER_FORLOOP.GetComponent<s_CardParams>().isDead)
+						else if (!towerGo.GetComponent<s_CardParams>().isDead)
 						{
-							if (rrr == 0 && ccc == 0)
+							if (dRow == 0 && dCell == 0)
 							{
-								attackRealTarget(thatTOWER_FORLOOP, damage);
+								attackRealTarget(towerGo, damage);
 							}
 							else
 							{
-								attackRealTarget(thatTOWER_FORLOOP, Mathf.FloorToInt(damage / 2f));
+								attackRealTarget(towerGo, Mathf.FloorToInt(damage / 2f));
 							}
 						}
 					}
@@ -332,9 +332,9 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_Freezable {
 	/// </summary>
 	private IEnumerator _castNapalm(int posr)
 	{
-		for (int ccd = 0; ccd <= 8; ccd++)
+		for (int cell = 0; cell <= 8; cell++)
 		{
-			StartCoroutine_Auto(gen_spellfirewall_effs_one(Global.getVector3OfTileByRowCol(posr, ccd, false, false)));
+			StartCoroutine_Auto(gen_spellfirewall_effs_one(Global.getVector3OfTileByRowCol(posr, cell, false, false)));
 		}
 		yield return new WaitForSeconds(0.2f);
 		for (int cc = 0; cc <= 8; cc++)
@@ -743,35 +743,35 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_Freezable {
 	{
 		// The cell is taken from the front edge of the body: xcenteroffset is subtracted going
 		// forward and added going back.
-		int _mc = Global.getCellByVector3(new Vector3(gameObject.transform.position.x - GetComponent<s_NpcParams>().xcenteroffset * (!GetComponent<s_NpcParams>().isForwardGoing ? -1 : 1), gameObject.transform.position.y, gameObject.transform.position.z), false);
+		int frontCell = Global.getCellByVector3(new Vector3(gameObject.transform.position.x - GetComponent<s_NpcParams>().xcenteroffset * (!GetComponent<s_NpcParams>().isForwardGoing ? -1 : 1), gameObject.transform.position.y, gameObject.transform.position.z), false);
 		// Emerald pickup is checked only when the cell changes, so a bottle on the cell the
 		// creature already stands on is not collected.
-		if (_mc != GetComponent<s_NpcParams>().cellForward)
+		if (frontCell != GetComponent<s_NpcParams>().cellForward)
 		{
 			GetComponent<s_NpcParams>().cellBackward = GetComponent<s_NpcParams>().cellForward;
-			var _iterator_1 = UnityRuntimeServices.GetEnumerator(Global._battleEmeraldBotles);
-			while (_iterator_1.MoveNext())
+			var bottleEnum = UnityRuntimeServices.GetEnumerator(Global._battleEmeraldBotles);
+			while (bottleEnum.MoveNext())
 			{
-				var item = (DictionaryEntry)_iterator_1.Current;
-				if (!RuntimeServices.EqualityOperator(item.Value, null) && ((GameObject)item.Value).transform.Find("mesh").GetComponent<s_EmeraldParams>().cell == _mc && ((GameObject)item.Value).transform.Find("mesh").GetComponent<s_EmeraldParams>().row == GetComponent<s_NpcParams>().row)
+				var item = (DictionaryEntry)bottleEnum.Current;
+				if (!RuntimeServices.EqualityOperator(item.Value, null) && ((GameObject)item.Value).transform.Find("mesh").GetComponent<s_EmeraldParams>().cell == frontCell && ((GameObject)item.Value).transform.Find("mesh").GetComponent<s_EmeraldParams>().row == GetComponent<s_NpcParams>().row)
 				{
 					// Picking up a bottle turns the creature around, attaches a visible emerald
 					// above it and destroys the bottle. It returns at once, so the crush below is
 					// skipped this tick.
-					GetComponent<s_NpcParams>().cellForward = _mc;
+					GetComponent<s_NpcParams>().cellForward = frontCell;
 					GetComponent<s_NpcParams>().isForwardGoing = false;
 					GetComponent<s_NpcParams>().isEmerald = true;
 					_someEmerald = (GameObject)(UnityEngine.Object.Instantiate(Global.gass.Load("common_emerald"), Vector3.zero, Quaternion.identity));
 					_someEmerald.transform.parent = gameObject.transform;
 					_someEmerald.transform.localPosition = new Vector3(0, 6, 0);
-					GetComponent<s_NpcParams>().cellForward = _mc;
+					GetComponent<s_NpcParams>().cellForward = frontCell;
 					UnityEngine.Object.Destroy((UnityEngine.Object)item.Value);
-					UnityRuntimeServices.Update(_iterator_1, item);
+					UnityRuntimeServices.Update(bottleEnum, item);
 					return;
 				}
 			}
 		}
-		GetComponent<s_NpcParams>().cellForward = _mc;
+		GetComponent<s_NpcParams>().cellForward = frontCell;
 		// After the summon, every tick crushes anything sharing the creature's current cell with
 		// lethal damage.
 		if (_is_mobs_casted)
@@ -785,33 +785,33 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_Freezable {
 	/// tower or card at "row_cell". Mob rows are read without a key check, so the row must exist in
 	/// Global._mobs.
 	/// </summary>
-	private void killAllOnTheWay(int _rr, int _cc, int damage)
+	private void killAllOnTheWay(int row, int cell, int damage)
 	{
-		var r1 = (Hashtable)Global._mobs[_rr.ToString()];
-		IEnumerator _iterator_2 = UnityRuntimeServices.GetEnumerator(r1);
-		while (_iterator_2.MoveNext())
+		var r1 = (Hashtable)Global._mobs[row.ToString()];
+		IEnumerator mobEnum = UnityRuntimeServices.GetEnumerator(r1);
+		while (mobEnum.MoveNext())
 		{
-			var value = (DictionaryEntry)_iterator_2.Current;
-			var gogo = (((Hashtable)value.Value)["go"] as GameObject);
-			UnityRuntimeServices.Update(_iterator_2, value);
-			if (gogo != null)
+			var value = (DictionaryEntry)mobEnum.Current;
+			var mobGo = (((Hashtable)value.Value)["go"] as GameObject);
+			UnityRuntimeServices.Update(mobEnum, value);
+			if (mobGo != null)
 			{
-				int _cc_INCART = gogo.GetComponent<s_NpcParams>().cellForward;
-				bool _isdead = gogo.GetComponent<s_NpcParams>().isDead;
-				bool _isMadness = gogo.GetComponent<s_NpcParams>().isMadness;
-				string nnname = gogo.name;
+				int mobCell = mobGo.GetComponent<s_NpcParams>().cellForward;
+				bool _isdead = mobGo.GetComponent<s_NpcParams>().isDead;
+				bool _isMadness = mobGo.GetComponent<s_NpcParams>().isMadness;
+				string nnname = mobGo.name;
 				if (nnname != base.gameObject.name)
 				{
 					if (!_isdead)
 					{
 						if (_isMadness)
 						{
-							if (_cc_INCART == _cc)
+							if (mobCell == cell)
 							{
-								if (_cc_INCART >= -1)
+								if (mobCell >= -1)
 								{
-									damage = Global.decreaseDamageForHedgehopperIfShield_foruserunit(gogo, damage);
-									attackRealTarget(gogo, damage);
+									damage = Global.decreaseDamageForHedgehopperIfShield_foruserunit(mobGo, damage);
+									attackRealTarget(mobGo, damage);
 								}
 							}
 						}
@@ -819,22 +819,22 @@ public partial class s_AI_npc_rw_BigDestroyer : s_AI_npc_rw_Freezable {
 				}
 			}
 		}
-		string putName = _rr + "_" + _cc;
+		string putName = row + "_" + cell;
 		if (Global._towers.ContainsKey(putName))
 		{
-			var thatTOWER_FORLOOP = (GameObject)(((Hashtable)Global._towers[putName])["go"]);
-			if (thatTOWER_FORLOOP != null)
+			var towerGo = (GameObject)(((Hashtable)Global._towers[putName])["go"]);
+			if (towerGo != null)
 			{
-				if (thatTOWER_FORLOOP.GetComponent<s_CardParams>() == null)
+				if (towerGo.GetComponent<s_CardParams>() == null)
 				{
-					if (thatTOWER_FORLOOP.GetComponent<s_NpcParams>() != null && !thatTOWER_FORLOOP.GetComponent<s_NpcParams>().isDead)
+					if (towerGo.GetComponent<s_NpcParams>() != null && !towerGo.GetComponent<s_NpcParams>().isDead)
 					{
-						attackRealTarget(thatTOWER_FORLOOP, damage);
+						attackRealTarget(towerGo, damage);
 					}
 				}
-				else if (!thatTOWER_FORLOOP.GetComponent<s_CardParams>().isDead)
+				else if (!towerGo.GetComponent<s_CardParams>().isDead)
 				{
-					attackRealTarget(thatTOWER_FORLOOP, damage);
+					attackRealTarget(towerGo, damage);
 				}
 			}
 		}
