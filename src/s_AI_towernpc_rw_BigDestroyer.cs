@@ -58,7 +58,7 @@ public class s_AI_towernpc_rw_BigDestroyer : MonoBehaviour
 	private Vector3 getPointOfFlying(Vector3 startpos, Vector3 endpos, float part, float full, GameObject onebolt, float mtime, float corner)
 	{
 		Vector3 result = Vector3.Slerp(startpos, endpos, part);
-		result.y += full / 2f * Mathf.Sin((float)Math.PI / 180f * corner);
+		result.y += full / 2f * Mathf.Sin(Mathf.Deg2Rad * corner);
 		return result;
 	}
 
@@ -161,17 +161,17 @@ public class s_AI_towernpc_rw_BigDestroyer : MonoBehaviour
 	/// tile. A mob matches a cell if either its forward or backward cell equals it. The centre tile
 	/// takes full damage and the eight neighbours take half, rounded down.
 	/// </summary>
-	private void killAllOnTheWay(int _rr, int _cc, int damage)
+	private void killAllOnTheWay(int row, int cell, int damage)
 	{
 		Hashtable e = null;
-		for (int _rrr = -1; _rrr <= 1; _rrr++)
+		for (int dRow = -1; dRow <= 1; dRow++)
 		{
-			if (!Global._mobs.ContainsKey((_rr + _rrr).ToString()))
+			if (!Global._mobs.ContainsKey((row + dRow).ToString()))
 			{
 				continue;
 			}
-			e = (Hashtable)Global._mobs[(_rr + _rrr).ToString()];
-			for (int _ccc = -1; _ccc <= 1; _ccc++)
+			e = (Hashtable)Global._mobs[(row + dRow).ToString()];
+			for (int dCell = -1; dCell <= 1; dCell++)
 			{
 				foreach (DictionaryEntry de in e)
 				{
@@ -180,15 +180,15 @@ public class s_AI_towernpc_rw_BigDestroyer : MonoBehaviour
 					int backward = ((s_NpcParams)go.GetComponent(typeof(s_NpcParams))).cellBackward;
 					bool dead = ((s_NpcParams)go.GetComponent(typeof(s_NpcParams))).isDead;
 					bool madness = ((s_NpcParams)go.GetComponent(typeof(s_NpcParams))).isMadness;
-					if (dead || madness || (forward != _cc + _ccc && backward != _cc + _ccc))
+					if (dead || madness || (forward != cell + dCell && backward != cell + dCell))
 					{
 						continue;
 					}
-					if (_ccc != 0 && (forward == _cc || backward == _cc))
+					if (dCell != 0 && (forward == cell || backward == cell))
 					{
 						continue;
 					}
-					if (_ccc == 1 && (forward == _cc - 1 || backward == _cc - 1))
+					if (dCell == 1 && (forward == cell - 1 || backward == cell - 1))
 					{
 						continue;
 					}
@@ -198,7 +198,7 @@ public class s_AI_towernpc_rw_BigDestroyer : MonoBehaviour
 					hitDamage = Global.increaseDamageFromRadarTower(hitDamage);
 					hitDamage = Global.increaseDamageFromParalizing(go, hitDamage);
 					bool critDamage = Global._calculateCritHit(((s_NpcParams)GetComponent(typeof(s_NpcParams)))._chanceForCritToHealthNpc, ((s_NpcParams)GetComponent(typeof(s_NpcParams)))._chanceForCritToIllNpc, ((s_NpcParams)go.GetComponent(typeof(s_NpcParams))).life_CUR, ((s_NpcParams)go.GetComponent(typeof(s_NpcParams))).life_MAX);
-					if (_rrr == 0 && _ccc == 0)
+					if (dRow == 0 && dCell == 0)
 					{
 						((s_NpcParams)go.GetComponent(typeof(s_NpcParams))).life_CUR -= hitDamage;
 					}
