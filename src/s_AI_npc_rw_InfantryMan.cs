@@ -260,19 +260,19 @@ public partial class s_AI_npc_rw_InfantryMan : s_AI_npc_rw_Freezable{
     /// into a new cell.
     /// </summary>
     private void calculateCurrentCells(){
-        int cfrw = Global.getCellByVector3(new Vector3(
+        int frontCell = Global.getCellByVector3(new Vector3(
             this.gameObject.transform.position.x - ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).xcenteroffset * ((int)((!((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).isForwardGoing) ? -1 : 1)),
             this.gameObject.transform.position.y ,
             this.gameObject.transform.position.z),false);
 
         // Bottles are checked only on the pass where the unit enters a new cell, so standing
         // inside a bottle cell picks it up at most once.
-        if (cfrw != ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).cellForward){
+        if (frontCell != ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).cellForward){
             ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).cellBackward = ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).cellForward;
 
             foreach (DictionaryEntry d in Global._battleEmeraldBotles){
-                if ((GameObject)d.Value!=null && ((s_EmeraldParams)   ((GameObject) d.Value).transform.Find("mesh").GetComponent(typeof(s_EmeraldParams))   ).cell == cfrw && ((s_EmeraldParams)   ((GameObject) d.Value).transform.Find("mesh").GetComponent(typeof(s_EmeraldParams))   ).row == ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).row){
-                    ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).cellForward = cfrw;
+                if ((GameObject)d.Value!=null && ((s_EmeraldParams)   ((GameObject) d.Value).transform.Find("mesh").GetComponent(typeof(s_EmeraldParams))   ).cell == frontCell && ((s_EmeraldParams)   ((GameObject) d.Value).transform.Find("mesh").GetComponent(typeof(s_EmeraldParams))   ).row == ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).row){
+                    ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).cellForward = frontCell;
                     ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).isForwardGoing = false;
                     ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).isEmerald = true;
 
@@ -282,18 +282,18 @@ public partial class s_AI_npc_rw_InfantryMan : s_AI_npc_rw_Freezable{
                     _someEmerald.transform.parent = this.gameObject.transform;
                     _someEmerald.transform.localPosition = new Vector3(0,6,0);
 
-                    ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).cellForward = cfrw;
+                    ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).cellForward = frontCell;
                     
                     Destroy((Object)d.Value);
 
                     // This early return skips the final assignment below, which is harmless
-                    // because cellForward was already set to cfrw above.
+                    // because cellForward was already set to frontCell above.
                     return;
                 }
             }
         }
 
-        ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).cellForward = cfrw;
+        ((s_NpcParams)this.GetComponent(typeof(s_NpcParams))).cellForward = frontCell;
     }
 
 
