@@ -450,16 +450,16 @@ public partial class s_AI_npc_rw_WalkingTank : s_AI_npc_rw_EmeraldCarrier
 		for (IEnumerator mm = UnityRuntimeServices.GetEnumerator(hash); mm.MoveNext();)
 		{
 			DictionaryEntry mm_current = (DictionaryEntry)mm.Current;
-			var moab = (mm_current.Value as Hashtable)["go"] as GameObject;
-			if (moab != null)
+			var mobGo = (mm_current.Value as Hashtable)["go"] as GameObject;
+			if (mobGo != null)
 			{
-				var cell = moab.GetComponent<s_NpcParams>().cellForward;
+				var cell = mobGo.GetComponent<s_NpcParams>().cellForward;
 
-				var isdead = moab.GetComponent<s_NpcParams>().isDead;
+				var isdead = mobGo.GetComponent<s_NpcParams>().isDead;
 
-				var ismadness = moab.GetComponent<s_NpcParams>().isMadness;
+				var ismadness = mobGo.GetComponent<s_NpcParams>().isMadness;
 
-				var name1 = moab.name;
+				var name1 = mobGo.name;
 
 
 				if (name1 != gameObject.name)
@@ -479,7 +479,7 @@ public partial class s_AI_npc_rw_WalkingTank : s_AI_npc_rw_EmeraldCarrier
 							//MADNESS MASKS ALIVE
 							if (cell == gameObject.GetComponent<s_NpcParams>().cellForward && cell >= -1)
 							{
-								attackRealTarget(moab, 99999);
+								attackRealTarget(mobGo, 99999);
 							}
 
 						}
