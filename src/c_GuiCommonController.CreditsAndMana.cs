@@ -20,7 +20,7 @@ public partial class c_GuiCommonController : MonoBehaviour
 				// Both counts are clamped to at least 1. For example, a 720 px height gives 2 rows
 				// above the bottom tile.
 				var crows = Mathf.FloorToInt(Screen.height/337);if(crows==0)crows=1;if(ccols==0)ccols = 1;
-				for(var cbb = 0;cbb<ccols;cbb++)GUI.Box(new Rect(cbb*506,Screen.height-337,506,337),string.Empty,gstyle_common.crf_back_bottom);
+				for(var col = 0;col<ccols;col++)GUI.Box(new Rect(col*506,Screen.height-337,506,337),string.Empty,gstyle_common.crf_back_bottom);
 				// The top tiles stack upward from just above the bottom tile. At a 720 px height
 				// the rows start at y = 46 and y = -291, so the screen stays covered.
 				for(var crow = 0;crow<crows;crow++){for(var cvar = 0;cvar<ccols;cvar++)GUI.Box(new Rect(cvar*506,Screen.height-337*(2+crow) ,506,337),string.Empty,gstyle_common.crf_back_top);};
@@ -81,7 +81,7 @@ public partial class c_GuiCommonController : MonoBehaviour
 				GUI.EndGroup();
 				// Drawn after the credits so this strip sits over the text scrolling past the top
 				// edge.
-				for(var cbu = 0;cbu<ccols;cbu++)GUI.Box(new Rect(cbu*506,0,506,33),string.Empty,gstyle_common.crf_back_top_textalpha);
+				for(var col = 0;col<ccols;col++)GUI.Box(new Rect(col*506,0,506,33),string.Empty,gstyle_common.crf_back_top_textalpha);
 				// 287 px wide, centred at Screen.width/2 - 143.
 				GUI.BeginGroup(new Rect(Screen.width/2-143,Screen.height-64,287,52));
 					GUI.Box(new Rect(0,0,287,52),string.Empty,gstyle_common.crf_back_under_button); 
@@ -108,62 +108,62 @@ public partial class c_GuiCommonController : MonoBehaviour
 	private void manaFellOffFromManageneraor ()
 	{
 		foreach(DictionaryEntry cii in (IEnumerable)Global._managenerator_manaproduct ){
-			var cmana = cii.Value as Hashtable;
-			if(RuntimeServices.ToBool(cmana["isExists"])){
+			var manaDrop = cii.Value as Hashtable;
+			if(RuntimeServices.ToBool(manaDrop["isExists"])){
 				// Fade eases toward 0 when fading out and toward 1 when fading in.
-				if(RuntimeServices.ToBool(cmana["fadeout"]))
-					cmana["fade"] = iTween.FloatUpdate(RuntimeServices.UnboxSingle(cmana["fade"]),0,0.4f);
-				if(RuntimeServices.ToBool(cmana["fadein"]))
-					cmana["fade"] = iTween.FloatUpdate(RuntimeServices.UnboxSingle(cmana["fade"]),1,0.4f);
-				var crobo = (Vector3)cmana["pos"];
+				if(RuntimeServices.ToBool(manaDrop["fadeout"]))
+					manaDrop["fade"] = iTween.FloatUpdate(RuntimeServices.UnboxSingle(manaDrop["fade"]),0,0.4f);
+				if(RuntimeServices.ToBool(manaDrop["fadein"]))
+					manaDrop["fade"] = iTween.FloatUpdate(RuntimeServices.UnboxSingle(manaDrop["fade"]),1,0.4f);
+				var dropPos = (Vector3)manaDrop["pos"];
 				// Anchored 2 world units above the drop's position.
-				var cscr = Camera.main.WorldToScreenPoint(new Vector3(crobo.x,crobo.y+2,crobo.z));
+				var screenPos = Camera.main.WorldToScreenPoint(new Vector3(dropPos.x,dropPos.y+2,dropPos.z));
 				// WorldToScreenPoint measures y from the bottom of the screen, while IMGUI
 				// measures it from the top.
-				cscr.y = Screen.height - cscr.y;
-				cmana["xshift"] = iTween.FloatUpdate(RuntimeServices.UnboxSingle(cmana["xshift"]),RuntimeServices.UnboxSingle(cmana["xshiftdestination"]),1);
-				if(RuntimeServices.ToBool(cmana["up"])){
-					cmana["yshift"] = iTween.FloatUpdate(RuntimeServices.UnboxSingle(cmana["yshift"]),-30,3);
+				screenPos.y = Screen.height - screenPos.y;
+				manaDrop["xshift"] = iTween.FloatUpdate(RuntimeServices.UnboxSingle(manaDrop["xshift"]),RuntimeServices.UnboxSingle(manaDrop["xshiftdestination"]),1);
+				if(RuntimeServices.ToBool(manaDrop["up"])){
+					manaDrop["yshift"] = iTween.FloatUpdate(RuntimeServices.UnboxSingle(manaDrop["yshift"]),-30,3);
 					// Easing only approaches -30, so the switch to falling happens at -28 instead
 					// of waiting for -30.
-					if(RuntimeServices.UnboxSingle(cmana["yshift"])<=-28)cmana["up"] = false;
+					if(RuntimeServices.UnboxSingle(manaDrop["yshift"])<=-28)manaDrop["up"] = false;
 				}else
-					cmana["yshift"] = iTween.FloatUpdate(RuntimeServices.UnboxSingle(cmana["yshift"]),object.Equals(cmana["mrow"],"4")?30:70,1);
-				var xshift = RuntimeServices.UnboxSingle(cmana["xshift"]);
-				var yshift = RuntimeServices.UnboxSingle(cmana["yshift"]);
+					manaDrop["yshift"] = iTween.FloatUpdate(RuntimeServices.UnboxSingle(manaDrop["yshift"]),object.Equals(manaDrop["mrow"],"4")?30:70,1);
+				var xshift = RuntimeServices.UnboxSingle(manaDrop["xshift"]);
+				var yshift = RuntimeServices.UnboxSingle(manaDrop["yshift"]);
 				// Hover collection is disabled while a tutorial is on screen.
-				if(Global._isTutorialShowing == false)if(new Rect(cscr.x-30+xshift,cscr.y-30+yshift,105,105).Contains(Global.gmPos)){
-					cmana["isExists"] = false;
+				if(Global._isTutorialShowing == false)if(new Rect(screenPos.x-30+xshift,screenPos.y-30+yshift,105,105).Contains(Global.gmPos)){
+					manaDrop["isExists"] = false;
 					// The count is only increased if its stored signature still matches. If it
 					// does not match, break ends the whole loop, so the remaining drops get no
 					// update or draw this pass.
 					if (Global._getSecuritySigning("bmana") == Global._calculateSecuritySigning("bmana",Global._system_manacount.ToString())) {
-						Global._system_manacount += int.Parse(cmana["value"].ToString());
+						Global._system_manacount += int.Parse(manaDrop["value"].ToString());
 						// The signature is regenerated after the change so that the next check
 						// matches the new count.
 						Global._generateSecuritySignings("bmana",Global._system_manacount.ToString());
 					} else break;
 					Global._playSound(Global._walkerCamera,"sound_ui_takemana");
 				}
-				GUI.BeginGroup(new Rect(cscr.x-30+xshift,cscr.y-30+yshift,100,100));
-					if(object.Equals(cmana["animnum"],"begin"))
-						cmana["animvector"]= Global.GUIAniTexture(new Rect(0,0,105,105),gstyle_common.rw_rbf_anim_res_begin.normal.background, 7,7,0.1f,(Vector2)cmana["animvector"],true);
-					else if(object.Equals(cmana["animnum"],"repeat"))
-						cmana["animvector"]= Global.GUIAniTexture(new Rect(0,0,105,105),gstyle_common.rw_rbf_anim_res_repeat.normal.background, 7,7,0.1f,(Vector2)cmana["animvector"],false);
-					else if(object.Equals(cmana["animnum"],"finish"))
-						cmana["animvector"]= Global.GUIAniTexture(new Rect(0,0,105,105),gstyle_common.rw_rbf_anim_res_finish.normal.background, 7,7,0.1f,(Vector2)cmana["animvector"],true);
+				GUI.BeginGroup(new Rect(screenPos.x-30+xshift,screenPos.y-30+yshift,100,100));
+					if(object.Equals(manaDrop["animnum"],"begin"))
+						manaDrop["animvector"]= Global.GUIAniTexture(new Rect(0,0,105,105),gstyle_common.rw_rbf_anim_res_begin.normal.background, 7,7,0.1f,(Vector2)manaDrop["animvector"],true);
+					else if(object.Equals(manaDrop["animnum"],"repeat"))
+						manaDrop["animvector"]= Global.GUIAniTexture(new Rect(0,0,105,105),gstyle_common.rw_rbf_anim_res_repeat.normal.background, 7,7,0.1f,(Vector2)manaDrop["animvector"],false);
+					else if(object.Equals(manaDrop["animnum"],"finish"))
+						manaDrop["animvector"]= Global.GUIAniTexture(new Rect(0,0,105,105),gstyle_common.rw_rbf_anim_res_finish.normal.background, 7,7,0.1f,(Vector2)manaDrop["animvector"],true);
 					var prevColor = GUI.color;
-					if(RuntimeServices.ToBool(cmana["fadeout"]) || RuntimeServices.ToBool(cmana["fadein"])){
-						var col = GUI.color;col.a = RuntimeServices.UnboxSingle(cmana["fade"]);GUI.color = col;
+					if(RuntimeServices.ToBool(manaDrop["fadeout"]) || RuntimeServices.ToBool(manaDrop["fadein"])){
+						var col = GUI.color;col.a = RuntimeServices.UnboxSingle(manaDrop["fade"]);GUI.color = col;
 					}
 					GUI.Box(new Rect(18,18,58,58),string.Empty,Global.getCommonIconStyleNoSqare("resources_energy_drop",58,58));
 					GUI.color = prevColor;
 					if(GUI.Button(new Rect(0,0,100,100),string.Empty,gstyle_common.emptystyle)){ 
 						// Only a click records the collection time; hover collection does not.
 						Global._someManaHasClickedTime = Time.time;
-						cmana["isExists"] = false;
+						manaDrop["isExists"] = false;
 						if (Global._getSecuritySigning("bmana") == Global._calculateSecuritySigning("bmana",Global._system_manacount.ToString())) {
-							Global._system_manacount += int.Parse(cmana["value"].ToString());
+							Global._system_manacount += int.Parse(manaDrop["value"].ToString());
 							Global._generateSecuritySignings("bmana",Global._system_manacount.ToString());
 						} else break;
 						Global._playSound(Global._walkerCamera,"sound_ui_takemana");
@@ -176,12 +176,12 @@ public partial class c_GuiCommonController : MonoBehaviour
 							{"text","Collect neonium to build and repair towers."},
 							{"vposition",Screen.height/4-84},
 							{"dark",true},
-							{"callbackfuncarr",new UnityScript.Lang.Array((IEnumerable)new Hashtable[]{cmana})},
+							{"callbackfuncarr",new UnityScript.Lang.Array((IEnumerable)new Hashtable[]{manaDrop})},
 							{"callbackfunc",new Action<UnityScript.Lang.Array>((arr)=>{})},
 							{"click",new UnityScript.Lang.Array((IEnumerable)new Hashtable[]{new Hashtable(){
 								{"rect",new Rect()},
 								{"shape","circle_drop"},
-								{"position",new Vector2(cscr.x-42+xshift,cscr.y-42+yshift)},
+								{"position",new Vector2(screenPos.x-42+xshift,screenPos.y-42+yshift)},
 								{"guiunderfunc",new Action(()=>{})}
 							}})}
 						});
@@ -193,12 +193,12 @@ public partial class c_GuiCommonController : MonoBehaviour
 							{"text","Collect neonium to build and repair towers."},
 							{"vposition",Screen.height/4-84},
 							{"dark",true},
-							{"callbackfuncarr",new UnityScript.Lang.Array((IEnumerable)new Hashtable[]{cmana})},
+							{"callbackfuncarr",new UnityScript.Lang.Array((IEnumerable)new Hashtable[]{manaDrop})},
 							{"callbackfunc",new Action<UnityScript.Lang.Array>((arr)=>{})},
 							{"click",new UnityScript.Lang.Array((IEnumerable)new Hashtable[]{new Hashtable(){
 								{"rect",new Rect()},
 								{"shape","circle_drop"},
-								{"position",new Vector2(cscr.x-42+xshift,cscr.y-42+yshift)},
+								{"position",new Vector2(screenPos.x-42+xshift,screenPos.y-42+yshift)},
 								{"guiunderfunc",new Action(()=>{})}
 							}})}
 						});
