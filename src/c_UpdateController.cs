@@ -270,11 +270,11 @@ public class c_UpdateController : UnityEngine.MonoBehaviour
                         if (Global.isIPhoneBuild ? Global._isIphoneTouchHasClicked && Global._isIphoneTouchCanClick : Input.GetMouseButtonUp(0))
                         {
                             if (Global.isIPhoneBuild) Global._isIphoneTouchHasClicked = false;
-                            int emc = (goE.GetComponent(typeof(s_EmeraldParams)) as s_EmeraldParams).row;
-                            // Row emc is placed at z = 27 - 6*emc: row 0 at z 27, row 4 at z 3.
-                            GameObject emSt = (GameObject)Instantiate((GameObject)Global.gass.Load("common_emeraldstand"), new Vector3(0, 0, 27 - emc * 6), Quaternion.identity);
-                            GameObject emGo = (GameObject)Instantiate((GameObject)Global.gass.Load("common_emerald"), new Vector3(0, 2.5f, 27 - emc * 6), Quaternion.identity);
-                            Global._battleEmeralds[emc.ToString()] = new Hashtable(new Hash { { "exists", true }, { "onthefield", true }, { "go", emGo }, { "gostand", emSt } });
+                            int emeraldRow = (goE.GetComponent(typeof(s_EmeraldParams)) as s_EmeraldParams).row;
+                            // Row emeraldRow is placed at z = 27 - 6*emeraldRow: row 0 at z 27, row 4 at z 3.
+                            GameObject emSt = (GameObject)Instantiate((GameObject)Global.gass.Load("common_emeraldstand"), new Vector3(0, 0, 27 - emeraldRow * 6), Quaternion.identity);
+                            GameObject emGo = (GameObject)Instantiate((GameObject)Global.gass.Load("common_emerald"), new Vector3(0, 2.5f, 27 - emeraldRow * 6), Quaternion.identity);
+                            Global._battleEmeralds[emeraldRow.ToString()] = new Hashtable(new Hash { { "exists", true }, { "onthefield", true }, { "go", emGo }, { "gostand", emSt } });
                             Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new UnityScript.Lang.Array("newbattleemerald", emGo));
                             Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new UnityScript.Lang.Array("newbattleemerald", emSt));
                             // The clicked pickup object is destroyed along with its parent, after
