@@ -181,18 +181,18 @@ public class c_GuiWindowController : MonoBehaviour
 				// tooltips are tested against the global mouse position and not the group-local
 				// one. Its vertical base omits the -13 used by the window group, so it sits 13
 				// pixels lower than the drawn icon.
-				Rect  __shopTooltip_rect          = new Rect (Screen.width / 2-727/2 + 45 + _iWP*94.3f + 7, Screen.height / 2-565/2 + 15 + 81+ _iHP*126, 56, 56);
-				String __shopTooltip_title         = hash["cname"] as String;
-				var   __shopTooltip_content        = hash["descr"]+"\n\n";
+				Rect  shopTooltip_rect            = new Rect (Screen.width / 2-727/2 + 45 + _iWP*94.3f + 7, Screen.height / 2-565/2 + 15 + 81+ _iHP*126, 56, 56);
+				String shopTooltip_title           = hash["cname"] as String;
+				var   shopTooltip_content          = hash["descr"]+"\n\n";
 				if (object.Equals(hash["pricetype"], "unit"))
 				{
 					// For unit-priced cards the stock on hand decides the tooltip footer: empty
 					// shows an orange warning, otherwise the count is shown in green.
-					int __isBuyableIfZero              = Global._get_count_of_money_by_type(hash["pricetype"]+":"+hash["cardlabel"]);
-					if (__isBuyableIfZero<=0) setTooltipWithCooldownTick_w(__shopTooltip_rect, __shopTooltip_title, __shopTooltip_content, "Your reserve is empty!");
-					else				      setTooltipWithBottomGreenText_w(__shopTooltip_rect, __shopTooltip_title, __shopTooltip_content, "You have in reserve: "+__isBuyableIfZero+" units");
+					int reserveCount                   = Global._get_count_of_money_by_type(hash["pricetype"]+":"+hash["cardlabel"]);
+					if (reserveCount<=0) setTooltipWithCooldownTick_w(shopTooltip_rect, shopTooltip_title, shopTooltip_content, "Your reserve is empty!");
+					else				      setTooltipWithBottomGreenText_w(shopTooltip_rect, shopTooltip_title, shopTooltip_content, "You have in reserve: "+reserveCount+" units");
 				}
-				else 								                          setTooltip_w(__shopTooltip_rect, __shopTooltip_title, hash["descr"] as String);
+				else 								                          setTooltip_w(shopTooltip_rect, shopTooltip_title, hash["descr"] as String);
 				if (!isLocked)      GUI.Box(new Rect(7, 60, 56, 22),   string.Empty, Global._new_shop_get_card_price_style(hash, gstyle_common));
 				if (!isLocked)      GUI.Label(new Rect(9, 64, 70, 25),           Global._makeShortDigitAll(int.Parse(cost as String)), gstyle_common.f_ar_12_c_yellowtitle);
 				// Only cards still unbought (avaible "0" and not yet in _system_AVAIBLE_CARDS) or
@@ -402,10 +402,10 @@ public class c_GuiWindowController : MonoBehaviour
 				var name = hash["name"] as String;
 				// Profile names are stored as "name|avatar"; only the part before the separator is
 				// shown.
-				var sni  = name.Split('|');
+				var nameParts = name.Split('|');
 				// The placeholder name marks an empty slot and is shown as "New player".
-				if (sni[0] == "ccccccc") sni[0] = "New player";
-				GUI.Label (new Rect( 0, 7+left*48, 362, 35), sni[0], gstyle_common.f_ar_18_c_beigelist);
+				if (nameParts[0] == "ccccccc") nameParts[0] = "New player";
+				GUI.Label (new Rect( 0, 7+left*48, 362, 35), nameParts[0], gstyle_common.f_ar_18_c_beigelist);
 				if (GUI.Button(new Rect(0, 0+left*48, 362, 35), string.Empty, gstyle_common.emptystyle))
 				{
 					Global._playUI("sound_ui_select");
@@ -413,7 +413,7 @@ public class c_GuiWindowController : MonoBehaviour
 					// Selecting an empty slot (the full placeholder value) clears the selected
 					// name. This switches the left button to Create and disables Edit and Delete.
 					Global._selectedProfileName        = !object.Equals(hash["name"], "ccccccc|fhero_02") ? hash["name"] as String : string.Empty;
-					Global._selectedProfileName_Rename = sni[0];
+					Global._selectedProfileName_Rename = nameParts[0];
 				}	
 			left++;}
 			GUI.EndGroup();
@@ -555,28 +555,28 @@ public class c_GuiWindowController : MonoBehaviour
 
 // Three 80-tall reward blocks stacked with 20 pixels between them, gold at the top: y = 100, 200
 // and 300.
-var __y            = 100;
-var __height       = 80;
-_drawBlockWithStar (new Vector2(403, __y      ), __height, 2);
-GUI.Label(new Rect(440, __y+23      , 300, 40), "Save all the flags on the Base", gstyle_common.f_ar_14_l_yellowsimple);
-GUILayout.BeginArea(new Rect(440, __y+40, 300, 50));
+var y              = 100;
+var height         = 80;
+_drawBlockWithStar (new Vector2(403, y      ), height, 2);
+GUI.Label(new Rect(440, y+23      , 300, 40), "Save all the flags on the Base", gstyle_common.f_ar_14_l_yellowsimple);
+GUILayout.BeginArea(new Rect(440, y+40, 300, 50));
 GUILayout.BeginHorizontal();
 	// A zero award is hidden rather than shown as "Credits: 0".
 	if (aGold != "0") {GUILayout.Label("Credits: "+aGold, gstyle_common.f_ar_14_l_green);GUILayout.Space(13);}
 GUILayout.EndHorizontal();
 GUILayout.EndArea();
 
-_drawBlockWithStar (new Vector2(403, __y+__height+20), __height, 1);
-GUI.Label(new Rect(440, __y+23+__height+20      , 300, 40), "Save 3 flags on the Base", gstyle_common.f_ar_14_l_yellowsimple);
-GUILayout.BeginArea(new Rect(440, __y+40+__height+20, 300, 50));
+_drawBlockWithStar (new Vector2(403, y+height+20), height, 1);
+GUI.Label(new Rect(440, y+23+height+20      , 300, 40), "Save 3 flags on the Base", gstyle_common.f_ar_14_l_yellowsimple);
+GUILayout.BeginArea(new Rect(440, y+40+height+20, 300, 50));
 GUILayout.BeginHorizontal();
 	if (aSilver != "0") {GUILayout.Label("Credits: "+aSilver, gstyle_common.f_ar_14_l_green);GUILayout.Space(13);}
 GUILayout.EndHorizontal();
 GUILayout.EndArea();
 
-_drawBlockWithStar (new Vector2(403, __y+__height*2+40), __height, 0);
-GUI.Label(new Rect(440, __y+23+__height*2+40      , 300, 40), "Repel every enemy wave", gstyle_common.f_ar_14_l_yellowsimple);
-GUILayout.BeginArea(new Rect(440, __y+40+__height*2+40, 300, 50));
+_drawBlockWithStar (new Vector2(403, y+height*2+40), height, 0);
+GUI.Label(new Rect(440, y+23+height*2+40      , 300, 40), "Repel every enemy wave", gstyle_common.f_ar_14_l_yellowsimple);
+GUILayout.BeginArea(new Rect(440, y+40+height*2+40, 300, 50));
 GUILayout.BeginHorizontal();
 	if (aBronze != "0") {GUILayout.Label("Credits: "+aBronze, gstyle_common.f_ar_14_l_green);GUILayout.Space(13);}
 GUILayout.EndHorizontal();
@@ -635,9 +635,9 @@ GUILayout.EndArea();
     		Global._currentNoticeCardOrMob_desc            = (Global._fullCardsMapForLibrary[Global._currentNoticeCardOrMob_cname]as Hashtable)["desc"] as String;
 			Global._currentNoticeCardOrMob_manacost        = (Global._fullCardsMapForLibrary[Global._currentNoticeCardOrMob_cname]as Hashtable)["manacost"] as String;
 			Global._currentNoticeCardOrMob_is_mob          = (object.Equals((Global._fullCardsMapForLibrary[Global._currentNoticeCardOrMob_cname]as Hashtable)["libtype"], "enemies") ? true : false);
-			var __finalHash                                =  Global._fullCardsMapForLibrary[Global._currentNoticeCardOrMob_cname] as Hashtable;
+			var cardHash                                   =  Global._fullCardsMapForLibrary[Global._currentNoticeCardOrMob_cname] as Hashtable;
 			var _typeSPRIM                                 = string.Empty;
-			switch(__finalHash["libtype"] as String) {
+			switch(cardHash["libtype"] as String) {
 				case "towers"     : _typeSPRIM  = "" ;break;
 				case "gains"      : _typeSPRIM  = "" ;break;
 				case "traps"      : _typeSPRIM  = "" ;break;
