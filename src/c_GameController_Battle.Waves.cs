@@ -52,7 +52,7 @@ public partial class c_GameController_Battle : MonoBehaviour
 		return row;
 	}
 
-	private UnityScript.Lang.Array getRightRowsByFormation(string fnm)
+	private UnityScript.Lang.Array getRightRowsByFormation(string formation)
 	{
 		UnityScript.Lang.Array rowsArray = new UnityScript.Lang.Array();
 		if (Global.mapRows == 1)
@@ -61,23 +61,23 @@ public partial class c_GameController_Battle : MonoBehaviour
 		}
 		else if (Global.mapRows == 3)
 		{
-			if (fnm == "simple" || fnm == "3_random_wave" || fnm == "3_near_wave" || fnm == "suicide")
+			if (formation == "simple" || formation == "3_random_wave" || formation == "3_near_wave" || formation == "suicide")
 			{
 				rowsArray.Push(1);
 				rowsArray.Push(2);
 				rowsArray.Push(3);
 			}
-			else if (fnm == "1_random_wave")
+			else if (formation == "1_random_wave")
 			{
 				rowsArray.Push(UnityEngine.Random.Range(1, 4));
 			}
-			else if (fnm == "2_random_wave")
+			else if (formation == "2_random_wave")
 			{
 				int one = UnityEngine.Random.Range(1, 4);
 				rowsArray.Push(one);
 				rowsArray.Push(this.getRandomNotEqualNumbersRows(one));
 			}
-			else if (fnm == "2_near_wave")
+			else if (formation == "2_near_wave")
 			{
 				int one = UnityEngine.Random.Range(1, 4);
 				rowsArray.Push(one);
@@ -95,7 +95,7 @@ public partial class c_GameController_Battle : MonoBehaviour
 		}
 		else if (Global.mapRows == 5)
 		{
-			if (fnm == "simple" || fnm == "suicide")
+			if (formation == "simple" || formation == "suicide")
 			{
 				rowsArray.Push(0);
 				rowsArray.Push(1);
@@ -103,26 +103,26 @@ public partial class c_GameController_Battle : MonoBehaviour
 				rowsArray.Push(3);
 				rowsArray.Push(4);
 			}
-			else if (fnm == "1_random_wave")
+			else if (formation == "1_random_wave")
 			{
 				rowsArray.Push(Mathf.FloorToInt(UnityEngine.Random.Range(0, 124f) / 25f));
 			}
-			else if (fnm == "2_random_wave")
+			else if (formation == "2_random_wave")
 			{
 				int one = Mathf.FloorToInt(UnityEngine.Random.Range(0, 124f) / 25f);
 				rowsArray.Push(one);
 				rowsArray.Push(this.getRandomNotEqualNumbersRows(one));
 			}
-			else if (fnm == "3_random_wave")
+			else if (formation == "3_random_wave")
 			{
 				int one = Mathf.FloorToInt(UnityEngine.Random.Range(0, 124f) / 25f);
-				int twoe = this.getRandomNotEqualNumbersRows(one);
-				int three = this.getRandomNotEqualNumbersRowsFor3(one, twoe);
+				int two = this.getRandomNotEqualNumbersRows(one);
+				int three = this.getRandomNotEqualNumbersRowsFor3(one, two);
 				rowsArray.Push(one);
-				rowsArray.Push(twoe);
+				rowsArray.Push(two);
 				rowsArray.Push(three);
 			}
-			else if (fnm == "2_near_wave")
+			else if (formation == "2_near_wave")
 			{
 				int one = Mathf.FloorToInt(UnityEngine.Random.Range(0, 124f) / 25f);
 				rowsArray.Push(one);
@@ -141,7 +141,7 @@ public partial class c_GameController_Battle : MonoBehaviour
 					rowsArray.Push(one + (Mathf.FloorToInt(UnityEngine.Random.Range(0, 100f)) <= 50 ? 1 : -1));
 				}
 			}
-			else if (fnm == "3_near_wave")
+			else if (formation == "3_near_wave")
 			{
 				int one = Mathf.FloorToInt(UnityEngine.Random.Range(0, 124f) / 25f);
 				rowsArray.Push(one);
@@ -174,8 +174,8 @@ public partial class c_GameController_Battle : MonoBehaviour
 			UnityScript.Lang.Array oneWave = (UnityScript.Lang.Array)current4;
 			indexWaves++;
 			this._playBattleRandomMusic(indexWaves != 1 ? true : false);
-			string fnm = (string)(oneWave[0] as Hashtable)["formation"];
-			if (fnm == "full_random_except_suicide")
+			string formation = (string)(oneWave[0] as Hashtable)["formation"];
+			if (formation == "full_random_except_suicide")
 			{
 				// 0..150 divided by 25 gives indexes 0..6 (6 only at exactly 150). Index 1 is
 				// folded into 0, so key "1" of _mapFormation is never looked up here.
@@ -184,14 +184,14 @@ public partial class c_GameController_Battle : MonoBehaviour
 				{
 					newFnm = 0;
 				}
-				fnm = (string)Global._mapFormation[newFnm.ToString()];
+				formation = (string)Global._mapFormation[newFnm.ToString()];
 			}
-			UnityScript.Lang.Array rowsArray = this.getRightRowsByFormation(fnm);
+			UnityScript.Lang.Array rowsArray = this.getRightRowsByFormation(formation);
 			IEnumerator enumerator124 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(oneWave);
 			while (enumerator124.MoveNext())
 			{
 				Hashtable oneNpc = (Hashtable)enumerator124.Current;
-				StartCoroutine_Auto(this.createNpcAndGoOn(oneNpc, fnm, rowsArray));
+				StartCoroutine_Auto(this.createNpcAndGoOn(oneNpc, formation, rowsArray));
 				// Each spawned enemy adds 10 to the outgoing counter.
 				Global._currentOutGoingNpcsFromWaves += 10;
 				// Unlike startWaves, this loop does not wait while _pauseAllWaves is set.
@@ -242,7 +242,7 @@ public partial class c_GameController_Battle : MonoBehaviour
 			{
 				StartCoroutine_Auto(this.showBattleMessageForUser("readyfinalwave"));
 			}
-			string fnm = (string)(oneWave[0] as Hashtable)["formation"];
+			string formation = (string)(oneWave[0] as Hashtable)["formation"];
 			// A wave without "isHuge" counts as a normal wave.
 			bool isHugeWave = !(oneWave[0] as Hashtable).ContainsKey("isHuge") ? false : (bool)(oneWave[0] as Hashtable)["isHuge"];
 			// InvariantCulture keeps "." as the decimal separator whatever the device locale.
@@ -253,21 +253,21 @@ public partial class c_GameController_Battle : MonoBehaviour
 				StartCoroutine_Auto(this._forHugeWaveHelper());
 				StartCoroutine_Auto(this.showBattleMessageForUser("hugewave"));
 			}
-			if (fnm == "full_random_except_suicide")
+			if (formation == "full_random_except_suicide")
 			{
 				int newFnm = Mathf.FloorToInt(UnityEngine.Random.Range(0, 150f) / 25f);
 				if (newFnm == 1)
 				{
 					newFnm = 0;
 				}
-				fnm = (string)Global._mapFormation[newFnm.ToString()];
+				formation = (string)Global._mapFormation[newFnm.ToString()];
 			}
-			UnityScript.Lang.Array rowsArray = this.getRightRowsByFormation(fnm);
+			UnityScript.Lang.Array rowsArray = this.getRightRowsByFormation(formation);
 			IEnumerator enumerator348 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(oneWave);
 			while (enumerator348.MoveNext())
 			{
 				Hashtable oneNpc = (Hashtable)enumerator348.Current;
-				StartCoroutine_Auto(this.createNpcAndGoOn(oneNpc, fnm, rowsArray));
+				StartCoroutine_Auto(this.createNpcAndGoOn(oneNpc, formation, rowsArray));
 				Global._currentOutGoingNpcsFromWaves += 10;
 				yield return new WaitForSeconds(UnityEngine.Random.Range(0.2f, 2.5f));
 				// Spawning holds here while all waves are paused, after the random gap has already
