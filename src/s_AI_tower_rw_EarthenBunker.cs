@@ -329,10 +329,10 @@ public class s_AI_tower_rw_EarthenBunker : MonoBehaviour {
 	public void s_AI_tower_EarthenBunker_SPELL_spellcalltoarms () {
 		GameObject s = (GameObject)Instantiate(Global.gass.Load("spells_spellcalltoarms"), gameObject.transform.position, Quaternion.identity);
 		// The call-to-arms effect is placed 4.5 units above the tower.
-		float ytc = s.transform.position.y + 4.5f;
-		Vector3 vtc = s.transform.position;
-		vtc.y = ytc;
-		s.transform.position = vtc;
+		float raisedY = s.transform.position.y + 4.5f;
+		Vector3 effectPos = s.transform.position;
+		effectPos.y = raisedY;
+		s.transform.position = effectPos;
 		Global._commonSpellCalltoarmsEffs.Push(s);
 	}
 	#endregion
