@@ -678,7 +678,7 @@ public partial class s_AI_npc_rw_HedgeHopper : s_AI_npc_rw_Freezable
 	private Vector3 getPointOfFlying(Vector3 startpos, Vector3 endpos, float part, float full, GameObject onebolt, float mtime, float corner)
 	{
 		Vector3 result = Vector3.Slerp(startpos, endpos, part);
-		result.y += full / 2f * Mathf.Sin(0.017453292f * corner);
+		result.y += full / 2f * Mathf.Sin(Mathf.Deg2Rad * corner);
 		return result;
 	}
 	

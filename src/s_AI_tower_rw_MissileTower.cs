@@ -119,7 +119,7 @@ public class s_AI_tower_rw_MissileTower : MonoBehaviour
 		// Arc height is half the point count times the sine of the angle in degrees. For dist 10
 		// the peak is +5 at corner 90. corner lags step by one, so the first point has no lift and
 		// the last sits a little above the target: corner 162 gives about +1.55.
-		point.y = point.y + full/2*Mathf.Sin(0.0174532924f*corner);
+		point.y = point.y + full/2*Mathf.Sin(Mathf.Deg2Rad*corner);
 		return point;
 	}
 

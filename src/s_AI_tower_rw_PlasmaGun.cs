@@ -116,12 +116,12 @@ public class s_AI_tower_rw_PlasmaGun : MonoBehaviour {
             GameObject centerPos = Global.TraverseHierarchy(gameObject.transform, "PIVOT");
 
             float lenghtx = Vector3.Distance(centerPos.transform.position, needPos.transform.position);
-            // The yaw is the arcsine of the z offset over the straight-line distance, and 57.29578
+            // The yaw is the arcsine of the z offset over the straight-line distance, and Mathf.Rad2Deg
             // converts radians to degrees. For example, dz = 3 and distance = 6 give asin(0.5) =
             // 0.5236 rad, which is 30°.
             float anglex = Mathf.Asin((centerPos.transform.position.z - needPos.transform.position.z) * 1.0f / lenghtx * 1.0f);
 
-            someHead.transform.RotateAround(centerPos.transform.position, Vector3.up, anglex * 57.29578f);
+            someHead.transform.RotateAround(centerPos.transform.position, Vector3.up, anglex * Mathf.Rad2Deg);
         }
     }
 
