@@ -53,7 +53,7 @@ public class s_AI_tower_rw_PlasmaReactor : MonoBehaviour
 
 		// The reactor waits speedAttack seconds from Start before exploding, so speedAttack acts
 		// as its countdown here rather than an attack interval.
-		if (Time.time - creatureCanAttackTime <= ((s_CardParams)(object)GetComponent(typeof(s_CardParams))).speedAttack)
+		if (Time.time - creatureCanAttackTime <= GetComponent<s_CardParams>().speedAttack)
 			{
 			return;
 			}
@@ -71,13 +71,13 @@ public class s_AI_tower_rw_PlasmaReactor : MonoBehaviour
 	//***********************************************************************
 	private IEnumerator s_AI_tower_PlasmaReactor_command_wideExplosion()
 	{
-		Global.globalBus.SendMessage("c_GameController_Battle_DeathUserCard", ((s_CardParams)(object)GetComponent(typeof(s_CardParams))).label);
+		Global.globalBus.SendMessage("c_GameController_Battle_DeathUserCard", GetComponent<s_CardParams>().label);
 		// Set before the first yield so Update does not start a second explosion coroutine on the
 		// next frame.
 		isStartAttack = true;
 		// Waits for the attack animation length minus 0.8, taken as absolute so a clip shorter
 		// than 0.8 seconds still gives a non-negative wait.
-		yield return new WaitForSeconds(Mathf.Abs(((s_CardAnimationDistribution)(object)GetComponent(typeof(s_CardAnimationDistribution))).setAnimation("attack") - 0.8f));
+		yield return new WaitForSeconds(Mathf.Abs(GetComponent<s_CardAnimationDistribution>().setAnimation("attack") - 0.8f));
 		
 		GameObject spellBumGO = ((GameObject)Object.Instantiate(Global.gass.Load("spells_PlasmaExplosion"), new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + 0.4f, gameObject.transform.position.z), Quaternion.identity));
 		
@@ -86,7 +86,7 @@ public class s_AI_tower_rw_PlasmaReactor : MonoBehaviour
 		setDamageToNpcsUnderAttacked();
 			
 		yield return new WaitForSeconds(0.1f);
-		((s_CardParams)(object)GetComponent(typeof(s_CardParams))).isDead = true;
+		GetComponent<s_CardParams>().isDead = true;
 		
 		if (spellBumGO != null)
 			{
@@ -129,7 +129,7 @@ public class s_AI_tower_rw_PlasmaReactor : MonoBehaviour
 		// Destroy takes effect at the end of the frame, so the components read on the next line
 		// are still reachable.
 		Object.Destroy(gameObject);
-		Global._traps.Remove(((s_CardParams)(object)GetComponent(typeof(s_CardParams))).row + "_" + ((s_CardParams)(object)GetComponent(typeof(s_CardParams))).cell);
+		Global._traps.Remove(GetComponent<s_CardParams>().row + "_" + GetComponent<s_CardParams>().cell);
 	}
 		
 	//***********************************************************************
@@ -143,9 +143,9 @@ public class s_AI_tower_rw_PlasmaReactor : MonoBehaviour
 			
 			foreach (DictionaryEntry de2 in dd){
 				GameObject current = ((GameObject)(((Hashtable)de2.Value)["go"]));
-				bool isDead = ((s_NpcParams)(object)current.GetComponent(typeof(s_NpcParams))).isDead;
-				bool isMadness = ((s_NpcParams)(object)current.GetComponent(typeof(s_NpcParams))).isMadness;
-				int cell = ((s_NpcParams)(object)current.GetComponent(typeof(s_NpcParams))).cellForward;
+				bool isDead = current.GetComponent<s_NpcParams>().isDead;
+				bool isMadness = current.GetComponent<s_NpcParams>().isMadness;
+				int cell = current.GetComponent<s_NpcParams>().cellForward;
 				// Only enemies that have a cell ahead, are alive and are not in madness get
 				// paralysed; the duration goes as a string in the hash.
 				if ((cell > -1 & !isDead & !isMadness))
@@ -163,16 +163,16 @@ public class s_AI_tower_rw_PlasmaReactor : MonoBehaviour
 	{
 		// A destroyed building is ignored; when it sits on a paling, both the paling and this card
 		// are set below zero so both die.
-		if (!((s_CardParams)(object)GetComponent(typeof(s_CardParams))).isDead)
+		if (!GetComponent<s_CardParams>().isDead)
 			{
-			if (((s_CardParams)(object)GetComponent(typeof(s_CardParams))).isPaling)
+			if (GetComponent<s_CardParams>().isPaling)
 				{
-				((s_CardParams)(object)((s_CardParams)(object)GetComponent(typeof(s_CardParams))).palingGO.GetComponent(typeof(s_CardParams))).life_CUR = -10;
-				((s_CardParams)(object)GetComponent(typeof(s_CardParams))).life_CUR = -10;
+				GetComponent<s_CardParams>().palingGO.GetComponent<s_CardParams>().life_CUR = -10;
+				GetComponent<s_CardParams>().life_CUR = -10;
 				}
 			else
 				{
-				((s_CardParams)(object)GetComponent(typeof(s_CardParams))).life_CUR = -10;
+				GetComponent<s_CardParams>().life_CUR = -10;
 				}
 			}
 		

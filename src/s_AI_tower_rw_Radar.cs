@@ -36,7 +36,7 @@ public class s_AI_tower_rw_Radar : MonoBehaviour
 	//********************************************
 	public virtual void s_AI_tower_Radar_command_BeginBeAutomaticBoy()
 	{
-		((s_CardAnimationNoBone)(object)GetComponent(typeof(s_CardAnimationNoBone))).stopAnimation("idle");
+		GetComponent<s_CardAnimationNoBone>().stopAnimation("idle");
 	}
 	
 	//********************************************
@@ -52,7 +52,7 @@ public class s_AI_tower_rw_Radar : MonoBehaviour
 			return;
 			}
 		
-		if (((s_CardParams)(object)GetComponent(typeof(s_CardParams))).isDead)
+		if (GetComponent<s_CardParams>().isDead)
 			{
 			return;
 			}
@@ -61,7 +61,7 @@ public class s_AI_tower_rw_Radar : MonoBehaviour
 		// Health is polled every 0.1 seconds rather than every frame.
 		if (Time.time - deathCheckTime > 0.1f)
 			{
-			if (((s_CardParams)(object)GetComponent(typeof(s_CardParams))).life_CUR <= 0)
+			if (GetComponent<s_CardParams>().life_CUR <= 0)
 				{
 				// getToDeath sets isDead before its first yield, so the isDead check above stops
 				// it being started twice.
@@ -73,7 +73,7 @@ public class s_AI_tower_rw_Radar : MonoBehaviour
 		
 
 		// The radar stays lit for speedAttack seconds after switchOnRadar, then turns off.
-		if (Time.time - workRadarTime > ((s_CardParams)(object)GetComponent(typeof(s_CardParams))).speedAttack && _is_radar_enabled)
+		if (Time.time - workRadarTime > GetComponent<s_CardParams>().speedAttack && _is_radar_enabled)
 			{
 			switchOffRadar();
 			}
@@ -81,12 +81,12 @@ public class s_AI_tower_rw_Radar : MonoBehaviour
 
 		// After lit time plus activetime, for example 10 lit plus 10 cooldown gives 20 seconds,
 		// the tower may be started again and its meshes go back to white.
-		if (Time.time - workRadarTime > ((s_CardParams)(object)GetComponent(typeof(s_CardParams))).speedAttack + activetime && !_is_canbe_start)
+		if (Time.time - workRadarTime > GetComponent<s_CardParams>().speedAttack + activetime && !_is_canbe_start)
 			{
 			_is_canbe_start = true;
-			((s_SkinnedMeshRendererHoverToon)(object)transform.Find("a_idle/mesh/Rad_1").gameObject.GetComponent(typeof(s_SkinnedMeshRendererHoverToon))).selecterColor = Color.white;			
-			((s_SkinnedMeshRendererHoverToon)(object)transform.Find("a_idle/mesh/Rad_2").gameObject.GetComponent(typeof(s_SkinnedMeshRendererHoverToon))).selecterColor = Color.white;
-			((s_SkinnedMeshRendererHoverToon)(object)transform.Find("a_idle/mesh/Radar").gameObject.GetComponent(typeof(s_SkinnedMeshRendererHoverToon))).selecterColor = Color.white;
+			transform.Find("a_idle/mesh/Rad_1").gameObject.GetComponent<s_SkinnedMeshRendererHoverToon>().selecterColor = Color.white;			
+			transform.Find("a_idle/mesh/Rad_2").gameObject.GetComponent<s_SkinnedMeshRendererHoverToon>().selecterColor = Color.white;
+			transform.Find("a_idle/mesh/Radar").gameObject.GetComponent<s_SkinnedMeshRendererHoverToon>().selecterColor = Color.white;
 			}
 		
 	}
@@ -94,7 +94,7 @@ public class s_AI_tower_rw_Radar : MonoBehaviour
 	//********************************************
 	public virtual void switchOnRadar()
 	{
-		if (((s_CardParams)(object)GetComponent(typeof(s_CardParams))).isDead)
+		if (GetComponent<s_CardParams>().isDead)
 			{
 			return;
 			}
@@ -106,12 +106,12 @@ public class s_AI_tower_rw_Radar : MonoBehaviour
 		// Each lit radar pushes one entry; the counter's length is the number of radars currently
 		// lit, so every push needs exactly one pop.
 		Global._radarTowerArrayCounter.Push(true);
-		((s_SkinnedMeshRendererHoverToon)(object)transform.Find("a_idle/mesh/Rad_1").gameObject.GetComponent(typeof(s_SkinnedMeshRendererHoverToon))).selecterColor = Color.red;
+		transform.Find("a_idle/mesh/Rad_1").gameObject.GetComponent<s_SkinnedMeshRendererHoverToon>().selecterColor = Color.red;
 		
-		((s_SkinnedMeshRendererHoverToon)(object)transform.Find("a_idle/mesh/Rad_2").gameObject.GetComponent(typeof(s_SkinnedMeshRendererHoverToon))).selecterColor = Color.red;
-		((s_SkinnedMeshRendererHoverToon)(object)transform.Find("a_idle/mesh/Radar").gameObject.GetComponent(typeof(s_SkinnedMeshRendererHoverToon))).selecterColor = Color.red;
+		transform.Find("a_idle/mesh/Rad_2").gameObject.GetComponent<s_SkinnedMeshRendererHoverToon>().selecterColor = Color.red;
+		transform.Find("a_idle/mesh/Radar").gameObject.GetComponent<s_SkinnedMeshRendererHoverToon>().selecterColor = Color.red;
 		
-		((s_CardAnimationNoBone)(object)GetComponent(typeof(s_CardAnimationNoBone))).setAnimation("idle");
+		GetComponent<s_CardAnimationNoBone>().setAnimation("idle");
 		
 		Global._playSound(gameObject, "tower_radar_shot");
 		
@@ -143,13 +143,13 @@ public class s_AI_tower_rw_Radar : MonoBehaviour
 			}
 		
 
-		((s_CardAnimationNoBone)(object)GetComponent(typeof(s_CardAnimationNoBone))).stopAnimation("idle");
+		GetComponent<s_CardAnimationNoBone>().stopAnimation("idle");
 	}
 	
 	//********************************************
 	private IEnumerator getToDeath()
 	{
-		Global.globalBus.SendMessage("c_GameController_Battle_DeathUserCard", ((s_CardParams)(object)GetComponent(typeof(s_CardParams))).label);
+		Global.globalBus.SendMessage("c_GameController_Battle_DeathUserCard", GetComponent<s_CardParams>().label);
 		
 		if (radarWorkEffect != null)
 			{
@@ -163,7 +163,7 @@ public class s_AI_tower_rw_Radar : MonoBehaviour
 			}
 		
 
-		((s_CardParams)(object)GetComponent(typeof(s_CardParams))).isDead = true;
+		GetComponent<s_CardParams>().isDead = true;
 
 		// Only pop when this radar was still lit, since switchOffRadar already popped otherwise.
 		if (_is_radar_enabled)
@@ -182,7 +182,7 @@ public class s_AI_tower_rw_Radar : MonoBehaviour
 		GameObject spellDeathGO = ((GameObject)Object.Instantiate(Global.gass.Load("spells_towers_destroy"), new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z), Quaternion.identity));
 		// Waits for the death animation plus one second before removing the tower and its
 		// destruction effect.
-		yield return new WaitForSeconds(((s_CardAnimationNoBone)(object)GetComponent(typeof(s_CardAnimationNoBone))).setAnimation("death") + 1);
+		yield return new WaitForSeconds(GetComponent<s_CardAnimationNoBone>().setAnimation("death") + 1);
 		
 		Object.Destroy(gameObject);
 		
@@ -192,22 +192,22 @@ public class s_AI_tower_rw_Radar : MonoBehaviour
 			}
 		
 
-		Global._towers.Remove(((s_CardParams)(object)GetComponent(typeof(s_CardParams))).row + "_" + ((s_CardParams)(object)GetComponent(typeof(s_CardParams))).cell);
+		Global._towers.Remove(GetComponent<s_CardParams>().row + "_" + GetComponent<s_CardParams>().cell);
 	}
 	
 	//********************************************
 	public virtual void s_AI_tower_Radar_command_BrakeBuilding()
 	{
-		if (!((s_CardParams)(object)GetComponent(typeof(s_CardParams))).isDead)
+		if (!GetComponent<s_CardParams>().isDead)
 			{
-			if (((s_CardParams)(object)GetComponent(typeof(s_CardParams))).isPaling)
+			if (GetComponent<s_CardParams>().isPaling)
 				{
-				((s_CardParams)(object)((s_CardParams)(object)GetComponent(typeof(s_CardParams))).palingGO.GetComponent(typeof(s_CardParams))).life_CUR = -10;
-				((s_CardParams)(object)GetComponent(typeof(s_CardParams))).life_CUR = -10;
+				GetComponent<s_CardParams>().palingGO.GetComponent<s_CardParams>().life_CUR = -10;
+				GetComponent<s_CardParams>().life_CUR = -10;
 				}
 			else
 				{
-				((s_CardParams)(object)GetComponent(typeof(s_CardParams))).life_CUR = -10;
+				GetComponent<s_CardParams>().life_CUR = -10;
 				}
 			}
 		
