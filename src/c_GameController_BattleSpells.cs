@@ -15,13 +15,13 @@ public class c_GameController_BattleSpells : MonoBehaviour
     /// Cursor footprint in cells per spell type, as columns by rows. Only these five types can be
     /// selected as area spells.
     /// </summary>
-    private Hashtable spellSizes = new Hashtable { { "spell_plasmabeam", (object) new Vector2(1f, 1f) }, { "spell_poisongas", (object) new Vector2(3f, 3f) }, { "spell_nuclearexplosion", (object) new Vector2(2f, 2f) }, { "spell_napalm", (object) new Vector2(9f, 1f) }, { "spell_bombing", (object) new Vector2(2f, 5f) } };
+    private Hashtable spellSizes = new Hashtable { { "spell_plasmabeam", new Vector2(1f, 1f) }, { "spell_poisongas", new Vector2(3f, 3f) }, { "spell_nuclearexplosion", new Vector2(2f, 2f) }, { "spell_napalm", new Vector2(9f, 1f) }, { "spell_bombing", new Vector2(2f, 5f) } };
 
   public virtual void c_GameController_BattleSpells_command_SPELL(Hashtable spellhash)
   {
     // Selection goes through the global bus, so the cursor is built by whichever handler listens
     // on globalBus.
-    Global.globalBus.SendMessage("c_GameController_BattleSpells_command_SPELLCURRENTSELECT", (object) spellhash);
+    Global.globalBus.SendMessage("c_GameController_BattleSpells_command_SPELLCURRENTSELECT", spellhash);
     if (Global._isTutorialShowing)
       Global._isTutorialBuildHasSet = true;
     Global._GAME_CURSOR = "attack";
@@ -41,122 +41,122 @@ public class c_GameController_BattleSpells : MonoBehaviour
     Vector3 posv = (Vector3) arr[1];
     int num1 = RuntimeServices.UnboxInt32(arr[2]);
     int num2 = RuntimeServices.UnboxInt32(arr[3]);
-    if (RuntimeServices.EqualityOperator(spellhash[(object) "type"], (object) "spell_plasmabeam"))
+    if (RuntimeServices.EqualityOperator(spellhash["type"], "spell_plasmabeam"))
     {
       // Mana is spent only if the stored signing still matches the current mana count. On a
       // mismatch the coroutine ends here, so no cooldown is set, no spell is sent and the cursor
       // cleanup below is skipped.
       if(Global._getSecuritySigning("bmana") == Global._calculateSecuritySigning("bmana", Global._system_manacount.ToString()))
-				Global._system_manacount -= int.Parse((obj1 = spellhash[(object) "manacost"]).ToString());
+				Global._system_manacount -= int.Parse((obj1 = spellhash["manacost"]).ToString());
 			else
 				yield break;
       // Re-sign right after the subtraction so the next cast's check compares against the new
       // count.
       Global._generateSecuritySignings("bmana", Global._system_manacount.ToString());
-      Global.globalBus.SendMessage("c_StartController_command_spendSomeCard", spellhash[(object) "type"]);
-      spellhash[(object) "currentcooldown"] = spellhash[(object) "cooldown"];
+      Global.globalBus.SendMessage("c_StartController_command_spendSomeCard", spellhash["type"]);
+      spellhash["currentcooldown"] = spellhash["cooldown"];
       // Damage is dispatched first; the camera shake follows after a short delay so it lines up
       // with the impact effect.
-      Global.globalBus.SendMessage("c_GameController_BattleSpells_command_spell_plasmabeam", (object) new Array(new object[4]
+      Global.globalBus.SendMessage("c_GameController_BattleSpells_command_spell_plasmabeam", new Array(new object[4]
       {
-        (object) spellhash,
-        (object) posv,
-        (object) num1,
-        (object) num2
+        spellhash,
+        posv,
+        num1,
+        num2
       }));
-      yield return (object) new WaitForSeconds(0.3f);
+      yield return new WaitForSeconds(0.3f);
 
       iTween.ShakePosition(Global._walkerCamera, new Vector3(0.6f, 0.6f, 0.6f), 0.9f);
     }
-    else if (RuntimeServices.EqualityOperator(spellhash[(object) "type"], (object) "spell_nuclearexplosion"))
+    else if (RuntimeServices.EqualityOperator(spellhash["type"], "spell_nuclearexplosion"))
     {
       if(Global._getSecuritySigning("bmana") == Global._calculateSecuritySigning("bmana", Global._system_manacount.ToString()))
-				Global._system_manacount -= int.Parse((obj1 = spellhash[(object) "manacost"]).ToString());
+				Global._system_manacount -= int.Parse((obj1 = spellhash["manacost"]).ToString());
 			else
 				yield break;
       Global._generateSecuritySignings("bmana", Global._system_manacount.ToString());
-      Global.globalBus.SendMessage("c_StartController_command_spendSomeCard", spellhash[(object) "type"]);
-      spellhash[(object) "currentcooldown"] = spellhash[(object) "cooldown"];
-      Global.globalBus.SendMessage("c_GameController_BattleSpells_command_spell_nuclearexplosion", (object) new Array(new object[4]
+      Global.globalBus.SendMessage("c_StartController_command_spendSomeCard", spellhash["type"]);
+      spellhash["currentcooldown"] = spellhash["cooldown"];
+      Global.globalBus.SendMessage("c_GameController_BattleSpells_command_spell_nuclearexplosion", new Array(new object[4]
       {
-        (object) spellhash,
-        (object) posv,
-        (object) num1,
-        (object) num2
+        spellhash,
+        posv,
+        num1,
+        num2
       }));
-      yield return (object) new WaitForSeconds(0.5f);
+      yield return new WaitForSeconds(0.5f);
 
       iTween.ShakePosition(Global._walkerCamera, new Vector3(1.5f, 1.5f, 1.5f), 1.3f);
     }
-    else if (RuntimeServices.EqualityOperator(spellhash[(object) "type"], (object) "spell_bombing"))
+    else if (RuntimeServices.EqualityOperator(spellhash["type"], "spell_bombing"))
     {
       if(Global._getSecuritySigning("bmana") == Global._calculateSecuritySigning("bmana", Global._system_manacount.ToString()))
-				Global._system_manacount -= int.Parse((obj1 = spellhash[(object) "manacost"]).ToString());
+				Global._system_manacount -= int.Parse((obj1 = spellhash["manacost"]).ToString());
 			else
 				yield break;
       Global._generateSecuritySignings("bmana", Global._system_manacount.ToString());
-      Global.globalBus.SendMessage("c_StartController_command_spendSomeCard", spellhash[(object) "type"]);
-      spellhash[(object) "currentcooldown"] = spellhash[(object) "cooldown"];
-      Global.globalBus.SendMessage("c_GameController_BattleSpells_command_spell_bombing", (object) new Array(new object[4]
+      Global.globalBus.SendMessage("c_StartController_command_spendSomeCard", spellhash["type"]);
+      spellhash["currentcooldown"] = spellhash["cooldown"];
+      Global.globalBus.SendMessage("c_GameController_BattleSpells_command_spell_bombing", new Array(new object[4]
       {
-        (object) spellhash,
-        (object) posv,
-        (object) num1,
-        (object) num2
+        spellhash,
+        posv,
+        num1,
+        num2
       }));
-      yield return (object) new WaitForSeconds(0.5f);
+      yield return new WaitForSeconds(0.5f);
 
       iTween.ShakePosition(Global._walkerCamera, new Vector3(2.1f, 2.1f, 2.1f), 2.5f);
     }
-    else if (RuntimeServices.EqualityOperator(spellhash[(object) "type"], (object) "spell_poisongas"))
+    else if (RuntimeServices.EqualityOperator(spellhash["type"], "spell_poisongas"))
     {
       if(Global._getSecuritySigning("bmana") == Global._calculateSecuritySigning("bmana", Global._system_manacount.ToString()))
-				Global._system_manacount -= int.Parse((obj1 = spellhash[(object) "manacost"]).ToString());
+				Global._system_manacount -= int.Parse((obj1 = spellhash["manacost"]).ToString());
 			else
 				yield break;
       Global._generateSecuritySignings("bmana", Global._system_manacount.ToString());
-      Global.globalBus.SendMessage("c_StartController_command_spendSomeCard", spellhash[(object) "type"]);
-      spellhash[(object) "currentcooldown"] = spellhash[(object) "cooldown"];
+      Global.globalBus.SendMessage("c_StartController_command_spendSomeCard", spellhash["type"]);
+      spellhash["currentcooldown"] = spellhash["cooldown"];
       // Poison gas and napalm get no camera shake, and the method does not wait for them before
       // cleaning up the cursor.
-      Global.globalBus.SendMessage("c_GameController_BattleSpells_command_spell_poisongas", (object) new Array(new object[4]
+      Global.globalBus.SendMessage("c_GameController_BattleSpells_command_spell_poisongas", new Array(new object[4]
       {
-        (object) spellhash,
-        (object) posv,
-        (object) num1,
-        (object) num2
+        spellhash,
+        posv,
+        num1,
+        num2
       }));
     }
-    else if (RuntimeServices.EqualityOperator(spellhash[(object) "type"], (object) "spell_napalm"))
+    else if (RuntimeServices.EqualityOperator(spellhash["type"], "spell_napalm"))
     {
       if(Global._getSecuritySigning("bmana") == Global._calculateSecuritySigning("bmana", Global._system_manacount.ToString()))
-				Global._system_manacount -= int.Parse((obj1 = spellhash[(object) "manacost"]).ToString());
+				Global._system_manacount -= int.Parse((obj1 = spellhash["manacost"]).ToString());
 			else
 				yield break;
       Global._generateSecuritySignings("bmana", Global._system_manacount.ToString());
-      Global.globalBus.SendMessage("c_StartController_command_spendSomeCard", spellhash[(object) "type"]);
-      spellhash[(object) "currentcooldown"] = spellhash[(object) "cooldown"];
-      Global.globalBus.SendMessage("c_GameController_BattleSpells_command_spell_napalm", (object) new Array(new object[4]
+      Global.globalBus.SendMessage("c_StartController_command_spendSomeCard", spellhash["type"]);
+      spellhash["currentcooldown"] = spellhash["cooldown"];
+      Global.globalBus.SendMessage("c_GameController_BattleSpells_command_spell_napalm", new Array(new object[4]
       {
-        (object) spellhash,
-        (object) posv,
-        (object) num1,
-        (object) num2
+        spellhash,
+        posv,
+        num1,
+        num2
       }));
     }
     // This cleanup runs after any of the branches above, and also when the type matches none of
     // them.
-    spellhash[(object) "brightflag"] = (object) true;
-    object obj2 = spellhash[(object) "cardtype"];
+    spellhash["brightflag"] = true;
+    object obj2 = spellhash["cardtype"];
     if (!(obj2 is string))
       obj2 = RuntimeServices.Coerce(obj2, typeof (string));
     Global._setBattleBuildStatistic((string) obj2);
     Global._isCurrentSelectedCard = false;
     // Both cursor objects are destroyed and the selection is cleared, so the next click needs a
     // new SPELL command.
-    UnityEngine.Object.Destroy((UnityEngine.Object) Global._currentSelectedCardCursorTransparentGO);
-    UnityEngine.Object.Destroy((UnityEngine.Object) Global._currentSelectedCardCursorGO);
-    Global._currentSelectedCardHashtable = (Hashtable) null;
+    UnityEngine.Object.Destroy(Global._currentSelectedCardCursorTransparentGO);
+    UnityEngine.Object.Destroy(Global._currentSelectedCardCursorGO);
+    Global._currentSelectedCardHashtable = null;
     Global._GAME_CURSOR = "select";
     if (Global._isTutorialShowing)
       Global._isTutorialBuildHasSet = true;
@@ -167,12 +167,12 @@ public class c_GameController_BattleSpells : MonoBehaviour
   {
     // These two flags decide whether the cursor snaps to cell corners instead of cell centres. Set
     // them before generateSpellCursor runs, because it reads them.
-    if (RuntimeServices.EqualityOperator(spellhash[(object) "type"], (object) "spell_nuclearexplosion"))
+    if (RuntimeServices.EqualityOperator(spellhash["type"], "spell_nuclearexplosion"))
     {
       Global._isSpellFiredWithOffsetByRow = true;
       Global._isSpellFiredWithOffsetByCell = true;
     }
-    else if (RuntimeServices.EqualityOperator(spellhash[(object) "type"], (object) "spell_bombing"))
+    else if (RuntimeServices.EqualityOperator(spellhash["type"], "spell_bombing"))
     {
       Global._isSpellFiredWithOffsetByRow = false;
       Global._isSpellFiredWithOffsetByCell = true;
@@ -190,7 +190,7 @@ public class c_GameController_BattleSpells : MonoBehaviour
     Global._currentSelectedCardCursorGO = new GameObject();
     // The spell type must be a key in spellSizes. A missing key yields null, and unboxing null to
     // Vector2 throws.
-    Global._currentSelectedCardCursorTransparentGO = this.generateSpellCursor((Vector2) this.spellSizes[spellhash[(object) "type"]]);
+    Global._currentSelectedCardCursorTransparentGO = this.generateSpellCursor((Vector2) this.spellSizes[spellhash["type"]]);
     Global._isCurrentSelectedCard = true;
     Global._currentSelectedCardTime = Time.time;
   }
@@ -210,7 +210,7 @@ public class c_GameController_BattleSpells : MonoBehaviour
         cube.transform.parent = gameObject.transform;
         // Bombing cubes are always centred without the half-cell offsets: x steps 6.1 per column,
         // z steps 6 per row, and z is shifted by +3.
-        if (RuntimeServices.EqualityOperator(Global._currentSelectedCardHashtable[(object) "type"], (object) "spell_bombing"))
+        if (RuntimeServices.EqualityOperator(Global._currentSelectedCardHashtable["type"], "spell_bombing"))
 			cube.transform.localPosition = new Vector3((float) index1 * 6.1f - (float) num1 * 6.1f / 2f, 0.2f, (float) index2 * 6f - (float) num2 * 6f / 2f + 3f);
         else
 			cube.transform.localPosition = new Vector3((float) index1 * 6.1f - (float) num1 * 6.1f / 2f + (!Global._isSpellFiredWithOffsetByRow ? 3.05f : 0.0f), 0.2f, (float) index2 * 6f - (float) num2 * 6f / 2f + (!Global._isSpellFiredWithOffsetByCell ? 3f : 0.0f));
@@ -232,7 +232,7 @@ public class c_GameController_BattleSpells : MonoBehaviour
     int num1 = RuntimeServices.UnboxInt32(arr[2]);
     // Flames appear first, and damage lands 0.5 s later across all nine cells of the row.
     controllerBattleSpells.gen_spell_napalm_effs(num1);
-    yield return (object) new WaitForSeconds(0.5f);
+    yield return new WaitForSeconds(0.5f);
     // Columns 0 to 8 cover the whole row, matching the 9x1 footprint in spellSizes.
     Hashtable hitMobs = new Hashtable();
     for (int index = 0; index <= 8; ++index)
@@ -258,10 +258,10 @@ public class c_GameController_BattleSpells : MonoBehaviour
     GameObject someFX = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_spellfirewall"), posv, Quaternion.identity);
     Global._playSound(((Component) this).gameObject, "spell_napalm_fire");
     // Emitters stop after 1.5 s, and the object is destroyed later so existing particles can fade.
-    yield return (object) new WaitForSeconds(1.5f);
-    if ((UnityEngine.Object) someFX != (UnityEngine.Object) null)
+    yield return new WaitForSeconds(1.5f);
+    if (someFX != null)
       Global.TurnOffEmittersHierarchy(someFX.transform);
-    if ((UnityEngine.Object) someFX != (UnityEngine.Object) null)
+    if (someFX != null)
       Global.WaiterDestroyer(someFX, 5);
   }
 
@@ -275,18 +275,18 @@ public class c_GameController_BattleSpells : MonoBehaviour
     int posr =  RuntimeServices.UnboxInt32(arr[2]);
     int posc =  RuntimeServices.UnboxInt32(arr[3]);
     this.StartCoroutine_Auto(this.gen_spell_poisongas_effs(posv, spellhash));
-    yield return (object) new WaitForSeconds(0.5f);
-    object obj1 = spellhash[(object) "duration"];
+    yield return new WaitForSeconds(0.5f);
+    object obj1 = spellhash["duration"];
     if (!(obj1 is string))
       obj1 = RuntimeServices.Coerce(obj1, typeof (string));
-    float duration = float.Parse((string) obj1, (IFormatProvider) CultureInfo.InvariantCulture);
-    object obj2 = spellhash[(object) "pausebetweendamage"];
+    float duration = float.Parse((string) obj1, CultureInfo.InvariantCulture);
+    object obj2 = spellhash["pausebetweendamage"];
     if (!(obj2 is string))
       obj2 = RuntimeServices.Coerce(obj2, typeof (string));
     // Number of damage ticks is floor(duration / pause). For example, duration 10 and pause 2 give
     // 5 ticks, and duration 5 and pause 2 give 2. If duration is shorter than the pause, the cloud
     // deals no damage.
-    int num1 = Mathf.FloorToInt(duration / float.Parse((string) obj2, (IFormatProvider) CultureInfo.InvariantCulture));
+    int num1 = Mathf.FloorToInt(duration / float.Parse((string) obj2, CultureInfo.InvariantCulture));
     for (int k = 0; k < num1; ++k)
     {
       // The cloud covers the 3x3 block centred on the target cell. Cells off the grid match no
@@ -300,12 +300,12 @@ public class c_GameController_BattleSpells : MonoBehaviour
           testDrawSpellPlacesWhereDamageCanBe(posr + rr, posc + cc, 1);
         }
       }
-      object obj3 = spellhash[(object) "pausebetweendamage"];
+      object obj3 = spellhash["pausebetweendamage"];
       if (!(obj3 is string))
         obj3 = RuntimeServices.Coerce(obj3, typeof (string));
       // The pause is parsed again on each tick using invariant culture, so "0.5" reads the same in
       // every locale.
-      yield return (object) new WaitForSeconds(float.Parse((string) obj3, (IFormatProvider) CultureInfo.InvariantCulture));
+      yield return new WaitForSeconds(float.Parse((string) obj3, CultureInfo.InvariantCulture));
     }
     // Once the ticks finish, isPoisoned is cleared on every living mob on the field, not only on
     // those inside this cloud.
@@ -314,8 +314,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
       Hashtable npcGroupPairHashtable = (Hashtable) npcGoupPairEntry1.Value;
       foreach(DictionaryEntry npcGoupPairEntry2 in npcGroupPairHashtable)
       {
-        GameObject npcGameObject = (npcGoupPairEntry2.Value as Hashtable)[(object) "go"] as GameObject;
-        if ((UnityEngine.Object) npcGameObject != (UnityEngine.Object) null && (UnityEngine.Object) (s_NpcParams) npcGameObject.GetComponent(typeof (s_NpcParams)) != (UnityEngine.Object) null)
+        GameObject npcGameObject = (npcGoupPairEntry2.Value as Hashtable)["go"] as GameObject;
+        if (npcGameObject != null && npcGameObject.GetComponent(typeof (s_NpcParams)) != null)
           ((s_NpcParams) npcGameObject.GetComponent(typeof (s_NpcParams))).isPoisoned = false;
       }
     }
@@ -326,15 +326,15 @@ public class c_GameController_BattleSpells : MonoBehaviour
     posv.y += 2.5f;
     GameObject someFX = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_spellpoisonouscloud"), posv, Quaternion.identity);
     Global._playSound(((Component) this).gameObject, "spell_poisongas");
-    object obj = spellhash[(object) "duration"];
+    object obj = spellhash["duration"];
     if (!(obj is string))
       obj = RuntimeServices.Coerce(obj, typeof (string));
     // The cloud lasts for the spell's full duration, which lines up with the end of the damage
     // ticks started 0.5 s after it.
-    yield return (object) new WaitForSeconds(float.Parse((string) obj, (IFormatProvider) CultureInfo.InvariantCulture));
-    if ((UnityEngine.Object) someFX != (UnityEngine.Object) null)
+    yield return new WaitForSeconds(float.Parse((string) obj, CultureInfo.InvariantCulture));
+    if (someFX != null)
       Global.TurnOffEmittersHierarchy(someFX.transform);
-    if ((UnityEngine.Object) someFX != (UnityEngine.Object) null)
+    if (someFX != null)
       Global.WaiterDestroyer(someFX, 10);
   }
 
@@ -353,7 +353,7 @@ public class c_GameController_BattleSpells : MonoBehaviour
       for (int index2 = 0; index2 <= 1; ++index2)
       {
         this.StartCoroutine_Auto(this.gen_spell_bombing_effs(Global.getVector3OfTileByRowCol(num1 + index1, num2 + index2, false, false)));
-        yield return (object) new WaitForSeconds(0.1f);
+        yield return new WaitForSeconds(0.1f);
       }
     }
     // Damage is applied only after every bomb has been launched, about 1 s after the first.
@@ -376,19 +376,19 @@ public class c_GameController_BattleSpells : MonoBehaviour
     GameObject someFX = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_fireball_fly_another"), posv, Quaternion.identity);
     someFX.transform.Rotate(-90f, 0.0f, 0.0f);
     Global._playSound(Global._walkerCamera, "spell_bombing_attack");
-    iTween.MoveTo(someFX, new Hashtable { { "x", (object) posv.x }, { "y", (object) 0 }, { "z", (object) posv.z }, { "time", (object) 0.5f }, { "delay", (object) 0 }, { "easetype", (object) "easeOutQuad" } });
-    yield return (object) new WaitForSeconds(0.5f);
+    iTween.MoveTo(someFX, new Hashtable { { "x", posv.x }, { "y", 0 }, { "z", posv.z }, { "time", 0.5f }, { "delay", 0 }, { "easetype", "easeOutQuad" } });
+    yield return new WaitForSeconds(0.5f);
     GameObject someFXExp = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("effs_BombExplosion"), new Vector3(posv.x, 0.4f, posv.z), Quaternion.identity);
-    if ((UnityEngine.Object) someFX != (UnityEngine.Object) null)
+    if (someFX != null)
       Global.TurnOffEmittersHierarchy(someFX.transform);
-    if ((UnityEngine.Object) someFX != (UnityEngine.Object) null)
+    if (someFX != null)
       Global.WaiterDestroyer(someFX, 0.8f);
-    if ((UnityEngine.Object) someFXExp != (UnityEngine.Object) null)
+    if (someFXExp != null)
       Global._p_FadeOutLight(0.3f, someFXExp, 5);
-    yield return (object) new WaitForSeconds(2f);
-    if ((UnityEngine.Object) someFXExp != (UnityEngine.Object) null)
+    yield return new WaitForSeconds(2f);
+    if (someFXExp != null)
       Global.TurnOffEmittersHierarchy(someFXExp.transform);
-    if ((UnityEngine.Object) someFXExp != (UnityEngine.Object) null)
+    if (someFXExp != null)
       Global.WaiterDestroyer(someFXExp, 5);
     yield break;
   }
@@ -403,7 +403,7 @@ public class c_GameController_BattleSpells : MonoBehaviour
     int num1 = RuntimeServices.UnboxInt32(arr[2]);
     int num2 = RuntimeServices.UnboxInt32(arr[3]);
     this.StartCoroutine_Auto(this.gen_spell_nuclearexplosion_effs(posv));
-    yield return (object) new WaitForSeconds(0.5f);
+    yield return new WaitForSeconds(0.5f);
     // The nuclear hit covers the 2x2 block from the target cell toward higher rows and columns.
     // This matches the corner-snapped cursor set up in SPELLCURRENTSELECT.
     Hashtable hitMobs = new Hashtable();
@@ -426,23 +426,23 @@ public class c_GameController_BattleSpells : MonoBehaviour
         string key;
         // The key must be built the same way here as in gen_spell_nuclearexplosion_effs_crater, or
         // the later decrement reads a different entry.
-        if ((bool) Global._fireball_craters.ContainsKey((object) ((num1 + index1).ToString() + "_" + (index2 + num2).ToString())))
+        if (Global._fireball_craters.ContainsKey((num1 + index1).ToString() + "_" + (index2 + num2).ToString()))
         {
           fireball_craters = Global._fireball_craters;
           key = (num1 + index1).ToString() + "_" + (index2 + num2).ToString();
-          object obj2 = Global._fireball_craters[(object) ((num1 + index1).ToString() + "_" + (index2 + num2).ToString())];
+          object obj2 = Global._fireball_craters[(num1 + index1).ToString() + "_" + (index2 + num2).ToString()];
           if (!(obj2 is string))
             obj2 = RuntimeServices.Coerce(obj2, typeof (string));
-          fireball_craters[(object) key] = (object) (int.Parse((string) obj2) + 1).ToString();
+          fireball_craters[key] = (int.Parse((string) obj2) + 1).ToString();
         }
         else
-          Global._fireball_craters.Add((object) ((num1 + index1).ToString() + "_" + (index2 + num2).ToString()), (object) "1");
+          Global._fireball_craters.Add((num1 + index1).ToString() + "_" + (index2 + num2).ToString(), "1");
         c_GameController_BattleSpells controllerBattleSpells = this;
         Vector3 vector3 = Global.getVector3OfTileByRowCol(num1 + index1, num2 + index2, false, false);
-        object obj2_1 = spellhash[(object) "duration"];
+        object obj2_1 = spellhash["duration"];
         if (!(obj2_1 is string))
           obj2_1 = RuntimeServices.Coerce(obj2_1, typeof (string));
-        double num3 = (double) float.Parse((string) obj2_1, (IFormatProvider) CultureInfo.InvariantCulture);
+        double num3 = (double) float.Parse((string) obj2_1, CultureInfo.InvariantCulture);
         int num4 = num1 + index1;
         int num5 = num2 + index2;
         // Each crater lives for the spell's duration, parsed with invariant culture.
@@ -457,18 +457,18 @@ public class c_GameController_BattleSpells : MonoBehaviour
     GameObject someFX = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_spellfireball_crater"), posv, Quaternion.identity);
     // The crater prefab is flattened on x and z to fit within one cell.
     someFX.transform.localScale = new Vector3(0.35f, 1f, 0.35f);
-    yield return (object) new WaitForSeconds(duration);
+    yield return new WaitForSeconds(duration);
     Hashtable fireball_craters = Global._fireball_craters;
     string key2 = rr.ToString() + "_" + cc.ToString();
-    object obj2 = Global._fireball_craters[(object) (rr.ToString() + "_" + cc.ToString())];
+    object obj2 = Global._fireball_craters[rr.ToString() + "_" + cc.ToString()];
     if (!(obj2 is string))
       obj2 = RuntimeServices.Coerce(obj2, typeof (string));
     // This undoes the increment made when the crater was created, so after all overlapping craters
     // expire the count returns to "0" rather than the key being removed.
-    fireball_craters[(object) key2] = (object) (int.Parse((string) obj2) - 1).ToString();
-    if ((UnityEngine.Object) someFX != (UnityEngine.Object) null)
+    fireball_craters[key2] = (int.Parse((string) obj2) - 1).ToString();
+    if (someFX != null)
       Global.TurnOffEmittersHierarchy(someFX.transform);
-    if ((UnityEngine.Object) someFX != (UnityEngine.Object) null)
+    if (someFX != null)
       Global.WaiterDestroyer(someFX, 0.3f);
     yield break;
   }
@@ -481,31 +481,31 @@ public class c_GameController_BattleSpells : MonoBehaviour
     posv.z -= 2f;
     GameObject someFX = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_BombAtom"), posv, Quaternion.identity);
     someFX.transform.Rotate(-90f, 0.0f, 0.0f);
-    iTween.MoveTo(someFX, new Hashtable { { "x", (object) posv.x }, { "y", (object) 0 }, { "z", (object) posv.z }, { "time", (object) 0.4f }, { "delay", (object) 0 }, { "easetype", (object) "easeOutQuad" } });
+    iTween.MoveTo(someFX, new Hashtable { { "x", posv.x }, { "y", 0 }, { "z", posv.z }, { "time", 0.4f }, { "delay", 0 }, { "easetype", "easeOutQuad" } });
     // The mushroom cloud appears at 0.25 s and the blast wave 0.1 s later, both before the bomb's
     // 0.4 s fall is complete.
-    yield return (object) new WaitForSeconds(0.25f);
+    yield return new WaitForSeconds(0.25f);
     GameObject someFXExpMush = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("effs_NuclearBlastExplosion"), new Vector3(posv.x, 0.4f, posv.z), Quaternion.identity);
     
-    yield return (object) new WaitForSeconds(0.1f);
+    yield return new WaitForSeconds(0.1f);
     GameObject someFXExp = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("effs_NuclearBlastWave"), new Vector3(posv.x, 0.4f, posv.z), Quaternion.identity);
     Global._playSound(someFXExp, "spell_nuclearexplosion_hit");
-    if ((UnityEngine.Object) someFX != (UnityEngine.Object) null)
+    if (someFX != null)
       Global.TurnOffEmittersHierarchy(someFX.transform);
-    if ((UnityEngine.Object) someFX != (UnityEngine.Object) null)
+    if (someFX != null)
       Global.WaiterDestroyer(someFX, 0.7f);
-    if ((UnityEngine.Object) someFXExp != (UnityEngine.Object) null)
+    if (someFXExp != null)
       Global._p_FadeOutLight(0.3f, someFXExp, 5);
-    if ((UnityEngine.Object) someFXExpMush != (UnityEngine.Object) null)
+    if (someFXExpMush != null)
       Global._p_FadeOutLight(1.2f, someFXExpMush, 5);
-    yield return (object) new WaitForSeconds(2f);
-    if ((UnityEngine.Object) someFXExp != (UnityEngine.Object) null)
+    yield return new WaitForSeconds(2f);
+    if (someFXExp != null)
       Global.TurnOffEmittersHierarchy(someFXExp.transform);
-    if ((UnityEngine.Object) someFXExp != (UnityEngine.Object) null)
+    if (someFXExp != null)
       Global.WaiterDestroyer(someFXExp, 5);
-    if ((UnityEngine.Object) someFXExpMush != (UnityEngine.Object) null)
+    if (someFXExpMush != null)
       Global.TurnOffEmittersHierarchy(someFXExpMush.transform);
-    if ((UnityEngine.Object) someFXExpMush != (UnityEngine.Object) null)
+    if (someFXExpMush != null)
       Global.WaiterDestroyer(someFXExpMush, 5);
     yield break;
   }
@@ -538,7 +538,7 @@ public class c_GameController_BattleSpells : MonoBehaviour
     Global._playSound(((Component) this).gameObject, "spell_plasmabeam");
     GameObject someFX = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_plasma_flash"), posv, Quaternion.identity);
 
-    yield return (object) new WaitForSeconds(0.6f);
+    yield return new WaitForSeconds(0.6f);
 
 
     // The hit happens 0.6 s after the flash; damage and explosion are applied together.
@@ -546,16 +546,16 @@ public class c_GameController_BattleSpells : MonoBehaviour
     someBumFX.transform.Rotate(-90f, 0.0f, 0.0f);
     takeDamageForOneMob(spellhash, num1, num2, true, false, false, new Hashtable());
     testDrawSpellPlacesWhereDamageCanBe(num1, num2, 4f);
-    yield return (object) new WaitForSeconds(0.4f);
-    if ((UnityEngine.Object) someFX != (UnityEngine.Object) null)
+    yield return new WaitForSeconds(0.4f);
+    if (someFX != null)
       Global.TurnOffEmittersHierarchy(someFX.transform);
-    if ((UnityEngine.Object) someFX != (UnityEngine.Object) null)
+    if (someFX != null)
       Global.WaiterDestroyer(someFX, 1);
-    if ((UnityEngine.Object) someBumFX != (UnityEngine.Object) null)
+    if (someBumFX != null)
       Global.TurnOffEmittersHierarchy(someBumFX.transform);
-    if ((UnityEngine.Object) someBumFX != (UnityEngine.Object) null)
+    if (someBumFX != null)
       Global.WaiterDestroyer(someBumFX, 10);
-    if ((UnityEngine.Object) someBumFX != (UnityEngine.Object) null)
+    if (someBumFX != null)
       Global._p_FadeOutLight(0.1f, someBumFX, 5);
     yield break;
   }
@@ -575,16 +575,16 @@ public class c_GameController_BattleSpells : MonoBehaviour
       Hashtable npcGroupPairHashtable = (Hashtable) obj1;
       foreach (DictionaryEntry npcGoupPairEntry2 in npcGroupPairHashtable)
       {
-        GameObject go = (npcGoupPairEntry2.Value as Hashtable)[(object) "go"] as GameObject;
+        GameObject go = (npcGoupPairEntry2.Value as Hashtable)["go"] as GameObject;
         // A mob matches the column when either its forward or its backward cell equals it, so a
         // mob spanning two cells can be hit from either one.
-        if (!((UnityEngine.Object) go == (UnityEngine.Object) null) && (((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).cellForward == posc || ((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).cellBackward == posc))
+        if (!(go == null) && (((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).cellForward == posc || ((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).cellBackward == posc))
         {
           int num1 = (int) ((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).row;
           int num2 = posr;
           // Maddened and dead mobs are skipped.
           if (num1 == num2 && !((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).isMadness && !((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).isDead)
-            array.Push((object) go);
+            array.Push(go);
         }
       }
     }
@@ -607,8 +607,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
       Hashtable npcGroupPairHashtable = (Hashtable) obj1;
       foreach (DictionaryEntry npcGoupPairEntry2 in npcGroupPairHashtable)
       {
-        GameObject go = (npcGoupPairEntry2.Value as Hashtable)[(object) "go"] as GameObject;
-        if (!((UnityEngine.Object) go == (UnityEngine.Object) null) && (((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).cellForward == posc || ((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).cellBackward == posc))
+        GameObject go = (npcGoupPairEntry2.Value as Hashtable)["go"] as GameObject;
+        if (!(go == null) && (((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).cellForward == posc || ((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).cellBackward == posc))
         {
           int num1 = (int) ((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).row;
           int num2 = posr;
@@ -616,11 +616,11 @@ public class c_GameController_BattleSpells : MonoBehaviour
           if (num1 == num2 && !((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).isMadness && !((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).isDead && !hitMobs.ContainsKey(go))
           {
             hitMobs[go] = true;
-            object obj2 = spellhash[(object) "damagemin"];
+            object obj2 = spellhash["damagemin"];
             if (!(obj2 is string))
               obj2 = RuntimeServices.Coerce(obj2, typeof (string));
             int num3 = int.Parse((string) obj2);
-            object obj3 = spellhash[(object) "damagemax"];
+            object obj3 = spellhash["damagemax"];
             if (!(obj3 is string))
               obj3 = RuntimeServices.Coerce(obj3, typeof (string));
             // The int overload of Random.Range excludes the maximum, so damage falls in
@@ -628,10 +628,10 @@ public class c_GameController_BattleSpells : MonoBehaviour
             // equals max it returns min. FloorToInt changes nothing here.
             int num4 = Mathf.FloorToInt((float) UnityEngine.Random.Range(num3, int.Parse((string) obj3)));
             ((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).life_CUR = ((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).life_CUR - num4;
-            Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", (object) new Array(new object[2]
+            Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", new Array(new object[2]
             {
-              (object) true,
-              (object) go
+              true,
+              go
             }));
             // isPoisoned is only set here; poison gas clears it for all mobs when it ends.
             if (isPoison)
