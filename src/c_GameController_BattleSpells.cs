@@ -39,8 +39,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
       obj1 = RuntimeServices.Coerce(obj1, typeof (Hashtable));
     Hashtable spellhash = (Hashtable) obj1;
     Vector3 posv = (Vector3) arr[1];
-    int num1 = RuntimeServices.UnboxInt32(arr[2]);
-    int num2 = RuntimeServices.UnboxInt32(arr[3]);
+    int posr = RuntimeServices.UnboxInt32(arr[2]);
+    int posc = RuntimeServices.UnboxInt32(arr[3]);
     if (RuntimeServices.EqualityOperator(spellhash["type"], "spell_plasmabeam"))
     {
       // Mana is spent only if the stored signing still matches the current mana count. On a
@@ -61,8 +61,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
       {
         spellhash,
         posv,
-        num1,
-        num2
+        posr,
+        posc
       }));
       yield return new WaitForSeconds(0.3f);
 
@@ -81,8 +81,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
       {
         spellhash,
         posv,
-        num1,
-        num2
+        posr,
+        posc
       }));
       yield return new WaitForSeconds(0.5f);
 
@@ -101,8 +101,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
       {
         spellhash,
         posv,
-        num1,
-        num2
+        posr,
+        posc
       }));
       yield return new WaitForSeconds(0.5f);
 
@@ -123,8 +123,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
       {
         spellhash,
         posv,
-        num1,
-        num2
+        posr,
+        posc
       }));
     }
     else if (RuntimeServices.EqualityOperator(spellhash["type"], "spell_napalm"))
@@ -140,8 +140,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
       {
         spellhash,
         posv,
-        num1,
-        num2
+        posr,
+        posc
       }));
     }
     // This cleanup runs after any of the branches above, and also when the type matches none of
@@ -197,23 +197,23 @@ public class c_GameController_BattleSpells : MonoBehaviour
 
   private GameObject generateSpellCursor(Vector2 vv)
   {
-    int num1 = (int) vv.x;
-    int num2 = (int) vv.y;
+    int cols = (int) vv.x;
+    int rows = (int) vv.y;
     GameObject gameObject = new GameObject();
     // The cursor is parked 100 units above the field until something repositions it.
     gameObject.transform.position = new Vector3(0.0f, 100f, 0.0f);
-    for (int index1 = 0; index1 < num1; ++index1)
+    for (int index1 = 0; index1 < cols; ++index1)
     {
-      for (int index2 = 0; index2 < num2; ++index2)
+      for (int index2 = 0; index2 < rows; ++index2)
       {
         GameObject cube = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("common_selectcube"), Vector3.zero, Quaternion.identity);
         cube.transform.parent = gameObject.transform;
         // Bombing cubes are always centred without the half-cell offsets: x steps 6.1 per column,
         // z steps 6 per row, and z is shifted by +3.
         if (RuntimeServices.EqualityOperator(Global._currentSelectedCardHashtable["type"], "spell_bombing"))
-			cube.transform.localPosition = new Vector3((float) index1 * 6.1f - (float) num1 * 6.1f / 2f, 0.2f, (float) index2 * 6f - (float) num2 * 6f / 2f + 3f);
+			cube.transform.localPosition = new Vector3((float) index1 * 6.1f - (float) cols * 6.1f / 2f, 0.2f, (float) index2 * 6f - (float) rows * 6f / 2f + 3f);
         else
-			cube.transform.localPosition = new Vector3((float) index1 * 6.1f - (float) num1 * 6.1f / 2f + (!Global._isSpellFiredWithOffsetByRow ? 3.05f : 0.0f), 0.2f, (float) index2 * 6f - (float) num2 * 6f / 2f + (!Global._isSpellFiredWithOffsetByCell ? 3f : 0.0f));
+			cube.transform.localPosition = new Vector3((float) index1 * 6.1f - (float) cols * 6.1f / 2f + (!Global._isSpellFiredWithOffsetByRow ? 3.05f : 0.0f), 0.2f, (float) index2 * 6f - (float) rows * 6f / 2f + (!Global._isSpellFiredWithOffsetByCell ? 3f : 0.0f));
         cube.transform.localEulerAngles = Vector3.zero;
         cube.transform.localScale = new Vector3(1f, 1f, 1f);
         ((c_DestroyController) Global.globalBus.GetComponent(typeof (c_DestroyController))).StartCoroutine(Global._p_FadeAlphaOnSelectCube_pingpong(0.8f, "FadeOut", ((Component) cube.transform.Find("box443")).gameObject));
@@ -228,10 +228,10 @@ public class c_GameController_BattleSpells : MonoBehaviour
     object obj = arr[0];
     if (!(obj is Hashtable))
       obj = RuntimeServices.Coerce(obj, typeof (Hashtable));
-    Hashtable hashtable = (Hashtable) obj;
-    int num1 = RuntimeServices.UnboxInt32(arr[2]);
+    Hashtable spellhash = (Hashtable) obj;
+    int posr = RuntimeServices.UnboxInt32(arr[2]);
     // Flames appear first, and damage lands 0.5 s later across all nine cells of the row.
-    controllerBattleSpells.gen_spell_napalm_effs(num1);
+    controllerBattleSpells.gen_spell_napalm_effs(posr);
     yield return new WaitForSeconds(0.5f);
     // Columns 0 to 8 cover the whole row, matching the 9x1 footprint in spellSizes.
     Hashtable hitMobs = new Hashtable();
@@ -239,8 +239,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
     {
       // A mob whose forward and backward cells are both in this row is matched twice, but takes
       // damage only once.
-      controllerBattleSpells.takeDamageForOneMob(hashtable, num1, index, false, false, false, hitMobs);
-      controllerBattleSpells.testDrawSpellPlacesWhereDamageCanBe(num1, index, 1.5f);
+      controllerBattleSpells.takeDamageForOneMob(spellhash, posr, index, false, false, false, hitMobs);
+      controllerBattleSpells.testDrawSpellPlacesWhereDamageCanBe(posr, index, 1.5f);
     }
   }
 
@@ -286,8 +286,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
     // Number of damage ticks is floor(duration / pause). For example, duration 10 and pause 2 give
     // 5 ticks, and duration 5 and pause 2 give 2. If duration is shorter than the pause, the cloud
     // deals no damage.
-    int num1 = Mathf.FloorToInt(duration / float.Parse((string) obj2, CultureInfo.InvariantCulture));
-    for (int k = 0; k < num1; ++k)
+    int ticks = Mathf.FloorToInt(duration / float.Parse((string) obj2, CultureInfo.InvariantCulture));
+    for (int k = 0; k < ticks; ++k)
     {
       // The cloud covers the 3x3 block centred on the target cell. Cells off the grid match no
       // mob.
@@ -345,14 +345,14 @@ public class c_GameController_BattleSpells : MonoBehaviour
       obj = RuntimeServices.Coerce(obj, typeof (Hashtable));
     Hashtable spellhash = (Hashtable) obj;
     Vector3 posv = (Vector3) arr[1];
-    int num1 = RuntimeServices.UnboxInt32(arr[2]);
-    int num2 = RuntimeServices.UnboxInt32(arr[3]);
+    int posr = RuntimeServices.UnboxInt32(arr[2]);
+    int posc = RuntimeServices.UnboxInt32(arr[3]);
     // Ten bombs fall on rows -2..2 and columns 0..1 around the target, one every 0.1 s.
     for (int index1 = -2; index1 <= 2; ++index1)
     {
       for (int index2 = 0; index2 <= 1; ++index2)
       {
-        this.StartCoroutine_Auto(this.gen_spell_bombing_effs(Global.getVector3OfTileByRowCol(num1 + index1, num2 + index2, false, false)));
+        this.StartCoroutine_Auto(this.gen_spell_bombing_effs(Global.getVector3OfTileByRowCol(posr + index1, posc + index2, false, false)));
         yield return new WaitForSeconds(0.1f);
       }
     }
@@ -362,8 +362,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
     {
       for (int index2 = 0; index2 <= 1; ++index2)
       {
-        this.takeDamageForOneMob(spellhash, num1 + index1, num2 + index2, true, false, false, hitMobs);
-        this.testDrawSpellPlacesWhereDamageCanBe(num1 + index1, num2 + index2, 4f);
+        this.takeDamageForOneMob(spellhash, posr + index1, posc + index2, true, false, false, hitMobs);
+        this.testDrawSpellPlacesWhereDamageCanBe(posr + index1, posc + index2, 4f);
       }
     }
   }
@@ -400,8 +400,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
       obj1 = RuntimeServices.Coerce(obj1, typeof (Hashtable));
     Hashtable spellhash = (Hashtable) obj1;
     Vector3 posv = (Vector3) arr[1];
-    int num1 = RuntimeServices.UnboxInt32(arr[2]);
-    int num2 = RuntimeServices.UnboxInt32(arr[3]);
+    int posr = RuntimeServices.UnboxInt32(arr[2]);
+    int posc = RuntimeServices.UnboxInt32(arr[3]);
     this.StartCoroutine_Auto(this.gen_spell_nuclearexplosion_effs(posv));
     yield return new WaitForSeconds(0.5f);
     // The nuclear hit covers the 2x2 block from the target cell toward higher rows and columns.
@@ -411,8 +411,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
     {
       for (int index2 = 0; index2 <= 1; ++index2)
       {
-        this.takeDamageForOneMob(spellhash, num1 + index1, num2 + index2, true, false, false, hitMobs);
-        this.testDrawSpellPlacesWhereDamageCanBe(num1 + index1, num2 + index2, 4f);
+        this.takeDamageForOneMob(spellhash, posr + index1, posc + index2, true, false, false, hitMobs);
+        this.testDrawSpellPlacesWhereDamageCanBe(posr + index1, posc + index2, 4f);
       }
     }
     // Each of the four hit cells keeps a crater counter keyed "row_col" and stored as a string.
@@ -426,27 +426,27 @@ public class c_GameController_BattleSpells : MonoBehaviour
         string key;
         // The key must be built the same way here as in gen_spell_nuclearexplosion_effs_crater, or
         // the later decrement reads a different entry.
-        if (Global._fireball_craters.ContainsKey((num1 + index1).ToString() + "_" + (index2 + num2).ToString()))
+        if (Global._fireball_craters.ContainsKey((posr + index1).ToString() + "_" + (index2 + posc).ToString()))
         {
           fireball_craters = Global._fireball_craters;
-          key = (num1 + index1).ToString() + "_" + (index2 + num2).ToString();
-          object obj2 = Global._fireball_craters[(num1 + index1).ToString() + "_" + (index2 + num2).ToString()];
+          key = (posr + index1).ToString() + "_" + (index2 + posc).ToString();
+          object obj2 = Global._fireball_craters[(posr + index1).ToString() + "_" + (index2 + posc).ToString()];
           if (!(obj2 is string))
             obj2 = RuntimeServices.Coerce(obj2, typeof (string));
           fireball_craters[key] = (int.Parse((string) obj2) + 1).ToString();
         }
         else
-          Global._fireball_craters.Add((num1 + index1).ToString() + "_" + (index2 + num2).ToString(), "1");
+          Global._fireball_craters.Add((posr + index1).ToString() + "_" + (index2 + posc).ToString(), "1");
         c_GameController_BattleSpells controllerBattleSpells = this;
-        Vector3 vector3 = Global.getVector3OfTileByRowCol(num1 + index1, num2 + index2, false, false);
+        Vector3 vector3 = Global.getVector3OfTileByRowCol(posr + index1, posc + index2, false, false);
         object obj2_1 = spellhash["duration"];
         if (!(obj2_1 is string))
           obj2_1 = RuntimeServices.Coerce(obj2_1, typeof (string));
-        double num3 = (double) float.Parse((string) obj2_1, CultureInfo.InvariantCulture);
-        int num4 = num1 + index1;
-        int num5 = num2 + index2;
+        double duration = (double) float.Parse((string) obj2_1, CultureInfo.InvariantCulture);
+        int rr = posr + index1;
+        int cc = posc + index2;
         // Each crater lives for the spell's duration, parsed with invariant culture.
-        controllerBattleSpells.StartCoroutine_Auto(controllerBattleSpells.gen_spell_nuclearexplosion_effs_crater(vector3, (float) num3, num4, num5));
+        controllerBattleSpells.StartCoroutine_Auto(controllerBattleSpells.gen_spell_nuclearexplosion_effs_crater(vector3, (float) duration, rr, cc));
       }
     }
   }
@@ -516,13 +516,13 @@ public class c_GameController_BattleSpells : MonoBehaviour
     object obj = arr[0];
     if (!(obj is Hashtable))
       obj = RuntimeServices.Coerce(obj, typeof (Hashtable));
-    Hashtable hashtable = (Hashtable) obj;
+    Hashtable spellhash = (Hashtable) obj;
     Vector3 posv = (Vector3) arr[1];
-    int num1 = RuntimeServices.UnboxInt32(arr[2]);
-    int rr = RuntimeServices.UnboxInt32(arr[3]);
+    int posr = RuntimeServices.UnboxInt32(arr[2]);
+    int posc = RuntimeServices.UnboxInt32(arr[3]);
     // Madness affects at most one mob per cast, chosen from the target cell.
-    controllerBattleSpells.takeMadnessForOneMob(hashtable, num1, rr);
-    controllerBattleSpells.testDrawSpellPlacesWhereDamageCanBe(num1, rr, 4f);
+    controllerBattleSpells.takeMadnessForOneMob(spellhash, posr, posc);
+    controllerBattleSpells.testDrawSpellPlacesWhereDamageCanBe(posr, posc, 4f);
   }
 
   public virtual IEnumerator c_GameController_BattleSpells_command_spell_plasmabeam(Array arr)
@@ -532,8 +532,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
       obj = RuntimeServices.Coerce(obj, typeof (Hashtable));
     Hashtable spellhash = (Hashtable) obj;
     Vector3 posv = (Vector3) arr[1];
-    int num1 = RuntimeServices.UnboxInt32(arr[2]);
-    int num2 = RuntimeServices.UnboxInt32(arr[3]);
+    int posr = RuntimeServices.UnboxInt32(arr[2]);
+    int posc = RuntimeServices.UnboxInt32(arr[3]);
     posv.y += 0.1f;
     Global._playSound(((Component) this).gameObject, "spell_plasmabeam");
     GameObject someFX = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_plasma_flash"), posv, Quaternion.identity);
@@ -544,8 +544,8 @@ public class c_GameController_BattleSpells : MonoBehaviour
     // The hit happens 0.6 s after the flash; damage and explosion are applied together.
     GameObject someBumFX = (GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("spells_PlasmaExplosion"), posv, Quaternion.identity);
     someBumFX.transform.Rotate(-90f, 0.0f, 0.0f);
-    takeDamageForOneMob(spellhash, num1, num2, true, false, false, new Hashtable());
-    testDrawSpellPlacesWhereDamageCanBe(num1, num2, 4f);
+    takeDamageForOneMob(spellhash, posr, posc, true, false, false, new Hashtable());
+    testDrawSpellPlacesWhereDamageCanBe(posr, posc, 4f);
     yield return new WaitForSeconds(0.4f);
     if (someFX != null)
       Global.TurnOffEmittersHierarchy(someFX.transform);
@@ -619,15 +619,15 @@ public class c_GameController_BattleSpells : MonoBehaviour
             object obj2 = spellhash["damagemin"];
             if (!(obj2 is string))
               obj2 = RuntimeServices.Coerce(obj2, typeof (string));
-            int num3 = int.Parse((string) obj2);
+            int damagemin = int.Parse((string) obj2);
             object obj3 = spellhash["damagemax"];
             if (!(obj3 is string))
               obj3 = RuntimeServices.Coerce(obj3, typeof (string));
             // The int overload of Random.Range excludes the maximum, so damage falls in
             // damagemin..damagemax-1. For example, min 10 and max 20 give 10 to 19. When min
             // equals max it returns min. FloorToInt changes nothing here.
-            int num4 = Mathf.FloorToInt((float) UnityEngine.Random.Range(num3, int.Parse((string) obj3)));
-            ((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).life_CUR = ((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).life_CUR - num4;
+            int damage = Mathf.FloorToInt((float) UnityEngine.Random.Range(damagemin, int.Parse((string) obj3)));
+            ((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).life_CUR = ((s_NpcParams) go.GetComponent(typeof (s_NpcParams))).life_CUR - damage;
             Global.globalBus.SendMessage("c_GameController_NpcClassDistribution_command_TOWER_strikevisualty", new Array(new object[2]
             {
               true,
