@@ -280,7 +280,7 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 		((s_NpcParams)GetComponent(typeof(s_NpcParams))).isMoving = true;
 		iTween.Stop(gameObject);
 		// A fixed world point that every castle walk heads for, whatever the row.
-		UnityEngine.Vector3 vector = new UnityEngine.Vector3(-7.9429846f, (float)0, 15.65416f);
+		UnityEngine.Vector3 vector = new UnityEngine.Vector3(-7.9429846f, 0f, 15.65416f);
 		float distance = UnityEngine.Vector3.Distance(vector, gameObject.transform.position);
 		gameObject.transform.LookAt(new UnityEngine.Vector3(vector.x, gameObject.transform.position.y, vector.z));
 		iTween.MoveTo(gameObject, new Hash
@@ -423,7 +423,7 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 				((s_NpcParams)GetComponent(typeof(s_NpcParams))).isEmerald = true;
 				_someEmerald = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("common_emerald"), UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity);
 				_someEmerald.transform.parent = gameObject.transform;
-				_someEmerald.transform.localPosition = new UnityEngine.Vector3((float)0, (float)6, (float)0);
+				_someEmerald.transform.localPosition = new UnityEngine.Vector3(0f, 6f, 0f);
 				((s_NpcParams)GetComponent(typeof(s_NpcParams))).cellForward = cellByVector;
 				object emeraldBottle = dictionaryEntry.Value;
 				if (!(emeraldBottle is UnityEngine.Object))
@@ -517,7 +517,7 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 			blood.transform.parent = hitpoint.transform;
 			blood.transform.localPosition = UnityEngine.Vector3.zero;
 			blood.transform.localEulerAngles = UnityEngine.Vector3.zero;
-			blood.transform.localScale = new UnityEngine.Vector3((float)1, (float)1, (float)1);
+			blood.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
 			if (isCrit)
 			{
 				// A critical hit plays the full hit clip. The wait ends 0.6 s early, so the unit
@@ -632,14 +632,14 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 		UnityEngine.GameObject blood = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("effs_Blood"), hitpoint.transform.position, UnityEngine.Quaternion.identity);
 		Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new UnityScript.Lang.Array(new object[] { "newbattleeffects", blood }));
 		blood.transform.parent = hitpoint.transform;
-		blood.transform.localPosition = new UnityEngine.Vector3((float)0, -0.1f, (float)0);
+		blood.transform.localPosition = new UnityEngine.Vector3(0f, -0.1f, 0f);
 		blood.transform.localEulerAngles = UnityEngine.Vector3.zero;
-		blood.transform.localScale = new UnityEngine.Vector3((float)1, (float)1, (float)1);
+		blood.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
 		// The unit stays in the row's mob table for 1 s after the blood appears, then is removed.
 		// The body is handed to a delayed destroyer 3 s later.
-		yield return new UnityEngine.WaitForSeconds((float)1);
+		yield return new UnityEngine.WaitForSeconds(1f);
 		((System.Collections.Hashtable)Global._mobs[((s_NpcParams)GetComponent(typeof(s_NpcParams))).row.ToString()]).Remove(gameObject.name);
-		yield return new UnityEngine.WaitForSeconds((float)3);
+		yield return new UnityEngine.WaitForSeconds(3f);
 		if (blood != null)
 		{
 			Global.TurnOffEmittersHierarchy(blood.transform);
@@ -725,7 +725,7 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 		spellEff1.transform.parent = Global.TraverseHierarchy(transform, "FIREBACK").transform;
 		spellEff1.transform.localPosition = UnityEngine.Vector3.zero;
 		spellEff1.transform.localEulerAngles = UnityEngine.Vector3.zero;
-		spellEff1.transform.localScale = new UnityEngine.Vector3((float)1, (float)1, (float)1);
+		spellEff1.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
 		iTween.Stop(gameObject);
 		UnityEngine.Vector3 targetPlace = Global.getVector3OfTileByRowCol(((s_NpcParams)GetComponent(typeof(s_NpcParams))).row, ((s_NpcParams)GetComponent(typeof(s_NpcParams))).cellForward + 1, false, false);
 		// Lands 2 units short of the next tile's centre on x. The height is forced to 0.
@@ -736,7 +736,7 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 			iTween.MoveTo(gameObject, new Hash
 			{
 				{ "x", targetPlace.x },
-				{ "y", (float)0 },
+				{ "y", 0f },
 				{ "z", targetPlace.z },
 				{ "time", someTime },
 				{ "delay", 0 },
@@ -789,7 +789,7 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 		}
 		else if (!((s_NpcParams)GetComponent(typeof(s_NpcParams))).isDead)
 		{
-			((s_CreatureAnimationController)GetComponent(typeof(s_CreatureAnimationController))).setSpeedForAnimations((float)0);
+			((s_CreatureAnimationController)GetComponent(typeof(s_CreatureAnimationController))).setSpeedForAnimations(0f);
 		}
 	}
 
@@ -810,8 +810,8 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 			Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new UnityScript.Lang.Array(new object[] { "newbattleeffects", spellEff1 }));
 			spellEff1.transform.parent = transform.Find("mesh/Pelvis_jnt/Hips_jnt/Spine_1_jnt/Spine_2_jnt/R_shoulder_jnt/R_uper_arm_jnt/R_arm_jnt/R_hand_jnt/Weapon_jnt/EFF1");
 			spellEff1.transform.localPosition = UnityEngine.Vector3.zero;
-			spellEff1.transform.localEulerAngles = new UnityEngine.Vector3((float)0, (float)0, (float)90);
-			spellEff1.transform.localScale = new UnityEngine.Vector3((float)1, (float)1, (float)1);
+			spellEff1.transform.localEulerAngles = new UnityEngine.Vector3(0f, 0f, 90f);
+			spellEff1.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
 			if (spellEff1 != null)
 			{
 				Global._p_FadeOutLight(0.25f, spellEff1, 5f);
@@ -834,7 +834,7 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 				spellEff2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Global.gass.Load("effs_TrooperHit"), (!(hitpoint != null)) ? new UnityEngine.Vector3(_aiCurrentTarget.transform.position.x, 2.5f, _aiCurrentTarget.transform.position.z) : hitpoint.transform.position, UnityEngine.Quaternion.identity);
 				Global.globalBus.SendMessage("c_DestroyController_command_ADD_to_GROUP", new UnityScript.Lang.Array(new object[] { "newbattleeffects", spellEff2 }));
 			}
-			yield return new UnityEngine.WaitForSeconds((float)1);
+			yield return new UnityEngine.WaitForSeconds(1f);
 			if (spellEff1 != null)
 			{
 				Global.TurnOffEmittersHierarchy(spellEff1.transform);
@@ -893,12 +893,12 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 			spellEff2.transform.parent = Global.TraverseHierarchy(transform, "HITPOINT").transform;
 			spellEff2.transform.localPosition = UnityEngine.Vector3.zero;
 			spellEff2.transform.localEulerAngles = UnityEngine.Vector3.zero;
-			spellEff2.transform.localScale = new UnityEngine.Vector3((float)1, (float)1, (float)1);
+			spellEff2.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
 			float walkAnimationSpeed = ((s_NpcParams)GetComponent(typeof(s_NpcParams))).walkAnimationSpeed;
 			// The animation is stopped only when not in mid-air, so a jump finishes visibly.
 			if ((isFirstTowerHasBeenJumpedFlag && isFirstTowerHasBeenJumped) || (!isFirstTowerHasBeenJumpedFlag && !isFirstTowerHasBeenJumped))
 			{
-				((s_CreatureAnimationController)GetComponent(typeof(s_CreatureAnimationController))).setSpeedForAnimations((float)0);
+				((s_CreatureAnimationController)GetComponent(typeof(s_CreatureAnimationController))).setSpeedForAnimations(0f);
 			}
 			((s_NpcParams)GetComponent(typeof(s_NpcParams))).isMoving = false;
 			s_AI_npc_Paratrooper_command_StopBeAutomaticBoy();
@@ -949,7 +949,7 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 	/// </summary>
 	public virtual IEnumerator s_AI_npc_Paratrooper_SPELL_spellparalizing(System.Collections.Hashtable spellhash)
 	{
-		float paralizeEndTime = (float)1;
+		float paralizeEndTime = 1f;
 		if (_EquipmentSK._magike_UNDERWATER_FORSMALLSPELLS != string.Empty)
 		{
 			if (((System.Collections.Hashtable)Global._hardData[Global.getfromGROUPBYname("combat", _EquipmentSK._magike_UNDERWATER_FORSMALLSPELLS)])["chlrmg"] != null)
@@ -999,7 +999,7 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 				spellEff2.transform.parent = Global.TraverseHierarchy(transform, "HITPOINT").transform;
 				spellEff2.transform.localPosition = UnityEngine.Vector3.zero;
 				spellEff2.transform.localEulerAngles = UnityEngine.Vector3.zero;
-				spellEff2.transform.localScale = new UnityEngine.Vector3((float)1, (float)1, (float)1);
+				spellEff2.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
 				Global.TurnOffEmittersHierarchy(spellEff2.transform);
 				// Rises toward the target height, halving the remaining gap each frame: from 0 to
 				// 1 the values are 0, 0.5, 0.75, 0.875 and so on.
@@ -1087,7 +1087,7 @@ public partial class s_AI_npc_rw_Paratrooper : s_AI_npc_rw_EmeraldCarrier
 				float walkAnimationSpeed = ((s_NpcParams)GetComponent(typeof(s_NpcParams))).walkAnimationSpeed;
 				if ((isFirstTowerHasBeenJumpedFlag && isFirstTowerHasBeenJumped) || (!isFirstTowerHasBeenJumpedFlag && !isFirstTowerHasBeenJumped))
 				{
-					((s_CreatureAnimationController)GetComponent(typeof(s_CreatureAnimationController))).setSpeedForAnimations((float)0);
+					((s_CreatureAnimationController)GetComponent(typeof(s_CreatureAnimationController))).setSpeedForAnimations(0f);
 				}
 				((s_NpcParams)GetComponent(typeof(s_NpcParams))).isMoving = false;
 				s_AI_npc_Paratrooper_command_StopBeAutomaticBoy();
