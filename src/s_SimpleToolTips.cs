@@ -57,9 +57,9 @@ public class s_SimpleToolTips : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Argument order is crossed on purpose: hh goes to the draw method's horizontal tile count and
-	/// ww to its vertical count. Both are counts of 16-pixel tiles, not pixels, so ww=10, hh=4
-	/// draws a 64x160 box.
+	/// The two locals are named crossed and crossed back in the call, so ww ends up as the draw
+	/// method's horizontal tile count (the width) and hh as its vertical count (the height). Both
+	/// are counts of 16-pixel tiles, not pixels, so ww=10, hh=4 draws a 160x64 box.
 	/// </summary>
 	public virtual void showToolTipBackWithSize(int startX, int startY, int ww, int hh)
 	{
