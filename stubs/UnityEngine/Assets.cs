@@ -73,8 +73,8 @@ namespace UnityEngine
 		}
 	}
 
-	// A plain-text bundle (see the contract): asset lines, each object followed by its child,
-	// component and set lines.
+	// A plain-text bundle (see "Stand-ins and replacements (stubs/)" in README.md and the .unity3d
+	// files in data/): asset lines, each object followed by its child, component and set lines.
 	public sealed class AssetBundle : Object
 	{
 		internal static readonly HashSet<string> loadedFiles = new HashSet<string>();
