@@ -69,22 +69,7 @@ public partial class c_GuiCommonController : UnityEngine.MonoBehaviour
 				{
 					(entry.Value as Hashtable)["isExists"] = false;
 					UnityRuntimeServices.Update(enumerator, entry);
-					// The hover path credits the resource pool, _systemCredits and the
-					// battle-result tally, as does the click path below. Keep the two paths in
-					// step when changing either.
-					int resourceAmount = RuntimeServices.UnboxInt32(Global._system_RESOURCES[(entry.Value as Hashtable)["restype"]]);
-					UnityRuntimeServices.Update(enumerator, entry);
-					// "value" is coerced to string and parsed, so it must hold an integer text. A
-					// non-numeric value throws and aborts drawing of the remaining drops this
-					// frame.
-					Global._system_RESOURCES[(entry.Value as Hashtable)["restype"]] = resourceAmount + int.Parse((string)RuntimeServices.Coerce((entry.Value as Hashtable)["value"], typeof(string)));
-					UnityRuntimeServices.Update(enumerator, entry);
-					int systemCredits = Global._systemCredits;
-					Global._systemCredits = systemCredits + int.Parse((string)RuntimeServices.Coerce((entry.Value as Hashtable)["value"], typeof(string)));
-					UnityRuntimeServices.Update(enumerator, entry);
-					int battleresult_gettingcredits = Global._battleresult_gettingcredits;
-					Global._battleresult_gettingcredits = battleresult_gettingcredits + int.Parse((string)RuntimeServices.Coerce((entry.Value as Hashtable)["value"], typeof(string)));
-					UnityRuntimeServices.Update(enumerator, entry);
+					takeDropValue(entry.Value as Hashtable);
 					Global._playSound(Global._walkerCamera, "sound_ui_takemoney");
 				}
 				// All drawing below uses coordinates local to this 105x105 box. It must be closed
@@ -135,20 +120,25 @@ public partial class c_GuiCommonController : UnityEngine.MonoBehaviour
 					Global._someManaHasClickedTime = UnityEngine.Time.time;
 					(entry.Value as Hashtable)["isExists"] = false;
 					UnityRuntimeServices.Update(enumerator, entry);
-					int clickedAmount = RuntimeServices.UnboxInt32(Global._system_RESOURCES[(entry.Value as Hashtable)["restype"]]);
-					UnityRuntimeServices.Update(enumerator, entry);
-					Global._system_RESOURCES[(entry.Value as Hashtable)["restype"]] = clickedAmount + int.Parse((string)RuntimeServices.Coerce((entry.Value as Hashtable)["value"], typeof(string)));
-					UnityRuntimeServices.Update(enumerator, entry);
-					int clickedCredits = Global._systemCredits;
-					Global._systemCredits = clickedCredits + int.Parse((string)RuntimeServices.Coerce((entry.Value as Hashtable)["value"], typeof(string)));
-					UnityRuntimeServices.Update(enumerator, entry);
-					int clickedBattleCredits = Global._battleresult_gettingcredits;
-					Global._battleresult_gettingcredits = clickedBattleCredits + int.Parse((string)RuntimeServices.Coerce((entry.Value as Hashtable)["value"], typeof(string)));
-					UnityRuntimeServices.Update(enumerator, entry);
+					takeDropValue(entry.Value as Hashtable);
 				}
 				UnityEngine.GUI.EndGroup();
 			}
 		}
+	}
+
+	/// <summary>
+	/// A collected drop, taken on the fly or clicked, adds its value to its resource pool,
+	/// _systemCredits and the battle-result tally. "value" is coerced to string and parsed, so it
+	/// must hold an integer text; a non-numeric value throws before anything is added and aborts
+	/// drawing of the remaining drops this frame.
+	/// </summary>
+	private void takeDropValue(Hashtable drop)
+	{
+		int value = int.Parse((string)RuntimeServices.Coerce(drop["value"], typeof(string)));
+		Global._system_RESOURCES[drop["restype"]] = RuntimeServices.UnboxInt32(Global._system_RESOURCES[drop["restype"]]) + value;
+		Global._systemCredits += value;
+		Global._battleresult_gettingcredits += value;
 	}
 
 	private void showBattleDeckPanelAndShopButton_mobile(bool isRealBattle)

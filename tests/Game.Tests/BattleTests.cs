@@ -88,12 +88,13 @@ public class BattleTests
 		}
 		Assert.True(life.isDead);
 		int credits = (int)Global._system_RESOURCES["credits"], systemCredits = Global._systemCredits, battleCredits = Global._battleresult_gettingcredits;
-		Match drop = Regex.Match(GameStart.Run("wait 0.5", "screen"), @"Button """" \(([-\d.]+),([-\d.]+),105,105\)");
+		string dropButton = @"Button """" \(([-\d.]+),([-\d.]+),105,105\)";
+		Match drop = Regex.Match(GameStart.Run("wait 0.5", "screen"), dropButton);
 		Click(drop);
 		Assert.Equal(credits + 12, (int)Global._system_RESOURCES["credits"]);
 		// one more drop, clicked before it can be taken on the fly, counts the same
 		Drops(10000, 0);
-		Click(Regex.Match(GameStart.Run("wait 0.1", "screen"), @"Button """" \(([-\d.]+),([-\d.]+),105,105\)"));
+		Click(Regex.Match(GameStart.Run("wait 0.1", "screen"), dropButton));
 		Assert.Equal(credits + 24, (int)Global._system_RESOURCES["credits"]);
 		Assert.Equal(systemCredits + 24, Global._systemCredits);
 		Assert.Equal(battleCredits + 24, Global._battleresult_gettingcredits);
