@@ -219,7 +219,7 @@ public partial class Global
 	
 	[NonSerialized] public static Hashtable _briefing_enemy_npcs;
 	
-	[NonSerialized] public static int  _letterPause = 0;
+	[NonSerialized] public static float _letterPause = 0;
 			
 	[NonSerialized] public static String _currentWord = "";
 	

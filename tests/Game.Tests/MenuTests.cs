@@ -30,7 +30,10 @@ public class MenuTests
 	{
 		GameStart.StartWithProfile(0);
 		Assert.Contains("tex=rw_intro_00", GameStart.Run("press Play", "screen"));
-		Assert.Contains("tex=rw_intro_01", GameStart.Run("wait 4", "screen"));
+		string second = GameStart.Run("wait 4", "screen");
+		Assert.Contains("tex=rw_intro_01", second);
+		// its text types in a letter each 0.2 s: a second after the page opens, six letters
+		Assert.Contains("Label \"Mankin\"", second);
 		for (int page = 2; page <= 9; page++)
 		{
 			Assert.Contains("tex=rw_intro_0" + page, GameStart.Run("click 640 400", "screen"));
