@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -46,16 +47,17 @@ public class BattleEnemyTests
 		if (!hintSeen)
 		{
 			Assert.Contains("The enemy has dropped the stolen flag.", GameStart.Run("screen"));
-			s_NpcParams mob = GameStart.Mobs()[0];
-			Vector3 at = mob.transform.position;
+			// the enemies stand while it shows; one may stand on after it, fighting the tower
+			List<s_NpcParams> mobs = GameStart.Mobs();
+			Vector3[] at = mobs.Select(m => m.transform.position).ToArray();
 			GameStart.Run("wait 3");
-			Assert.Equal(at, mob.transform.position);
+			Assert.Equal(at, mobs.Select(m => m.transform.position));
 			Assert.Contains("Label \"Next\"", GameStart.Run("wait 1.5", "screen"));
 			Assert.DoesNotContain("The enemy has dropped the stolen flag.", GameStart.Run("press Next", "wait 1.5", "screen"));
 			Assert.True((bool)((Hashtable)Global._battleEmeralds[row.ToString()])["exists"]);
 			Assert.Contains("\"hasDroppedEmerald\":\"True\"", File.ReadAllText(Path.Combine(Application.persistentDataPath, "0", "hlp.dat")));
 			GameStart.Run("wait 2");
-			Assert.NotEqual(at, mob.transform.position);
+			Assert.NotEqual(at, mobs.Select(m => m.transform.position));
 			return;
 		}
 		GameObject flag = Global._battleEmeraldBotles.Values.Cast<GameObject>().Single(f => f != null);
